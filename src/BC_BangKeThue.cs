@@ -1,7 +1,6 @@
 using System;
 using FlexCel.Report;
 using Daldadex.Common.Utils;
-using FlexCel.Core;
 using System.Data;
 using System.IO;
 using System.Linq;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
-using Daldadex.Common.ERP;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using FirebirdSql;
@@ -10,14 +9,10 @@ using FirebirdSql.Data.FirebirdClient;
 using System.Data.Sql;
 using System.Windows.Forms;
 using System.Security.Cryptography;
-using FlexCel.Core;
-using FlexCel.XlsAdapter;
 using FlexCel.Report;
-using FlexCel.Render;
 using DevExpress.XtraEditors;
 using System.Data.Common;
 using Daldadex.Common;
-using Daldadex.Common.ERP.ThuyetMinhBaoCaoTaiChinh;
 namespace Daldadex.Reporting
 {
     partial class BC_BaoCaoTaiChinh

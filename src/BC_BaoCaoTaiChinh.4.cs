@@ -14,10 +14,8 @@ namespace Daldadex.Reporting
     /// generated workbook, or an empty string when there is no data or no template matches the
     /// note.
     /// </summary>
-    class BC_BaoCaoTaiChinh
+    partial class BC_BaoCaoTaiChinh
     {
-        SQLAssistant sqlAssistant;
-        Utility utility;
         #region chi tiết thuyết minh
         public string ChiTietThuyetMinh(DateTime startDate1, DateTime endDate1,
                                             string idReport, string pathTemp)

@@ -10,10 +10,8 @@ using Daldadex.Reporting;
 
 namespace Daldadex.Reporting
 {
-    internal class BC_BaoCaoTaiChinh
+    internal partial class BC_BaoCaoTaiChinh
     {
-        SQLAssistant sqlAssistant = new SQLAssistant();
-        Utility utility = new Utility();
         #region BC_BaoCaoTaiChinh
         public string V08_TangGiamTSCD(DateTime startDate1, DateTime endDate1, string idReport, string pathTemp)
         {

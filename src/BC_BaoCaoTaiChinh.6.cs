@@ -10,13 +10,11 @@ namespace Daldadex.Reporting
 {
     /// <summary>
     /// Builds financial statement notes from stored-procedure data and renders them through FlexCel
-    /// templates; sqlAssistant and utility must be assigned before any report method is called.
+    /// templates.
     /// </summary>
-    class BC_BaoCaoTaiChinh
+    partial class BC_BaoCaoTaiChinh
     {
         #region Init Variables
-        SQLAssistant sqlAssistant;
-        Utility utility;
         #endregion
 
         #region V.10 Bảng tăng giảm tài sản cố định vô hình

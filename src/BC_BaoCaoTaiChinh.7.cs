@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using Daldadex.Reporting.Class;
-using Daldadex.Reporting.Report;
 using Daldadex.Common.Utils;
 using FlexCel.Report;
 

@@ -4,17 +4,14 @@ namespace Daldadex.Reporting
     using System.Collections.Generic;
     using System.Data;
     using System.Linq;
-    using FlexCel.Core;
     using FlexCel.Report;
     using System.Windows.Forms;
 
     using System.Drawing.Drawing2D;
 
     using Daldadex.Common.Utils;
-    using Daldadex.Resources.Language;
     using System.Data.SqlClient;
     using FirebirdSql.Data.FirebirdClient;
-    using FlexCel.Pdf;
 
 
     partial class BC_BaoCaoTaiChinh

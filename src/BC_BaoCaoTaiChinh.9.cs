@@ -5,10 +5,8 @@ using System.Linq;
 
 namespace Daldadex.Reporting
 {
-    class BC_BaoCaoTaiChinh
+    partial class BC_BaoCaoTaiChinh
     {
-        SQLAssistant sqlAssistant;
-        Utility utility;
         #region Begin v08
         public DataTable HoTroV08_TangGiamTSCD(DateTime startDate1, DateTime endDate1, string idReport)
         {

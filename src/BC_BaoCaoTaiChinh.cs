@@ -1,10 +1,6 @@
 using System.Windows.Forms;
 
 
-using FlexCel.Core;
-using FlexCel.Render;
-using FlexCel.XlsAdapter;
-using Daldadex.Reporting.Definitions;
 
 namespace Daldadex.Reporting
 {

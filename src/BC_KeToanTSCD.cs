@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using System.Collections;
-using FlexCel.Core;
 using FlexCel.Report;
 using System.Windows.Forms;
 namespace Daldadex.Reporting

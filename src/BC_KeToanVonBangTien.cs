@@ -9,10 +9,6 @@ using System.Windows.Forms;
 using System.Reflection;
 using Daldadex.Common.Utils;
 using DevExpress.XtraEditors;
-using FlexCel.Core;
-using FlexCel.XlsAdapter;
-using FlexCel.Pdf;
-using FlexCel.Render;
 using FlexCel.Report;
 
 #endregion

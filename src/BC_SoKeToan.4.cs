@@ -226,6 +226,27 @@ namespace Daldadex.Reporting
             return filePath;
         
         }
+        
+        /// <summary>
+        /// The sub-account's opening debit before startDate: its signed balance when positive, else 0.
+        /// </summary>
+        private decimal SoDuDauKyNo(DateTime startDate, string taiKhoan, Guid IDNhom, string maao)
+        {
+            return Math.Max(SoDuDauKy(startDate, taiKhoan, IDNhom, maao), 0);
+        }
+
+        /// <summary>
+        /// The sub-account's opening credit before startDate: the size of its signed balance when negative, else 0.
+        /// </summary>
+        private decimal SoDuDauKyCo(DateTime startDate, string taiKhoan, Guid IDNhom, string maao)
+        {
+            return Math.Max(-SoDuDauKy(startDate, taiKhoan, IDNhom, maao), 0);
+        }
+
+        private decimal SoDuDauKy(DateTime startDate, string taiKhoan, Guid IDNhom, string maao)
+        {
+            return Convert.ToDecimal(this.sqlAssistant.storeTableParameterSupportSoChiTietTKtai("REPORTS_SUPPORTSOCHITIETTKTAI", "Data", startDate, IDNhom, maao, taiKhoan).Rows[0][0].ToString());
+        }
         #endregion
     
                 

@@ -7,9 +7,7 @@ using System.Data;
 using System.Linq;
 using Daldadex.Common.Entity;
 using Daldadex.Common.Utils;
-using FlexCel.Core;
 using FlexCel.Report;
-using FlexCel.XlsAdapter;
 
 #endregion
 

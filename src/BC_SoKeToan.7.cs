@@ -5,8 +5,6 @@ using Daldadex.Common.Utils;
 using FlexCel.Report;
 using System.Windows.Forms;
 using System.Data;
-using FlexCel.Core;
-using FlexCel.XlsAdapter;
 
 namespace Daldadex.Reporting
 {

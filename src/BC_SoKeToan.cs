@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Daldadex.Common.Utils;
 using FlexCel.Report;
 using FirebirdSql.Data.FirebirdClient;
-using FlexCel.Core;
 using DevExpress.XtraEditors;
 namespace Daldadex.Reporting
 {

@@ -2,23 +2,14 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Windows.Forms;
-using FlexCel.Core;
 using FlexCel.Report;
-using FlexCel.Render;
-using FlexCel.Pdf;
-using FlexCel.XlsAdapter;
 using System.Linq;
 using System.Data.SqlClient;
-using DevExpress.XtraSplashScreen;
 using Daldadex.Common.Entity;
 using Daldadex.Common.Utils;
-using Daldadex.Common.Common;
-using Daldadex.Common.Controls;
 using System.Data.Common;
 using System.Security.Cryptography;
 using DevExpress.XtraEditors;
-using Daldadex.Common.Controls.DanhMuc;
-using Daldadex.Common.Controls.ChungTu;
 
 namespace Daldadex.Reporting
 {

@@ -35,6 +35,14 @@ namespace Daldadex.Reporting
             }
         }
 
+        /// <summary>
+        /// The connection string NameDatabase built; SQLAssistant opens the database with it.
+        /// </summary>
+        internal string ConnectionString
+        {
+            get { return conStrr; }
+        }
+
         #endregion
 
         #region Method
