@@ -636,6 +636,83 @@ BEGIN
         SUSPEND;
 END^
 
+
+/* REPORTS_SODUDAUKY(NGAY, TAIKHOAN): the signed balance (debit - credit) of the accounts that
+   the list TAIKHOAN covers (GETLISTMATAIKHOAN) from every posting before NGAY. Called with a
+   start date (00:00:00) it is the opening balance, with an end date (23:59:59) the closing one.
+   One row (SODU, never NULL) when the accounts have postings before NGAY, none otherwise. */
+CREATE PROCEDURE REPORTS_SODUDAUKY (NGAY TIMESTAMP, TAIKHOAN VARCHAR(8191))
+RETURNS (SODU NUMERIC(18,2))
+AS
+BEGIN
+    FOR SELECT SUM(IIF(N.MA IS NULL, 0, D.SOTIEN) - IIF(C.MA IS NULL, 0, D.SOTIEN))
+        FROM TB_CHUNGTU T
+        JOIN TB_CHUNGTUCHITIET D ON D.IDCHUNGTU = T.ID
+        LEFT JOIN GETLISTMATAIKHOAN(:TAIKHOAN) N ON N.MA = D.TKNO
+        LEFT JOIN GETLISTMATAIKHOAN(:TAIKHOAN) C ON C.MA = D.TKCO
+        WHERE T.NGAYGHISO < :NGAY AND (N.MA IS NOT NULL OR C.MA IS NOT NULL)
+        HAVING COUNT(*) > 0
+        INTO :SODU
+    DO
+        SUSPEND;
+END^
+
+/* REPORTS_SUPPORTSOCHITIETTKTAI(NGAY, IDNHOM, MAAO, TAIKHOAN): the signed opening balance
+   (debit - credit) before NGAY, on the accounts TAIKHOAN covers, of the detail objects of group
+   IDNHOM whose MAAO is the given one or lies under it (MAAO may end with '^'). Always one row,
+   SODU never NULL. */
+CREATE PROCEDURE REPORTS_SUPPORTSOCHITIETTKTAI (NGAY TIMESTAMP, IDNHOM CHAR(16) CHARACTER SET OCTETS,
+    MAAO VARCHAR(1000), TAIKHOAN VARCHAR(8191))
+RETURNS (SODU NUMERIC(18,2))
+AS
+DECLARE VARIABLE GOC VARCHAR(1001);
+BEGIN
+    GOC = TRIM(TRAILING '^' FROM :MAAO) || '^';
+    SELECT COALESCE(SUM(IIF(N.MA IS NOT NULL AND (CN.MAAO || '^') STARTING WITH :GOC, D.SOTIEN, 0)
+                      - IIF(C.MA IS NOT NULL AND (CC.MAAO || '^') STARTING WITH :GOC, D.SOTIEN, 0)), 0)
+        FROM TB_CHUNGTU T
+        JOIN TB_CHUNGTUCHITIET D ON D.IDCHUNGTU = T.ID
+        LEFT JOIN GETLISTMATAIKHOAN(:TAIKHOAN) N ON N.MA = D.TKNO
+        LEFT JOIN GETLISTMATAIKHOAN(:TAIKHOAN) C ON C.MA = D.TKCO
+        LEFT JOIN DM_CHITIET CN ON CN.ID = D.IDCHITIETNO AND CN.IDNHOM = :IDNHOM
+        LEFT JOIN DM_CHITIET CC ON CC.ID = D.IDCHITIETCO AND CC.IDNHOM = :IDNHOM
+        WHERE T.NGAYGHISO < :NGAY
+        INTO :SODU;
+    SUSPEND;
+END^
+
+/* ===== Procedures: Ledgers (BC_SoKeToan) ===== */
+
+/* ===== Procedures: Cash and bank (BC_KeToanVonBangTien) ===== */
+
+/* ===== Procedures: VAT (BC_BangKeThue) ===== */
+
+/* ===== Procedures: Financial statements (BC_BaoCaoTaiChinh) ===== */
+
+/* ===== Procedures: Notes to the financial statements (BC_BaoCaoTaiChinh) ===== */
+
+/* ===== Procedures: Materials and tools (BC_KeToanVatTu) ===== */
+
+/* ===== Procedures: Fixed assets (BC_KeToanTSCD) ===== */
+
+/* ===== Procedures: Voucher printing (BC_PhieuChungTu) ===== */
+
 SET TERM ; ^
 
 COMMIT;
+
+/* ===== Rows: Ledgers (BC_SoKeToan) ===== */
+
+/* ===== Rows: Cash and bank (BC_KeToanVonBangTien) ===== */
+
+/* ===== Rows: VAT (BC_BangKeThue) ===== */
+
+/* ===== Rows: Financial statements (BC_BaoCaoTaiChinh) ===== */
+
+/* ===== Rows: Notes to the financial statements (BC_BaoCaoTaiChinh) ===== */
+
+/* ===== Rows: Materials and tools (BC_KeToanVatTu) ===== */
+
+/* ===== Rows: Fixed assets (BC_KeToanTSCD) ===== */
+
+/* ===== Rows: Voucher printing (BC_PhieuChungTu) ===== */
