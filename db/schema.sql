@@ -681,6 +681,50 @@ BEGIN
     SUSPEND;
 END^
 
+/* REPORTS_GIATRIKHOAN(KIEU, TAIKHOAN, TAIKHOANDU, TUNGAY, DENNGAY): the value of one term of
+   DMS_CHITIEUBAOCAOTK over the period [TUNGAY, DENNGAY], always one row, GIATRI never NULL.
+   TAIKHOAN / TAIKHOANDU are account lists (GETLISTMATAIKHOAN); TAIKHOANDU '' = any.
+   KIEU 'NO' / 'CO': the debit / credit postings of TAIKHOAN against TAIKHOANDU in the period;
+   'DUNO' / 'DUCO': the debit / credit side of the net balance at the end (postings up to
+   DENNGAY); 'DUNODK' / 'DUCODK': the same at the start (postings before TUNGAY);
+   'DUNOCT' / 'DUCOCT': the end balances netted per detail object, summing only the debit
+   (credit) ones. */
+CREATE PROCEDURE REPORTS_GIATRIKHOAN (KIEU VARCHAR(10), TAIKHOAN VARCHAR(500), TAIKHOANDU VARCHAR(500),
+    TUNGAY TIMESTAMP, DENNGAY TIMESTAMP)
+RETURNS (GIATRI NUMERIC(18,2))
+AS
+DECLARE VARIABLE SODU NUMERIC(18,2);
+BEGIN
+    GIATRI = 0;
+    IF (KIEU IN ('NO', 'CO')) THEN
+        SELECT COALESCE(SUM(D.SOTIEN), 0)
+            FROM TB_CHUNGTU T
+            JOIN TB_CHUNGTUCHITIET D ON D.IDCHUNGTU = T.ID
+            WHERE T.NGAYGHISO >= :TUNGAY AND T.NGAYGHISO <= :DENNGAY
+              AND EXISTS (SELECT 1 FROM GETLISTMATAIKHOAN(:TAIKHOAN) A WHERE A.MA = IIF(:KIEU = 'NO', D.TKNO, D.TKCO))
+              AND (COALESCE(:TAIKHOANDU, '') = '' OR EXISTS (SELECT 1 FROM GETLISTMATAIKHOAN(:TAIKHOANDU) B
+                                                             WHERE B.MA = IIF(:KIEU = 'NO', D.TKCO, D.TKNO)))
+            INTO :GIATRI;
+    ELSE
+        /* Net balances (debit - credit), per detail object for the CT kinds, as a whole
+           otherwise; the DK kinds stop before TUNGAY, the others at DENNGAY. */
+        FOR SELECT SUM(IIF(N.MA IS NULL, 0, D.SOTIEN) - IIF(C.MA IS NULL, 0, D.SOTIEN))
+            FROM TB_CHUNGTU T
+            JOIN TB_CHUNGTUCHITIET D ON D.IDCHUNGTU = T.ID
+            LEFT JOIN GETLISTMATAIKHOAN(:TAIKHOAN) N ON N.MA = D.TKNO
+            LEFT JOIN GETLISTMATAIKHOAN(:TAIKHOAN) C ON C.MA = D.TKCO
+            WHERE (N.MA IS NOT NULL OR C.MA IS NOT NULL)
+              AND (T.NGAYGHISO < :TUNGAY OR (:KIEU NOT IN ('DUNODK', 'DUCODK') AND T.NGAYGHISO <= :DENNGAY))
+            GROUP BY IIF(:KIEU IN ('DUNOCT', 'DUCOCT'), IIF(N.MA IS NULL, D.IDCHITIETCO, D.IDCHITIETNO), NULL)
+            INTO :SODU
+        DO
+            IF (KIEU IN ('DUNO', 'DUNODK', 'DUNOCT')) THEN
+                GIATRI = GIATRI + MAXVALUE(SODU, 0);
+            ELSE
+                GIATRI = GIATRI + MAXVALUE(-SODU, 0);
+    SUSPEND;
+END^
+
 /* ===== Procedures: Ledgers (BC_SoKeToan) ===== */
 
 /* ===== Procedures: Cash and bank (BC_KeToanVonBangTien) ===== */
