@@ -729,6 +729,151 @@ END^
 
 /* ===== Procedures: Cash and bank (BC_KeToanVonBangTien) ===== */
 
+/* REPORTS_SOQUYTIENMAT(STARTDATE, ENDDATE, TAIKHOAN): the cash book (sổ quỹ tiền mặt), also the
+   bank book (sổ tiền gửi ngân hàng): the account code decides which. One row per posting line
+   that debits or credits an account TAIKHOAN covers (GETLISTMATAIKHOAN), whose voucher is posted
+   in [STARTDATE, ENDDATE], ordered by posting date, voucher number, voucher, line order.
+   SOPHIEUTHU / SOPHIEUCHI = the voucher number on a receipt (debit) / payment (credit) line, ''
+   otherwise; DIENGIAI = the line's description, or the voucher's when the line has none;
+   TAIKHOANDU = the other side of the line ('' when none); THU / CHI = the amount received /
+   paid (a line inside the account on both sides shows in both); TON = the running balance:
+   the opening balance (REPORTS_SODUDAUKY at STARTDATE, 0 without history) + THU - CHI so far. */
+CREATE PROCEDURE REPORTS_SOQUYTIENMAT (STARTDATE TIMESTAMP, ENDDATE TIMESTAMP, TAIKHOAN VARCHAR(8191))
+RETURNS (
+    IDCHUNGTU   CHAR(16) CHARACTER SET OCTETS,
+    NGAYGHISO   DATE,
+    NGAYCHUNGTU DATE,
+    SOCHUNGTU   VARCHAR(30),
+    SOPHIEUTHU  VARCHAR(30),
+    SOPHIEUCHI  VARCHAR(30),
+    HOTEN       VARCHAR(255),
+    DIENGIAI    VARCHAR(1000),
+    TAIKHOANDU  VARCHAR(20),
+    THU         NUMERIC(18,2),
+    CHI         NUMERIC(18,2),
+    TON         NUMERIC(18,2))
+AS
+BEGIN
+    TON = 0;
+    SELECT SODU FROM REPORTS_SODUDAUKY(:STARTDATE, :TAIKHOAN) INTO :TON;
+    FOR SELECT C.ID, C.NGAYGHISO, C.NGAYCHUNGTU, C.SOCHUNGTU,
+               IIF(N.MA IS NULL, '', C.SOCHUNGTU), IIF(K.MA IS NULL, '', C.SOCHUNGTU),
+               C.HOTEN, COALESCE(NULLIF(D.DIENGIAI, ''), C.DIENGIAI),
+               COALESCE(IIF(N.MA IS NULL, D.TKNO, D.TKCO), ''),
+               IIF(N.MA IS NULL, 0, D.SOTIEN), IIF(K.MA IS NULL, 0, D.SOTIEN)
+        FROM TB_CHUNGTU C
+        JOIN TB_CHUNGTUCHITIET D ON D.IDCHUNGTU = C.ID
+        LEFT JOIN GETLISTMATAIKHOAN(:TAIKHOAN) N ON N.MA = D.TKNO
+        LEFT JOIN GETLISTMATAIKHOAN(:TAIKHOAN) K ON K.MA = D.TKCO
+        WHERE C.NGAYGHISO >= :STARTDATE AND C.NGAYGHISO <= :ENDDATE
+          AND (N.MA IS NOT NULL OR K.MA IS NOT NULL)
+        ORDER BY C.NGAYGHISO, C.SOCHUNGTU, C.ID, D.STT, D.ID
+        INTO :IDCHUNGTU, :NGAYGHISO, :NGAYCHUNGTU, :SOCHUNGTU, :SOPHIEUTHU, :SOPHIEUCHI,
+             :HOTEN, :DIENGIAI, :TAIKHOANDU, :THU, :CHI
+    DO
+    BEGIN
+        TON = TON + THU - CHI;
+        SUSPEND;
+    END
+END^
+
+/* REPORTS_SOKTCHITIETQUYTIENMAT(STARTDATE, ENDDATE, TAIKHOAN): the detailed cash ledger (sổ kế
+   toán chi tiết quỹ tiền mặt): the rows of REPORTS_SOQUYTIENMAT as they are, with the amounts
+   named as debit / credit postings: SOTIENNO (= THU), SOTIENCO (= CHI) and the running
+   balance SOTON (= TON), in the same order. */
+CREATE PROCEDURE REPORTS_SOKTCHITIETQUYTIENMAT (STARTDATE TIMESTAMP, ENDDATE TIMESTAMP, TAIKHOAN VARCHAR(8191))
+RETURNS (
+    IDCHUNGTU   CHAR(16) CHARACTER SET OCTETS,
+    NGAYGHISO   DATE,
+    NGAYCHUNGTU DATE,
+    SOPHIEUTHU  VARCHAR(30),
+    SOPHIEUCHI  VARCHAR(30),
+    DIENGIAI    VARCHAR(1000),
+    TAIKHOANDU  VARCHAR(20),
+    SOTIENNO    NUMERIC(18,2),
+    SOTIENCO    NUMERIC(18,2),
+    SOTON       NUMERIC(18,2))
+AS
+BEGIN
+    FOR SELECT IDCHUNGTU, NGAYGHISO, NGAYCHUNGTU, SOPHIEUTHU, SOPHIEUCHI, DIENGIAI, TAIKHOANDU,
+               THU, CHI, TON
+        FROM REPORTS_SOQUYTIENMAT(:STARTDATE, :ENDDATE, :TAIKHOAN)
+        INTO :IDCHUNGTU, :NGAYGHISO, :NGAYCHUNGTU, :SOPHIEUTHU, :SOPHIEUCHI, :DIENGIAI, :TAIKHOANDU,
+             :SOTIENNO, :SOTIENCO, :SOTON
+    DO
+        SUSPEND;
+END^
+
+/* REPORTS_SONHATKYTHUTIEN(STARTDATE, ENDDATE, TAIKHOAN, LISTTKDU): the cash receipts journal
+   (sổ nhật ký thu tiền). One row per posting line posted in [STARTDATE, ENDDATE] that debits
+   an account of the list TAIKHOAN (GETLISTMATAIKHOAN) against a credit account, which must be
+   one the contra-account list LISTTKDU covers unless LISTTKDU is '' (no filter); ordered by
+   posting date, voucher number, voucher, line order. IDCHUNGTU, NGAYGHISO, NGAYCHUNGTU,
+   SOCHUNGTU, HOTEN (the payer) are the voucher's; DIENGIAI = the line's description, or the
+   voucher's when the line has none; TAIKHOANDU = the credit account; SOTIEN = the amount;
+   MATAIKHOAN = the cash / bank account debited. */
+CREATE PROCEDURE REPORTS_SONHATKYTHUTIEN (STARTDATE TIMESTAMP, ENDDATE TIMESTAMP,
+    TAIKHOAN VARCHAR(8191), LISTTKDU VARCHAR(8191))
+RETURNS (
+    IDCHUNGTU   CHAR(16) CHARACTER SET OCTETS,
+    NGAYGHISO   DATE,
+    NGAYCHUNGTU DATE,
+    SOCHUNGTU   VARCHAR(30),
+    HOTEN       VARCHAR(255),
+    DIENGIAI    VARCHAR(1000),
+    TAIKHOANDU  VARCHAR(20),
+    SOTIEN      NUMERIC(18,2),
+    MATAIKHOAN  VARCHAR(20))
+AS
+BEGIN
+    FOR SELECT C.ID, C.NGAYGHISO, C.NGAYCHUNGTU, C.SOCHUNGTU, C.HOTEN,
+               COALESCE(NULLIF(D.DIENGIAI, ''), C.DIENGIAI), D.TKCO, D.SOTIEN, D.TKNO
+        FROM TB_CHUNGTU C
+        JOIN TB_CHUNGTUCHITIET D ON D.IDCHUNGTU = C.ID
+        JOIN GETLISTMATAIKHOAN(:TAIKHOAN) A ON A.MA = D.TKNO
+        WHERE C.NGAYGHISO >= :STARTDATE AND C.NGAYGHISO <= :ENDDATE AND D.TKCO IS NOT NULL
+          AND (COALESCE(:LISTTKDU, '') = '' OR EXISTS (SELECT 1 FROM GETLISTMATAIKHOAN(:LISTTKDU) B
+                                                       WHERE B.MA = D.TKCO))
+        ORDER BY C.NGAYGHISO, C.SOCHUNGTU, C.ID, D.STT, D.ID
+        INTO :IDCHUNGTU, :NGAYGHISO, :NGAYCHUNGTU, :SOCHUNGTU, :HOTEN,
+             :DIENGIAI, :TAIKHOANDU, :SOTIEN, :MATAIKHOAN
+    DO
+        SUSPEND;
+END^
+
+/* REPORTS_SONHATKYCHITIEN(STARTDATE, ENDDATE, TAIKHOAN, LISTTKDU): the cash payments journal
+   (sổ nhật ký chi tiền): as REPORTS_SONHATKYTHUTIEN with the sides swapped: the lines that
+   credit an account of TAIKHOAN against a debit account LISTTKDU covers ('' = any);
+   TAIKHOANDU = the debit account, HOTEN = the payee, MATAIKHOAN = the account credited. */
+CREATE PROCEDURE REPORTS_SONHATKYCHITIEN (STARTDATE TIMESTAMP, ENDDATE TIMESTAMP,
+    TAIKHOAN VARCHAR(8191), LISTTKDU VARCHAR(8191))
+RETURNS (
+    IDCHUNGTU   CHAR(16) CHARACTER SET OCTETS,
+    NGAYGHISO   DATE,
+    NGAYCHUNGTU DATE,
+    SOCHUNGTU   VARCHAR(30),
+    HOTEN       VARCHAR(255),
+    DIENGIAI    VARCHAR(1000),
+    TAIKHOANDU  VARCHAR(20),
+    SOTIEN      NUMERIC(18,2),
+    MATAIKHOAN  VARCHAR(20))
+AS
+BEGIN
+    FOR SELECT C.ID, C.NGAYGHISO, C.NGAYCHUNGTU, C.SOCHUNGTU, C.HOTEN,
+               COALESCE(NULLIF(D.DIENGIAI, ''), C.DIENGIAI), D.TKNO, D.SOTIEN, D.TKCO
+        FROM TB_CHUNGTU C
+        JOIN TB_CHUNGTUCHITIET D ON D.IDCHUNGTU = C.ID
+        JOIN GETLISTMATAIKHOAN(:TAIKHOAN) A ON A.MA = D.TKCO
+        WHERE C.NGAYGHISO >= :STARTDATE AND C.NGAYGHISO <= :ENDDATE AND D.TKNO IS NOT NULL
+          AND (COALESCE(:LISTTKDU, '') = '' OR EXISTS (SELECT 1 FROM GETLISTMATAIKHOAN(:LISTTKDU) B
+                                                       WHERE B.MA = D.TKNO))
+        ORDER BY C.NGAYGHISO, C.SOCHUNGTU, C.ID, D.STT, D.ID
+        INTO :IDCHUNGTU, :NGAYGHISO, :NGAYCHUNGTU, :SOCHUNGTU, :HOTEN,
+             :DIENGIAI, :TAIKHOANDU, :SOTIEN, :MATAIKHOAN
+    DO
+        SUSPEND;
+END^
+
 /* ===== Procedures: VAT (BC_BangKeThue) ===== */
 
 /* ===== Procedures: Financial statements (BC_BaoCaoTaiChinh) ===== */
