@@ -731,6 +731,165 @@ END^
 
 /* ===== Procedures: VAT (BC_BangKeThue) ===== */
 
+/* REPORTS_BANGKEHD_CTHHDV_BANRA(STARTDATE, ENDDATE, TAIKHOAN, SOLIEU): the sales VAT list
+   (bảng kê hóa đơn, chứng từ hàng hóa, dịch vụ bán ra) and the sales side of the VAT return.
+   One row per voucher, VAT category and rate, from the lines whose VAT account TKTHUE the
+   account list TAIKHOAN covers (e.g. '333' or '33311') on vouchers posted in
+   [STARTDATE, ENDDATE]. A voucher without an invoice number (SOHOADON '') is listed only when
+   SOLIEU = 1 (invoices not yet printed); SOLIEU = 0 lists numbered invoices only.
+   MA = the lines' category (MANHOMTHUE, '' when none; '05' = not carried to the return),
+   TENNHOM = its caption in the 'TT28' list; the invoice fields, the buyer (DONVI, MASOTHUE)
+   and DIENGIAI are the voucher's; SOTIENVIETNAM = the lines' SOTIEN (sales before VAT),
+   THUESUAT = the rate (%), TIENTHUE = the lines' VAT. Ordered by category, invoice date,
+   invoice number, voucher number. */
+CREATE PROCEDURE REPORTS_BANGKEHD_CTHHDV_BANRA (STARTDATE TIMESTAMP, ENDDATE TIMESTAMP,
+    TAIKHOAN VARCHAR(8191), SOLIEU INTEGER)
+RETURNS (
+    MA              VARCHAR(2),
+    TENNHOM         VARCHAR(500),
+    IDCHUNGTU       CHAR(16) CHARACTER SET OCTETS,
+    SOCHUNGTU       VARCHAR(30),
+    NGAYGHISO       DATE,
+    MAUSOHOADON     VARCHAR(20),
+    KYHIEU          VARCHAR(20),
+    SOHOADON        VARCHAR(30),
+    NGAYHOADON      DATE,
+    DONVI           VARCHAR(255),
+    MASOTHUE        VARCHAR(20),
+    DIENGIAI        VARCHAR(1000),
+    SOTIENVIETNAM   NUMERIC(18,2),
+    THUESUAT        NUMERIC(18,2),
+    TIENTHUE        NUMERIC(18,2))
+AS
+BEGIN
+    FOR SELECT COALESCE(D.MANHOMTHUE, ''), COALESCE(N.TEN, ''), C.ID, C.SOCHUNGTU, C.NGAYGHISO,
+               C.MAUSOHOADON, C.KYHIEU, C.SOHOADON, C.NGAYHOADON, C.DONVI, C.MASOTHUE, C.DIENGIAI,
+               SUM(D.SOTIEN), D.THUESUAT, SUM(D.TIENTHUE)
+        FROM TB_CHUNGTU C
+        JOIN TB_CHUNGTUCHITIET D ON D.IDCHUNGTU = C.ID
+        LEFT JOIN DMS_NHOMTHUE N ON N.THONGTU = 'TT28' AND N.MA = D.MANHOMTHUE
+        WHERE C.NGAYGHISO >= :STARTDATE AND C.NGAYGHISO <= :ENDDATE
+          AND (:SOLIEU = 1 OR C.SOHOADON <> '')
+          AND EXISTS (SELECT 1 FROM GETLISTMATAIKHOAN(:TAIKHOAN) A WHERE A.MA = D.TKTHUE)
+        GROUP BY COALESCE(D.MANHOMTHUE, ''), COALESCE(N.TEN, ''), C.ID, C.SOCHUNGTU, C.NGAYGHISO,
+               C.MAUSOHOADON, C.KYHIEU, C.SOHOADON, C.NGAYHOADON, C.DONVI, C.MASOTHUE, C.DIENGIAI,
+               D.THUESUAT
+        ORDER BY 1, C.NGAYHOADON, C.SOHOADON, C.SOCHUNGTU, C.ID, D.THUESUAT
+        INTO :MA, :TENNHOM, :IDCHUNGTU, :SOCHUNGTU, :NGAYGHISO,
+             :MAUSOHOADON, :KYHIEU, :SOHOADON, :NGAYHOADON, :DONVI, :MASOTHUE, :DIENGIAI,
+             :SOTIENVIETNAM, :THUESUAT, :TIENTHUE
+    DO
+        SUSPEND;
+END^
+
+/* REPORTS_BANGKEHOADONCTMUAVAO(STARTDATE, ENDDATE, TAIKHOAN, SOLIEU): the purchase VAT list
+   (bảng kê hóa đơn, chứng từ hàng hóa, dịch vụ mua vào) and the purchase side of the VAT
+   return. The same rows as REPORTS_BANGKEHD_CTHHDV_BANRA, from the lines whose TKTHUE the
+   input-VAT account list TAIKHOAN covers (e.g. '133' or '1331'): one row per voucher, VAT
+   category and rate; SOLIEU = 1 also lists vouchers without an invoice number. TENNHOM =
+   the category's caption in the 'TT60' list; DONVI, MASOTHUE = the seller. */
+CREATE PROCEDURE REPORTS_BANGKEHOADONCTMUAVAO (STARTDATE TIMESTAMP, ENDDATE TIMESTAMP,
+    TAIKHOAN VARCHAR(8191), SOLIEU INTEGER)
+RETURNS (
+    MA              VARCHAR(2),
+    TENNHOM         VARCHAR(500),
+    IDCHUNGTU       CHAR(16) CHARACTER SET OCTETS,
+    SOCHUNGTU       VARCHAR(30),
+    NGAYGHISO       DATE,
+    MAUSOHOADON     VARCHAR(20),
+    KYHIEU          VARCHAR(20),
+    SOHOADON        VARCHAR(30),
+    NGAYHOADON      DATE,
+    DONVI           VARCHAR(255),
+    MASOTHUE        VARCHAR(20),
+    DIENGIAI        VARCHAR(1000),
+    SOTIENVIETNAM   NUMERIC(18,2),
+    THUESUAT        NUMERIC(18,2),
+    TIENTHUE        NUMERIC(18,2))
+AS
+BEGIN
+    FOR SELECT COALESCE(D.MANHOMTHUE, ''), COALESCE(N.TEN, ''), C.ID, C.SOCHUNGTU, C.NGAYGHISO,
+               C.MAUSOHOADON, C.KYHIEU, C.SOHOADON, C.NGAYHOADON, C.DONVI, C.MASOTHUE, C.DIENGIAI,
+               SUM(D.SOTIEN), D.THUESUAT, SUM(D.TIENTHUE)
+        FROM TB_CHUNGTU C
+        JOIN TB_CHUNGTUCHITIET D ON D.IDCHUNGTU = C.ID
+        LEFT JOIN DMS_NHOMTHUE N ON N.THONGTU = 'TT60' AND N.MA = D.MANHOMTHUE
+        WHERE C.NGAYGHISO >= :STARTDATE AND C.NGAYGHISO <= :ENDDATE
+          AND (:SOLIEU = 1 OR C.SOHOADON <> '')
+          AND EXISTS (SELECT 1 FROM GETLISTMATAIKHOAN(:TAIKHOAN) A WHERE A.MA = D.TKTHUE)
+        GROUP BY COALESCE(D.MANHOMTHUE, ''), COALESCE(N.TEN, ''), C.ID, C.SOCHUNGTU, C.NGAYGHISO,
+               C.MAUSOHOADON, C.KYHIEU, C.SOHOADON, C.NGAYHOADON, C.DONVI, C.MASOTHUE, C.DIENGIAI,
+               D.THUESUAT
+        ORDER BY 1, C.NGAYHOADON, C.SOHOADON, C.SOCHUNGTU, C.ID, D.THUESUAT
+        INTO :MA, :TENNHOM, :IDCHUNGTU, :SOCHUNGTU, :NGAYGHISO,
+             :MAUSOHOADON, :KYHIEU, :SOHOADON, :NGAYHOADON, :DONVI, :MASOTHUE, :DIENGIAI,
+             :SOTIENVIETNAM, :THUESUAT, :TIENTHUE
+    DO
+        SUSPEND;
+END^
+
+/* REPORTS_BANGKE_HD_CT_TSCDMUAVAO(STARTDATE, ENDDATE, TAIKHOAN, SOLIEU): the list of invoices
+   for fixed assets bought. One row per line that debits a fixed-asset account (211, 212, 213
+   and their sub-accounts) and whose TKTHUE the input-VAT account list TAIKHOAN covers
+   (e.g. '133' or '1332'), on vouchers posted in [STARTDATE, ENDDATE]; vouchers without an
+   invoice number only when SOLIEU = 1. The invoice fields and the seller (DONVI, MASOTHUE)
+   are the voucher's; TKNO = the asset account, MATAISAN / TENTAISAN = the asset (the debit
+   detail object; the line's description when it has none), SOTIENVIETNAM = the line's
+   amount before VAT, THUESUAT = the rate (%), TIENTHUE = its VAT. Ordered by invoice date,
+   invoice number, voucher number, line order. */
+CREATE PROCEDURE REPORTS_BANGKE_HD_CT_TSCDMUAVAO (STARTDATE TIMESTAMP, ENDDATE TIMESTAMP,
+    TAIKHOAN VARCHAR(8191), SOLIEU INTEGER)
+RETURNS (
+    MA              VARCHAR(2),
+    IDCHUNGTU       CHAR(16) CHARACTER SET OCTETS,
+    SOCHUNGTU       VARCHAR(30),
+    NGAYGHISO       DATE,
+    MAUSOHOADON     VARCHAR(20),
+    KYHIEU          VARCHAR(20),
+    SOHOADON        VARCHAR(30),
+    NGAYHOADON      DATE,
+    DONVI           VARCHAR(255),
+    MASOTHUE        VARCHAR(20),
+    TKNO            VARCHAR(20),
+    MATAISAN        VARCHAR(50),
+    TENTAISAN       VARCHAR(1000),
+    SOTIENVIETNAM   NUMERIC(18,2),
+    THUESUAT        NUMERIC(18,2),
+    TIENTHUE        NUMERIC(18,2))
+AS
+BEGIN
+    FOR SELECT COALESCE(D.MANHOMTHUE, ''), C.ID, C.SOCHUNGTU, C.NGAYGHISO,
+               C.MAUSOHOADON, C.KYHIEU, C.SOHOADON, C.NGAYHOADON, C.DONVI, C.MASOTHUE,
+               D.TKNO, COALESCE(T.MA, ''), COALESCE(T.TEN, D.DIENGIAI),
+               D.SOTIEN, D.THUESUAT, D.TIENTHUE
+        FROM TB_CHUNGTU C
+        JOIN TB_CHUNGTUCHITIET D ON D.IDCHUNGTU = C.ID
+        LEFT JOIN DM_CHITIET T ON T.ID = D.IDCHITIETNO
+        WHERE C.NGAYGHISO >= :STARTDATE AND C.NGAYGHISO <= :ENDDATE
+          AND (:SOLIEU = 1 OR C.SOHOADON <> '')
+          AND EXISTS (SELECT 1 FROM GETLISTMATAIKHOAN(:TAIKHOAN) A WHERE A.MA = D.TKTHUE)
+          AND EXISTS (SELECT 1 FROM GETLISTMATAIKHOAN('211,212,213') B WHERE B.MA = D.TKNO)
+        ORDER BY C.NGAYHOADON, C.SOHOADON, C.SOCHUNGTU, C.ID, D.STT, D.ID
+        INTO :MA, :IDCHUNGTU, :SOCHUNGTU, :NGAYGHISO,
+             :MAUSOHOADON, :KYHIEU, :SOHOADON, :NGAYHOADON, :DONVI, :MASOTHUE,
+             :TKNO, :MATAISAN, :TENTAISAN,
+             :SOTIENVIETNAM, :THUESUAT, :TIENTHUE
+    DO
+        SUSPEND;
+END^
+
+/* REPORTS_THUEGTGTKYTRUOC(NGAY): the VAT still deductible carried from before the period
+   (line [22] of the return 01/GTGT): the debit balance of the input-VAT account 133 and its
+   sub-accounts from every posting before NGAY (0 when the balance is nil or on the credit
+   side). Always one row, SOTIEN never NULL. */
+CREATE PROCEDURE REPORTS_THUEGTGTKYTRUOC (NGAY TIMESTAMP)
+RETURNS (SOTIEN NUMERIC(18,2))
+AS
+BEGIN
+    SELECT GIATRI FROM REPORTS_GIATRIKHOAN('DUNODK', '133', '', :NGAY, :NGAY) INTO :SOTIEN;
+    SUSPEND;
+END^
+
 /* ===== Procedures: Financial statements (BC_BaoCaoTaiChinh) ===== */
 
 /* ===== Procedures: Notes to the financial statements (BC_BaoCaoTaiChinh) ===== */
