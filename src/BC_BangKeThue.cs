@@ -337,7 +337,7 @@ namespace Daldadex.Reporting
             // A calendar month is recognised only when the start is the 1st and the end is the
             // last day of that same month. For example, 1 Mar 2024 to 31 Mar 2024 gives "Tháng 3
             // Năm 2024". 1 Mar to 30 Mar falls through to the date-range text.
-            if (endDate.Date == dateCurrentEnd.Date && startDate.Date == dateCheckMonth && startDate.Month == endDate.Month)
+            if (endDate.Date == dateCurrentEnd.Date && startDate.Date == dateCheckMonth && startDate.Month == endDate.Month && startDate.Year == endDate.Year)
             {
                 kyBaoCao = "Tháng " + startDate.Month.ToString() + " Năm " + startDate.Year.ToString();
             }

@@ -191,7 +191,7 @@ namespace Daldadex.Reporting.Tests
         public void KyBaoCao_GivesTheMonthTheYearOrTheRange()
         {
             BC_BangKeThue thue = new BC_BangKeThue();
-            DateTime tu = new DateTime(2024, 2, 1), den = new DateTime(2024, 3, 15);
+            DateTime tu = new DateTime(2023, 3, 1), den = new DateTime(2024, 3, 31);
 
             Assert.Equal("Tháng 2 Năm 2024", thue.KyBaoCao(new DateTime(2024, 2, 1), new DateTime(2024, 2, 29)));
             Assert.Equal("Năm 2024", thue.KyBaoCao(new DateTime(2024, 1, 1), new DateTime(2024, 12, 31)));
