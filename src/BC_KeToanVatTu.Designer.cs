@@ -109,7 +109,7 @@ namespace Daldadex.Reporting
                                            SOLUONGNHAP = (decimal)myRow["SOLUONGNHAP"],
                                            SOLUONGXUAT = (decimal)myRow["SOLUONGXUAT"]
                                        }).Distinct().ToList();
-                        var lstId = lstItem.OrderBy(c => c.NGAYGHISO);
+                        var lstId = lstItem.OrderBy(c => Convert.ToDateTime(c.NGAYGHISO));
                         if (tonDKTemp > 0 || lstId.Count() > 0)
                         {
                             DataRow drTemp = dttable.NewRow();
@@ -454,7 +454,7 @@ namespace Daldadex.Reporting
                                        })
                                       .Distinct().ToList();
 
-                        var lstId = lstItem.OrderBy(c => c.NGAYGHISO);
+                        var lstId = lstItem.OrderBy(c => Convert.ToDateTime(c.NGAYGHISO));
                         if (tondkSL > 0 || lstId.Count() > 0)
                         {
                             DataRow drTemp = dttable.NewRow();
@@ -839,7 +839,7 @@ namespace Daldadex.Reporting
                                            SOTIENPHATSINHCO = (decimal)myRow["SOTIENPHATSINHCO"]
                                        }).Distinct().ToList();
 
-                        var lstId = lstItem.OrderBy(c => c.NGAYGHISO);
+                        var lstId = lstItem.OrderBy(c => Convert.ToDateTime(c.NGAYGHISO));
                         if (lstId.Count() > 0)
                         {
                             // TAO HEADER
