@@ -741,6 +741,228 @@ END^
 
 /* ===== Procedures: Voucher printing (BC_PhieuChungTu) ===== */
 
+/* REPORTS_PHIEUCT_TIEN(LISTID, LISTMA, HUONG): the money vouchers among the vouchers of LISTID
+   (a comma list of UUID_TO_CHAR ids; an id may repeat): one row per voucher with a line that
+   debits (HUONG 1, a receipt) or credits (HUONG -1, a payment) an account the list LISTMA covers
+   (GETLISTMATAIKHOAN; '' = any account), in posting date and number order. SOTIEN = the sum of
+   those lines; the other columns are the voucher's. Shared by REPORTS_PHIEUTHU, REPORTS_PHIEUCHI
+   and REPORTS_UYNHIEMCHI. */
+CREATE PROCEDURE REPORTS_PHIEUCT_TIEN (LISTID VARCHAR(8191), LISTMA VARCHAR(8191), HUONG INTEGER)
+RETURNS (
+    IDCHUNGTU   CHAR(16) CHARACTER SET OCTETS,
+    HOTEN       VARCHAR(255),
+    SOCHUNGTU   VARCHAR(30),
+    DIACHI      VARCHAR(500),
+    DIENGIAI    VARCHAR(1000),
+    SOTIEN      NUMERIC(18,2),
+    KEMTHEO     VARCHAR(255),
+    NGAYGHISO   DATE)
+AS
+BEGIN
+    FOR SELECT C.ID, C.HOTEN, C.SOCHUNGTU, C.DIACHI, C.DIENGIAI, SUM(D.SOTIEN), C.KEMTHEO, C.NGAYGHISO
+        FROM TB_CHUNGTU C
+        JOIN TB_CHUNGTUCHITIET D ON D.IDCHUNGTU = C.ID
+        WHERE C.ID IN (SELECT CHAR_TO_UUID(S.ITEM) FROM SPLITLIST(:LISTID) S)
+          AND (COALESCE(:LISTMA, '') = ''
+               OR IIF(:HUONG = 1, D.TKNO, D.TKCO) IN (SELECT A.MA FROM GETLISTMATAIKHOAN(:LISTMA) A))
+        GROUP BY C.NGAYGHISO, C.SOCHUNGTU, C.ID, C.HOTEN, C.DIACHI, C.DIENGIAI, C.KEMTHEO
+        ORDER BY C.NGAYGHISO, C.SOCHUNGTU, C.ID
+        INTO :IDCHUNGTU, :HOTEN, :SOCHUNGTU, :DIACHI, :DIENGIAI, :SOTIEN, :KEMTHEO, :NGAYGHISO
+    DO
+        SUSPEND;
+END^
+
+/* REPORTS_PHIEUTHU(LISTID, LISTMA): the cash receipts (phiếu thu) among the vouchers of LISTID:
+   the vouchers debiting the cash account LISTMA (TKNO of ACR01_1), one row each, with the amount
+   received (REPORTS_PHIEUCT_TIEN, HUONG 1). */
+CREATE PROCEDURE REPORTS_PHIEUTHU (LISTID VARCHAR(8191), LISTMA VARCHAR(8191))
+RETURNS (
+    IDCHUNGTU   CHAR(16) CHARACTER SET OCTETS,
+    HOTEN       VARCHAR(255),
+    SOCHUNGTU   VARCHAR(30),
+    DIACHI      VARCHAR(500),
+    DIENGIAI    VARCHAR(1000),
+    SOTIEN      NUMERIC(18,2),
+    KEMTHEO     VARCHAR(255),
+    NGAYGHISO   DATE)
+AS
+BEGIN
+    FOR SELECT IDCHUNGTU, HOTEN, SOCHUNGTU, DIACHI, DIENGIAI, SOTIEN, KEMTHEO, NGAYGHISO
+        FROM REPORTS_PHIEUCT_TIEN(:LISTID, :LISTMA, 1)
+        INTO :IDCHUNGTU, :HOTEN, :SOCHUNGTU, :DIACHI, :DIENGIAI, :SOTIEN, :KEMTHEO, :NGAYGHISO
+    DO
+        SUSPEND;
+END^
+
+/* REPORTS_PHIEUCHI(LISTID, LISTMA): the cash payments (phiếu chi) among the vouchers of LISTID:
+   the vouchers crediting the cash account LISTMA (TKCO of ACR01_2), one row each, with the amount
+   paid (REPORTS_PHIEUCT_TIEN, HUONG -1). */
+CREATE PROCEDURE REPORTS_PHIEUCHI (LISTID VARCHAR(8191), LISTMA VARCHAR(8191))
+RETURNS (
+    IDCHUNGTU   CHAR(16) CHARACTER SET OCTETS,
+    HOTEN       VARCHAR(255),
+    SOCHUNGTU   VARCHAR(30),
+    DIACHI      VARCHAR(500),
+    DIENGIAI    VARCHAR(1000),
+    SOTIEN      NUMERIC(18,2),
+    KEMTHEO     VARCHAR(255),
+    NGAYGHISO   DATE)
+AS
+BEGIN
+    FOR SELECT IDCHUNGTU, HOTEN, SOCHUNGTU, DIACHI, DIENGIAI, SOTIEN, KEMTHEO, NGAYGHISO
+        FROM REPORTS_PHIEUCT_TIEN(:LISTID, :LISTMA, -1)
+        INTO :IDCHUNGTU, :HOTEN, :SOCHUNGTU, :DIACHI, :DIENGIAI, :SOTIEN, :KEMTHEO, :NGAYGHISO
+    DO
+        SUSPEND;
+END^
+
+/* REPORTS_UYNHIEMCHI(LISTID, LISTMA): the payment orders (ủy nhiệm chi) among the vouchers of
+   LISTID: the vouchers crediting the bank account LISTMA (TKCO of ACR01_3), one row each, with
+   the amount paid (REPORTS_PHIEUCT_TIEN, HUONG -1); HOTEN = the payee. */
+CREATE PROCEDURE REPORTS_UYNHIEMCHI (LISTID VARCHAR(8191), LISTMA VARCHAR(8191))
+RETURNS (
+    IDCHUNGTU   CHAR(16) CHARACTER SET OCTETS,
+    HOTEN       VARCHAR(255),
+    SOCHUNGTU   VARCHAR(30),
+    DIACHI      VARCHAR(500),
+    DIENGIAI    VARCHAR(1000),
+    SOTIEN      NUMERIC(18,2),
+    NGAYGHISO   DATE)
+AS
+BEGIN
+    FOR SELECT IDCHUNGTU, HOTEN, SOCHUNGTU, DIACHI, DIENGIAI, SOTIEN, NGAYGHISO
+        FROM REPORTS_PHIEUCT_TIEN(:LISTID, :LISTMA, -1)
+        INTO :IDCHUNGTU, :HOTEN, :SOCHUNGTU, :DIACHI, :DIENGIAI, :SOTIEN, :NGAYGHISO
+    DO
+        SUSPEND;
+END^
+
+/* REPORTS_PHIEUCT_TKDU(LISTID, LISTMA, HUONG): the contra accounts of the receipts (HUONG 1) or
+   payments (HUONG -1) of LISTID: for the lines debiting (1) / crediting (-1) an account LISTMA
+   covers ('' = every line), one row per voucher and account on the other side (MATK, '' when the
+   line has none) with the sum of those lines, in voucher number and account order. */
+CREATE PROCEDURE REPORTS_PHIEUCT_TKDU (LISTID VARCHAR(8191), LISTMA VARCHAR(8191), HUONG INTEGER)
+RETURNS (
+    IDCHUNGTU   CHAR(16) CHARACTER SET OCTETS,
+    SOCHUNGTU   VARCHAR(30),
+    MATK        VARCHAR(20),
+    SOTIEN      NUMERIC(18,2))
+AS
+BEGIN
+    FOR SELECT C.ID, C.SOCHUNGTU, COALESCE(IIF(:HUONG = 1, D.TKCO, D.TKNO), ''), SUM(D.SOTIEN)
+        FROM TB_CHUNGTU C
+        JOIN TB_CHUNGTUCHITIET D ON D.IDCHUNGTU = C.ID
+        WHERE C.ID IN (SELECT CHAR_TO_UUID(S.ITEM) FROM SPLITLIST(:LISTID) S)
+          AND (COALESCE(:LISTMA, '') = ''
+               OR IIF(:HUONG = 1, D.TKNO, D.TKCO) IN (SELECT A.MA FROM GETLISTMATAIKHOAN(:LISTMA) A))
+        GROUP BY 2, 1, 3
+        ORDER BY 2, 1, 3
+        INTO :IDCHUNGTU, :SOCHUNGTU, :MATK, :SOTIEN
+    DO
+        SUSPEND;
+END^
+
+/* REPORTS_PHIEUNHAPXUATKHO1(LISTID, LISTMA, HUONG): the goods receipts (HUONG 1) or issues
+   (HUONG -1) among the vouchers of LISTID: one row per line that debits (1) / credits (-1) a
+   stock account LISTMA covers ('' = every line), in posting date, voucher number and line order.
+   Per line: MADOITUONG / TEN / DVT = the item's code, name (the line's description when it has
+   no item) and unit; SOLUONG, DONGIA; THANHTIEN = the line's amount. Per voucher (the same on
+   all its lines): TENKHO = its warehouse; TAIKHOAN / TAIKHOANDU = the stock accounts and the
+   accounts on the other side of those lines, each once, joined by ', '; the voucher's number,
+   dates, person, organisation, address, description, attachments and invoice. */
+CREATE PROCEDURE REPORTS_PHIEUNHAPXUATKHO1 (LISTID VARCHAR(8191), LISTMA VARCHAR(8191), HUONG INTEGER)
+RETURNS (
+    IDCHUNGTU   CHAR(16) CHARACTER SET OCTETS,
+    MADOITUONG  VARCHAR(50),
+    TENKHO      VARCHAR(255),
+    TAIKHOAN    VARCHAR(500),
+    TAIKHOANDU  VARCHAR(500),
+    TEN         VARCHAR(1000),
+    DVT         VARCHAR(50),
+    NGAYGHISO   DATE,
+    SOCHUNGTU   VARCHAR(30),
+    HOTEN       VARCHAR(255),
+    DIENGIAI    VARCHAR(1000),
+    DIACHI      VARCHAR(500),
+    SOLUONG     NUMERIC(18,4),
+    DONGIA      NUMERIC(18,4),
+    THANHTIEN   NUMERIC(18,2),
+    KEMTHEO     VARCHAR(255),
+    SOHOADON    VARCHAR(30),
+    NGAYHOADON  DATE,
+    DONVI       VARCHAR(255))
+AS
+BEGIN
+    FOR SELECT C.ID, COALESCE(K.TEN, ''), C.NGAYGHISO, C.SOCHUNGTU, C.HOTEN, C.DIENGIAI, C.DIACHI,
+               C.KEMTHEO, C.SOHOADON, C.NGAYHOADON, C.DONVI
+        FROM TB_CHUNGTU C
+        LEFT JOIN DM_CHITIET K ON K.ID = C.IDKHO
+        WHERE C.ID IN (SELECT CHAR_TO_UUID(S.ITEM) FROM SPLITLIST(:LISTID) S)
+        ORDER BY C.NGAYGHISO, C.SOCHUNGTU, C.ID
+        INTO :IDCHUNGTU, :TENKHO, :NGAYGHISO, :SOCHUNGTU, :HOTEN, :DIENGIAI, :DIACHI,
+             :KEMTHEO, :SOHOADON, :NGAYHOADON, :DONVI
+    DO
+    BEGIN
+        SELECT COALESCE(CAST(LIST(DISTINCT IIF(:HUONG = 1, D.TKNO, D.TKCO), ', ') AS VARCHAR(500)), ''),
+               COALESCE(CAST(LIST(DISTINCT IIF(:HUONG = 1, D.TKCO, D.TKNO), ', ') AS VARCHAR(500)), '')
+            FROM TB_CHUNGTUCHITIET D
+            WHERE D.IDCHUNGTU = :IDCHUNGTU
+              AND (COALESCE(:LISTMA, '') = ''
+                   OR IIF(:HUONG = 1, D.TKNO, D.TKCO) IN (SELECT A.MA FROM GETLISTMATAIKHOAN(:LISTMA) A))
+            INTO :TAIKHOAN, :TAIKHOANDU;
+        FOR SELECT COALESCE(V.MA, ''), COALESCE(V.TEN, D.DIENGIAI), COALESCE(VT.DVT, ''),
+                   D.SOLUONG, D.DONGIA, D.SOTIEN
+            FROM TB_CHUNGTUCHITIET D
+            LEFT JOIN DM_CHITIET V ON V.ID = IIF(:HUONG = 1, D.IDCHITIETNO, D.IDCHITIETCO)
+            LEFT JOIN DM_CHITIETVATTU VT ON VT.ID = V.ID
+            WHERE D.IDCHUNGTU = :IDCHUNGTU
+              AND (COALESCE(:LISTMA, '') = ''
+                   OR IIF(:HUONG = 1, D.TKNO, D.TKCO) IN (SELECT A.MA FROM GETLISTMATAIKHOAN(:LISTMA) A))
+            ORDER BY D.STT, D.ID
+            INTO :MADOITUONG, :TEN, :DVT, :SOLUONG, :DONGIA, :THANHTIEN
+        DO
+            SUSPEND;
+    END
+END^
+
+/* REPORTS_CHUNGTUKETOAN(LISTID, LISTMA): the general accounting vouchers (chứng từ kế toán) of
+   the vouchers of LISTID: one row per posting line touching an account LISTMA covers ('' = every
+   line), in posting date, voucher number and line order. MATAIKHOANNO / MATAIKHOANCO = the
+   line's debit / credit account ('' when none), TENTAIKHOAN = the debit account's name (the
+   credit account's on a credit-only line), SOTIEN = the amount. HESO = 1 on a line with a debit
+   account, -1 on a credit-only line, so the voucher total (the HESO > 0 lines) counts each
+   posting once. The other columns are the voucher's. */
+CREATE PROCEDURE REPORTS_CHUNGTUKETOAN (LISTID VARCHAR(8191), LISTMA VARCHAR(8191))
+RETURNS (
+    IDCHUNGTU    CHAR(16) CHARACTER SET OCTETS,
+    SOCHUNGTU    VARCHAR(30),
+    MATAIKHOANNO VARCHAR(20),
+    MATAIKHOANCO VARCHAR(20),
+    TENTAIKHOAN  VARCHAR(255),
+    HOTEN        VARCHAR(255),
+    DIENGIAI     VARCHAR(1000),
+    KEMTHEO      VARCHAR(255),
+    SOTIEN       NUMERIC(18,2),
+    NGAYGHISO    DATE,
+    HESO         INTEGER)
+AS
+BEGIN
+    FOR SELECT C.ID, C.SOCHUNGTU, COALESCE(D.TKNO, ''), COALESCE(D.TKCO, ''), COALESCE(T.TEN, ''),
+               C.HOTEN, C.DIENGIAI, C.KEMTHEO, D.SOTIEN, C.NGAYGHISO, IIF(D.TKNO IS NULL, -1, 1)
+        FROM TB_CHUNGTU C
+        JOIN TB_CHUNGTUCHITIET D ON D.IDCHUNGTU = C.ID
+        LEFT JOIN DM_TAIKHOAN T ON T.MA = COALESCE(D.TKNO, D.TKCO)
+        WHERE C.ID IN (SELECT CHAR_TO_UUID(S.ITEM) FROM SPLITLIST(:LISTID) S)
+          AND (COALESCE(:LISTMA, '') = ''
+               OR D.TKNO IN (SELECT A.MA FROM GETLISTMATAIKHOAN(:LISTMA) A)
+               OR D.TKCO IN (SELECT A.MA FROM GETLISTMATAIKHOAN(:LISTMA) A))
+        ORDER BY C.NGAYGHISO, C.SOCHUNGTU, C.ID, D.STT, D.ID
+        INTO :IDCHUNGTU, :SOCHUNGTU, :MATAIKHOANNO, :MATAIKHOANCO, :TENTAIKHOAN,
+             :HOTEN, :DIENGIAI, :KEMTHEO, :SOTIEN, :NGAYGHISO, :HESO
+    DO
+        SUSPEND;
+END^
+
 SET TERM ; ^
 
 COMMIT;

@@ -678,7 +678,7 @@ namespace Daldadex.Reporting
                             fr.Run(DaldadexStatic.pathTemplate + "Reports_PhieuChungTu.xlsx", pathTemp + "\\" + sGuiID + ".xls");
                             // The returned path is built separately from the path passed to Run,
                             // so both must be kept in step if the naming changes.
-                            strFilePath = pathTemp + "\\" + sGuiID + ".xls ";
+                            strFilePath = pathTemp + "\\" + sGuiID + ".xls";
                         }
 
                         return strFilePath;
@@ -744,7 +744,7 @@ namespace Daldadex.Reporting
                     // placeholders, a zero amount prints as 00. Distinct merges rows whose every
                     // projected field is equal, since anonymous types compare by value.
                     var result = (from myRow in _table.Rows.Cast<DataRow>()
-                                  select new { IDCHUNGTU = (Guid)myRow["IDCHUNGTU"], HOTEN = myRow["HOTEN"].ToString(), SOCHUNGTU = myRow["SOCHUNGTU"].ToString(), DIACHI = myRow["DIACHI"].ToString(), DIENGIAI = myRow["DIENGIAI"].ToString(), SOTIEN = string.Format("{0:0,0}", Convert.ToDecimal(myRow["SOTIEN"].ToString())), KEMTHEO = myRow["KEMTHEO"].ToString(), SOBANGCHU = utility.So_chu(Convert.ToDouble(_table.Rows[0]["SOTIEN"].ToString())), DAY = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Day, MONTH = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Month, YEAR = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Year }).Distinct().ToList();
+                                  select new { IDCHUNGTU = (Guid)myRow["IDCHUNGTU"], HOTEN = myRow["HOTEN"].ToString(), SOCHUNGTU = myRow["SOCHUNGTU"].ToString(), DIACHI = myRow["DIACHI"].ToString(), DIENGIAI = myRow["DIENGIAI"].ToString(), SOTIEN = string.Format("{0:0,0}", Convert.ToDecimal(myRow["SOTIEN"].ToString())), KEMTHEO = myRow["KEMTHEO"].ToString(), SOBANGCHU = utility.So_chu(Convert.ToDouble(myRow["SOTIEN"].ToString())), DAY = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Day, MONTH = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Month, YEAR = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Year }).Distinct().ToList();
                     DataTable _table1 = new DataTable();
                     _table1 = DataSetLinqOperators.CopyToDataTable2(result);
                     // Merge into a table with no columns copies the source schema on the first
@@ -841,7 +841,7 @@ namespace Daldadex.Reporting
                     _table = sqlAssistant.storeTableParameterGuid("REPORTS_PHIEUCHI", "Data", strIDChungTu, listma);
 
                     var result = (from myRow in _table.Rows.Cast<DataRow>()
-                                  select new { IDCHUNGTU = (Guid)myRow["IDCHUNGTU"], HOTEN = myRow["HOTEN"].ToString(), SOCHUNGTU = myRow["SOCHUNGTU"].ToString(), DIACHI = myRow["DIACHI"].ToString(), DIENGIAI = myRow["DIENGIAI"].ToString(), SOTIEN = string.Format("{0:0,0}", Convert.ToDecimal(myRow["SOTIEN"].ToString())), KEMTHEO = myRow["KEMTHEO"].ToString(), SOBANGCHU = utility.So_chu(Convert.ToDouble(_table.Rows[0]["SOTIEN"].ToString())), DAY = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Day, MONTH = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Month, YEAR = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Year }).Distinct().ToList();
+                                  select new { IDCHUNGTU = (Guid)myRow["IDCHUNGTU"], HOTEN = myRow["HOTEN"].ToString(), SOCHUNGTU = myRow["SOCHUNGTU"].ToString(), DIACHI = myRow["DIACHI"].ToString(), DIENGIAI = myRow["DIENGIAI"].ToString(), SOTIEN = string.Format("{0:0,0}", Convert.ToDecimal(myRow["SOTIEN"].ToString())), KEMTHEO = myRow["KEMTHEO"].ToString(), SOBANGCHU = utility.So_chu(Convert.ToDouble(myRow["SOTIEN"].ToString())), DAY = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Day, MONTH = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Month, YEAR = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Year }).Distinct().ToList();
                     DataTable _table1 = new DataTable();
                     _table1 = DataSetLinqOperators.CopyToDataTable2(result);
                     _tableHoanThien.Merge(_table1);
@@ -933,7 +933,7 @@ namespace Daldadex.Reporting
                     // Unlike the receipt and payment rows, this projection has no KEMTHEO field,
                     // so the DataUNC range gets no such column from here.
                     var result = (from myRow in _table.Rows.Cast<DataRow>()
-                                  select new { IDCHUNGTU = (Guid)myRow["IDCHUNGTU"], HOTEN = myRow["HOTEN"].ToString(), SOCHUNGTU = myRow["SOCHUNGTU"].ToString(), DIACHI = myRow["DIACHI"].ToString(), DIENGIAI = myRow["DIENGIAI"].ToString(), SOTIEN = string.Format("{0:0,0}", Convert.ToDecimal(myRow["SOTIEN"].ToString())), SOBANGCHU = utility.So_chu(Convert.ToDouble(_table.Rows[0]["SOTIEN"].ToString())), DAY = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Day, MONTH = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Month, YEAR = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Year }).Distinct().ToList();
+                                  select new { IDCHUNGTU = (Guid)myRow["IDCHUNGTU"], HOTEN = myRow["HOTEN"].ToString(), SOCHUNGTU = myRow["SOCHUNGTU"].ToString(), DIACHI = myRow["DIACHI"].ToString(), DIENGIAI = myRow["DIENGIAI"].ToString(), SOTIEN = string.Format("{0:0,0}", Convert.ToDecimal(myRow["SOTIEN"].ToString())), SOBANGCHU = utility.So_chu(Convert.ToDouble(myRow["SOTIEN"].ToString())), DAY = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Day, MONTH = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Month, YEAR = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Year }).Distinct().ToList();
                     DataTable _table1 = new DataTable();
                     _table1 = DataSetLinqOperators.CopyToDataTable2(result);
                     // The first merge gives the result table its schema. Later batches append
