@@ -77,7 +77,7 @@ namespace Daldadex.Reporting.Tests
         }
 
         [Fact]
-        public void PhieuChungTu_EveryKindAsked_PrintsEachOnItsSheetAndLeavesTheOtherVoucherOut()
+        public void PhieuChungTu_EveryKindAsked_PrintsEachKindOnItsOwnSheet()
         {
             List<Guid> vouchers = Vouchers(2033);
             Guid unc = db.AddVoucher("UNC01", new DateTime(2033, 3, 6), "Công ty Bình An", "Trả nợ qua ngân hàng");
