@@ -104,9 +104,9 @@ namespace Daldadex.Reporting
             return Store(procName, tableName, startDate, idNhom, maAo, taiKhoan);
         }
 
-        public DataTable storeTableParameterTheTSCD(string procName, string tableName, DateTime startDate, DateTime endDate, string listMa, string taiKhoan)
+        public DataTable storeTableParameterTheTSCD(string procName, string tableName, DateTime startDate, DateTime endDate, string taiKhoan, string maAo)
         {
-            return Store(procName, tableName, startDate, endDate, listMa, taiKhoan);
+            return Store(procName, tableName, startDate, endDate, taiKhoan, maAo);
         }
 
         public DataTable storeTableParameterThueGTGT(string procName, string tableName, DateTime startDate, DateTime endDate, string taiKhoan, int coSoHoaDon)
