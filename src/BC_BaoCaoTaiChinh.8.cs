@@ -47,9 +47,6 @@ namespace Daldadex.Reporting
                     fr.SetValue("NNKD", "");
                     fr.SetValue("DDHDCDNTNTC", "");
                 }
-                // This rebinds "HTSHV" to the whole table and replaces the string set just above.
-                // Template references to HTSHV therefore see the DataTable.
-                fr.SetValue("HTSHV", dtHTSHV);
                 fr.AddTable("V01", HoTroThuyetMinhBaoCaoTaiChinh(startDate1, endDate1, "V.01"));
                 fr.AddTable("V02", HoTroThuyetMinhBaoCaoTaiChinh(startDate1, endDate1, "V.02"));
                 fr.AddTable("V03", HoTroThuyetMinhBaoCaoTaiChinh(startDate1, endDate1, "V.03"));
