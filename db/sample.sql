@@ -25,10 +25,9 @@ VALUES (CHAR_TO_UUID('10000000-0000-0000-0000-000000000001'), 'HSX',
         'Số 12 phố Hoa Sữa, phường Láng Hạ, quận Đống Đa, Hà Nội',
         '0123456789', '024 3000 0000', 'ketoan@hoasenxanh.example');
 
-INSERT INTO TB_TMBCTC (HTSHV, LVKD, NNKD, DDHDCDNTNTC)
-VALUES ('Công ty trách nhiệm hữu hạn hai thành viên trở lên', 'Thương mại',
-        'Mua bán thiết bị và vật tư văn phòng',
-        'Hoạt động kinh doanh bình thường trong năm tài chính');
+UPDATE TB_TMBCTC SET HTSHV = 'Công ty trách nhiệm hữu hạn hai thành viên trở lên', LVKD = 'Thương mại',
+       NNKD = 'Mua bán thiết bị và vật tư văn phòng',
+       DDHDCDNTNTC = 'Hoạt động kinh doanh bình thường trong năm tài chính';
 
 /* Detail groups. */
 INSERT INTO DMS_NHOMCHITIET (ID, TYPEID, TEN, LISTTAIKHOANPRINTTONGHOP)
