@@ -43,6 +43,58 @@ namespace Daldadex.Reporting.Tests
             Assert.Equal("", new ReportFunction().SoCai_TaiKhoan(new DateTime(2021, 3, 1), new DateTime(2021, 3, 31), "1123"));
         }
 
+        [Fact]
+        public void SoTongHopTaiKhoan_SumsThePeriodPerContraAccount()
+        {
+            Guid truoc = db.AddVoucher("TH-01", new DateTime(2021, 4, 10), "", "Thu khác");
+            db.AddLine(truoc, 1, "1381", "711", 3000000m);
+            Guid a = db.AddVoucher("TH-02", new DateTime(2021, 5, 3), "", "Thu khác");
+            db.AddLine(a, 1, "1388", "711", 1000000m);
+            db.AddLine(a, 2, "1388", "711", 500000m);
+            Guid b = db.AddVoucher("TH-03", new DateTime(2021, 5, 31), "", "Xử lý thiếu");
+            db.AddLine(b, 1, "811", "1381", 400000m);
+
+            var rows = TestDatabase.ReadSheet(new ReportFunction().SoTongHopTaiKhoan(new DateTime(2021, 5, 1), new DateTime(2021, 5, 31), "138"));
+
+            Assert.Equal(new[] { 3000000d, 0d }, Amounts(Row(rows, "Số dư đầu kỳ"), 2, 3));
+            Assert.Equal(new[] { 1500000d, 0d }, Amounts(Row(rows, "711"), 2, 3));
+            Assert.Equal(new[] { 0d, 400000d }, Amounts(Row(rows, "811"), 2, 3));
+            Assert.Equal("138 - Phải thu khác", rows.Select(r => Text(r, 0)).Single(t => t.StartsWith("Tài khoản:")).Substring(11));
+
+            Assert.Equal("", new ReportFunction().SoTongHopTaiKhoan(new DateTime(2021, 5, 1), new DateTime(2021, 5, 31), "1385"));
+        }
+
+        [Fact]
+        public void SoPhatSinh_TaiKhoan_ListsThePostingsAgainstTheContraAccountsInBothModes()
+        {
+            Guid truoc = db.AddVoucher("PS-00", new DateTime(2022, 5, 30), "", "Trước kỳ");
+            db.AddLine(truoc, 1, "141", "1111", 9999m);
+            Guid a = db.AddVoucher("PS-01", new DateTime(2022, 6, 3), "Ngô An", "Tạm ứng");
+            db.AddLine(a, 1, "141", "1111", 2000000m);
+            Guid b = db.AddVoucher("PS-02", new DateTime(2022, 6, 10), "Ngô An", "Thanh toán tạm ứng");
+            db.AddLine(b, 1, "6421", "141", 1500000m);
+            Guid c = db.AddVoucher("PS-03", new DateTime(2022, 6, 20), "Ngô An", "Hoàn ứng");
+            db.AddLine(c, 1, "1112", "141", 300000m);
+            DateTime from = new DateTime(2022, 6, 1), to = new DateTime(2022, 6, 30);
+            ReportFunction rf = new ReportFunction();
+
+            // The workbook: only the postings against 111 (1111, 1112), under the account's heading.
+            var rows = TestDatabase.ReadSheet((string)rf.SoPhatSinh_TaiKhoan(from, to, "141", "111", true, true, 2));
+            var lines = rows.Where(r => Text(r, 1).StartsWith("PS-")).ToList();
+            Assert.Equal(new[] { "PS-01", "PS-03" }, lines.Select(r => Text(r, 1)));
+            Assert.Equal(new[] { 2000000d, 0d, 0d, 300000d }, lines.SelectMany(r => Amounts(r, 7, 8)));
+            Assert.Contains(rows, r => Text(r, 0) == "141 - Tạm ứng");
+
+            // On screen, without a contra filter: both sides, the credits only, the debits only.
+            Func<bool, bool, decimal[]> screen = (co, no) => ((System.Data.DataTable)rf.SoPhatSinh_TaiKhoan(from, to, "141", "", co, no, 1))
+                .Rows.Cast<System.Data.DataRow>().Select(r => (decimal)r["_Số tiền nợ"] + (decimal)r["_Số tiền có"]).ToArray();
+            Assert.Equal(new[] { 2000000m, 1500000m, 300000m }, screen(true, true));
+            Assert.Equal(new[] { 1500000m, 300000m }, screen(true, false));
+            Assert.Equal(new[] { 2000000m }, screen(false, true));
+
+            Assert.Null(rf.SoPhatSinh_TaiKhoan(new DateTime(2022, 8, 1), new DateTime(2022, 8, 31), "141", "", true, true, 2));
+        }
+
         private static string Text(List<ICell> row, int i)
         {
             return i < row.Count && row[i] != null ? row[i].ToString() : "";
