@@ -177,7 +177,7 @@ namespace Daldadex.Reporting
                         {
                             // Each item takes every posting whose code contains its "^"-ended
                             // code. The rows are deduplicated by value and then ordered by the
-                            // posting-date text.
+                            // posting date.
                             var linqSoLieu =
                                 (from myRow in table.Rows.Cast<DataRow>()
                                  where myRow["MAAO"].ToString().Contains(item.MAAO)
@@ -195,7 +195,7 @@ namespace Daldadex.Reporting
                                                 TENTK = myRow["TENTK"].ToString(),
                                                 SOTIENNO = myRow["SOTIENNO"],
                                                 SOTIENCO = myRow["SOTIENCO"]
-                                            }).Distinct().ToList().OrderBy(c => c.NGAYGHISO);
+                                            }).Distinct().ToList().OrderBy(c => Convert.ToDateTime(c.NGAYGHISO));
                             // Thêm bằng tên tài khoản là header
                             // in Đậm
                             var rowITem = dtAllChuan.NewRow();

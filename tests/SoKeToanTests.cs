@@ -1,8 +1,13 @@
 namespace Daldadex.Reporting.Tests
 {
     using System;
+    using System.Collections;
     using System.Collections.Generic;
+    using System.Data;
+    using System.Globalization;
     using System.Linq;
+    using System.Threading;
+    using Daldadex.Common.Entity;
     using NPOI.SS.UserModel;
     using Xunit;
 
@@ -12,6 +17,7 @@ namespace Daldadex.Reporting.Tests
     public class SoKeToanTests : IClassFixture<TestDatabase>
     {
         private readonly TestDatabase db;
+        private readonly Dictionary<string, Guid> ids = new Dictionary<string, Guid>();
 
         public SoKeToanTests(TestDatabase db)
         {
@@ -93,6 +99,86 @@ namespace Daldadex.Reporting.Tests
             Assert.Equal(new[] { 2000000m }, screen(false, true));
 
             Assert.Null(rf.SoPhatSinh_TaiKhoan(new DateTime(2022, 8, 1), new DateTime(2022, 8, 31), "141", "", true, true, 2));
+        }
+
+        [Fact]
+        public void SoChiTiet_SoPhatSinh_ListsEachItemsPostingsByDateInBothModes()
+        {
+            Guid nhom = AddNhom("Nhà cung cấp 2023", "331");
+            DM_ChiTiet a = AddItem(nhom, "NCC-A", "NCCA", "Công ty A");
+            DM_ChiTiet b = AddItem(nhom, "NCC-B", "NCCB", "Công ty B");
+            Post("CP-00", new DateTime(2022, 12, 20), "1111", null, "331", a, 5000000m);
+            Post("CP-01", new DateTime(2023, 1, 5), "331", b, "1111", null, 700000m);
+            Post("CP-02", new DateTime(2023, 1, 25), "1561", null, "331", b, 400000m);
+            Post("CP-03", new DateTime(2023, 1, 20), "1561", null, "331", a, 3000000m);
+            Post("CP-04", new DateTime(2023, 2, 3), "331", a, "1111", null, 2000000m);
+            DateTime from = new DateTime(2023, 1, 1), to = new DateTime(2023, 2, 28);
+            ReportFunction rf = new ReportFunction();
+            ArrayList items = new ArrayList { a, b };
+
+            // The workbook: the items, then every line of both in date order.
+            var rows = TestDatabase.ReadSheet((string)rf.SoChiTiet_SoPhatSinh(from, to, nhom, "331", "", true, true, items, 2));
+            Assert.Equal(new[] { "Công ty A", "Công ty B" }, rows.Where(r => Text(r, 0).StartsWith("NCC-")).Select(r => Text(r, 1)));
+            var lines = rows.Where(r => Text(r, 1).StartsWith("CP-")).ToList();
+            Assert.Equal(new[] { "CP-01", "CP-03", "CP-02", "CP-04" }, lines.Select(r => Text(r, 1)));
+            Assert.Equal(new[] { 700000d, 0d, 0d, 3000000d, 0d, 400000d, 2000000d, 0d }, lines.SelectMany(r => Amounts(r, 7, 8)));
+
+            // One side only: the debit lines, then (checkno false) the credit lines.
+            Assert.Equal(new[] { "CP-01", "CP-04" }, TestDatabase.ReadSheet((string)rf.SoChiTiet_SoPhatSinh(from, to, nhom, "331", "", true, false, items, 2))
+                .Where(r => Text(r, 1).StartsWith("CP-")).Select(r => Text(r, 1)));
+            Assert.Equal(new[] { "CP-03", "CP-02" }, TestDatabase.ReadSheet((string)rf.SoChiTiet_SoPhatSinh(from, to, nhom, "331", "", false, true, items, 2))
+                .Where(r => Text(r, 1).StartsWith("CP-")).Select(r => Text(r, 1)));
+
+            // On screen (dates as text in the user's culture): per item its lines in date order
+            // across the two months, then its totals.
+            InCulture("vi-VN", () =>
+            {
+                var table = (DataTable)rf.SoChiTiet_SoPhatSinh(from, to, nhom, "331", "", true, true, items, 1);
+                var screen = table.Rows.Cast<DataRow>().ToList();
+                Assert.Equal(new[] { "CP-03", "CP-04", "CP-01", "CP-02" }, screen.Where(r => r["Số chứng từ"].ToString() != "").Select(r => r["Số chứng từ"].ToString()));
+                Assert.Equal(new[] { 2000000m, 3000000m, 700000m, 400000m }, screen.Where(r => r["Diễn giải"].ToString() == "Tổng cộng số phát sinh")
+                    .SelectMany(r => new[] { decimal.Parse(r["_Số tiền nợ"].ToString()), decimal.Parse(r["_Số tiền có"].ToString()) }));
+            });
+
+            Assert.Null(rf.SoChiTiet_SoPhatSinh(new DateTime(2023, 3, 1), new DateTime(2023, 3, 31), nhom, "331", "", true, true, items, 2));
+        }
+
+        private Guid AddNhom(string ten, string listTaiKhoan)
+        {
+            Guid id = Guid.NewGuid();
+            db.Execute("INSERT INTO DMS_NHOMCHITIET (ID, TYPEID, TEN, LISTTAIKHOANPRINTTONGHOP) VALUES (@p0, 1, @p1, @p2)", id, ten, listTaiKhoan);
+            return id;
+        }
+
+        private DM_ChiTiet AddItem(Guid nhom, string ma, string maAo, string ten, DM_ChiTiet cha = null)
+        {
+            Guid id = Guid.NewGuid();
+            ids[ma] = id;
+            db.Execute("INSERT INTO DM_CHITIET (ID, IDNHOM, MA, MAAO, TEN, CHA) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
+                       id, nhom, ma, maAo, ten, cha == null ? (object)null : ids[cha.Ma]);
+            return new DM_ChiTiet { Ma = ma, MaAo = maAo, Ten = ten };
+        }
+
+        /// <summary>A voucher of one line: debit tkNo (detail object no) / credit tkCo (detail object co).</summary>
+        private void Post(string so, DateTime ngay, string tkNo, DM_ChiTiet no, string tkCo, DM_ChiTiet co, decimal soTien)
+        {
+            Guid voucher = db.AddVoucher(so, ngay, "", so);
+            db.Execute("INSERT INTO TB_CHUNGTUCHITIET (ID, IDCHUNGTU, STT, TKNO, TKCO, SOTIEN, IDCHITIETNO, IDCHITIETCO) VALUES (@p0, @p1, 1, @p2, @p3, @p4, @p5, @p6)",
+                       Guid.NewGuid(), voucher, tkNo, tkCo, soTien, no == null ? (object)null : ids[no.Ma], co == null ? (object)null : ids[co.Ma]);
+        }
+
+        private static void InCulture(string name, Action action)
+        {
+            CultureInfo old = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo(name);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = old;
+            }
         }
 
         private static string Text(List<ICell> row, int i)
