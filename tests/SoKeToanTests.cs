@@ -143,6 +143,35 @@ namespace Daldadex.Reporting.Tests
             Assert.Null(rf.SoChiTiet_SoPhatSinh(new DateTime(2023, 3, 1), new DateTime(2023, 3, 31), nhom, "331", "", true, true, items, 2));
         }
 
+        [Fact]
+        public void SoChiTietTaiKhoan_Mau2_WritesOpeningBalancesPerItemLinesAndClosingBalance()
+        {
+            Guid nhom = AddNhom("Khách hàng 2024", "131");
+            DM_ChiTiet c = AddItem(nhom, "KH-C", "KHC", "Khách C");
+            DM_ChiTiet d = AddItem(nhom, "KH-D", "KHD", "Khách D");
+            DM_ChiTiet e = AddItem(nhom, "KH-E", "KHE", "Khách E");
+            Post("M2-01", new DateTime(2024, 1, 10), "131", c, "5111", null, 6000000m);
+            Post("M2-02", new DateTime(2024, 2, 10), "1111", null, "131", d, 1000000m);
+            Post("M2-03", new DateTime(2024, 3, 5), "1111", null, "131", c, 4000000m);
+            Post("M2-04", new DateTime(2024, 3, 15), "131", d, "5111", null, 2500000m);
+            Post("M2-05", new DateTime(2024, 3, 20), "131", c, "5111", null, 500000m);
+            ReportFunction rf = new ReportFunction();
+
+            var rows = TestDatabase.ReadSheet(rf.SoChiTietTaiKhoan_Mau2(new DateTime(2024, 3, 1), new DateTime(2024, 3, 31), "131", nhom, new ArrayList { c, d, e }));
+
+            // E has no line in the period, so it gets no opening-balance row.
+            var items = rows.Where(r => Text(r, 0).StartsWith("KH-")).ToList();
+            Assert.Equal(new[] { "KH-C", "KH-D" }, items.Select(r => Text(r, 0)));
+            Assert.Equal(new[] { 6000000d, 0d, 6000000d, 0d, 1000000d, -1000000d }, items.SelectMany(r => Amounts(r, 2, 3, 4)));
+            var lines = rows.Where(r => Text(r, 1).StartsWith("M2-")).ToList();
+            Assert.Equal(new[] { "M2-03", "M2-04", "M2-05" }, lines.Select(r => Text(r, 1)));
+            Assert.Equal(new[] { 0d, 4000000d, 2500000d, 0d, 500000d, 0d }, lines.SelectMany(r => Amounts(r, 6, 7)));
+            Assert.Equal(new[] { 3000000d, 4000000d }, Amounts(Row(rows, "Cộng phát sinh"), 6, 7));
+            Assert.Equal(new[] { 4000000d, 0d }, Amounts(Row(rows, "Số dư cuối kỳ"), 6, 7));
+
+            Assert.Equal("", rf.SoChiTietTaiKhoan_Mau2(new DateTime(2024, 4, 1), new DateTime(2024, 4, 30), "131", nhom, new ArrayList { c, d, e }));
+        }
+
         private Guid AddNhom(string ten, string listTaiKhoan)
         {
             Guid id = Guid.NewGuid();
