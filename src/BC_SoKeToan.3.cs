@@ -236,7 +236,7 @@ namespace Daldadex.Reporting
                             TENTK=myRow["TENTK"].ToString(),
                             SOTIENNO=myRow["SOTIENNO"],
                             SOTIENCO=myRow["SOTIENCO"]
-                         }).Distinct().ToList() orderby c.NGAYGHISO select c;
+                         }).Distinct().ToList() orderby Convert.ToDateTime(c.NGAYGHISO) select c;
                         // A sub-account block is written only if it has an opening balance on
                         // either side or at least one entry in the period.
                         if (((openingDebit > new decimal(0)) || (openingCredit > new decimal(0))) || (entries.Count() > 0))
@@ -486,8 +486,8 @@ namespace Daldadex.Reporting
                         MA=myRow["MA"].ToString(),
                         TEN=(myRow["TEN"].ToString() != "") ? myRow["TEN"].ToString() : "",
                         MAAO=myRow["MAAO"].ToString(),
-                        Credit=(myRow["ROOTCREDIT"] as decimal?).GetValueOrDefault(),
-                        Debit=(myRow["ROOTDEBIT"] as decimal?).GetValueOrDefault()
+                        Credit=SoDuDauKyCo(startDate, taiKhoan, IDNhom, myRow["MAAO"].ToString()),
+                        Debit=SoDuDauKyNo(startDate, taiKhoan, IDNhom, myRow["MAAO"].ToString())
                      }).Distinct().ToList() orderby c.MAAO select c;
                     // If no code has entries, no file is produced and null is returned.
                     if (sortedCodes.Count() != 0)

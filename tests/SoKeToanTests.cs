@@ -172,6 +172,46 @@ namespace Daldadex.Reporting.Tests
             Assert.Equal("", rf.SoChiTietTaiKhoan_Mau2(new DateTime(2024, 4, 1), new DateTime(2024, 4, 30), "131", nhom, new ArrayList { c, d, e }));
         }
 
+        [Fact]
+        public void SoChiTiet_TaiKhoanMau1_WritesOpeningBalancesAndRunsTheBalanceInDateOrder()
+        {
+            Guid nhom = AddNhom("Nhà cung cấp 2025", "331");
+            DM_ChiTiet p = AddItem(nhom, "NCC-P", "NCCP", "Công ty P");
+            DM_ChiTiet q = AddItem(nhom, "NCC-Q", "NCCQ", "Công ty Q");
+            Post("M1-00", new DateTime(2024, 12, 15), "1561", null, "331", p, 5000000m);
+            Post("M1-01", new DateTime(2025, 2, 3), "331", p, "1111", null, 2000000m);
+            Post("M1-02", new DateTime(2025, 1, 20), "1561", null, "331", p, 1000000m);
+            Post("M1-03", new DateTime(2025, 1, 5), "331", q, "1111", null, 300000m);
+            DateTime from = new DateTime(2025, 1, 1), to = new DateTime(2025, 2, 28);
+            ReportFunction rf = new ReportFunction();
+            ArrayList items = new ArrayList { p, q };
+
+            // The workbook: each item's opening balance (debit, credit), then the lines by date.
+            var rows = TestDatabase.ReadSheet((string)rf.SoChiTiet_TaiKhoanMau1(from, to, "331", nhom, items, 2));
+            var heads = rows.Where(r => Text(r, 0).StartsWith("NCC-")).ToList();
+            Assert.Equal(new[] { "NCC-P", "NCC-Q" }, heads.Select(r => Text(r, 0)));
+            Assert.Equal(new[] { 0d, 5000000d, 0d, 0d }, heads.SelectMany(r => Amounts(r, 2, 3)));
+            var lines = rows.Where(r => Text(r, 1).StartsWith("M1-")).ToList();
+            Assert.Equal(new[] { "M1-03", "M1-02", "M1-01" }, lines.Select(r => Text(r, 1)));
+            Assert.Equal(new[] { 300000d, 0d, 0d, 1000000d, 2000000d, 0d }, lines.SelectMany(r => Amounts(r, 6, 7)));
+
+            // On screen: P's opening credit, its running credit balance line by line across the two
+            // months, its movements and its closing balance.
+            InCulture("vi-VN", () =>
+            {
+                var block = ((DataTable)rf.SoChiTiet_TaiKhoanMau1(from, to, "331", nhom, items, 1)).Rows.Cast<DataRow>()
+                    .SkipWhile(r => r["Diễn giải"].ToString() != "NCC-P _ Công ty P").Skip(1).TakeWhile(r => r["Diễn giải"].ToString() != "").ToList();
+                Func<DataRow, string, decimal> num = (r, col) => decimal.Parse(r[col].ToString());
+                Assert.Equal(new[] { "Số dư đầu kỳ", "M1-02", "M1-01", "Phát sinh trong kỳ", "Số dư cuối kỳ" },
+                    block.Select(r => r["Số chứng từ"].ToString() != "" ? r["Số chứng từ"].ToString() : r["Diễn giải"].ToString()));
+                Assert.Equal(new[] { 5000000m, 6000000m, 4000000m }, block.Take(3).Select(r => num(r, "_Số dư có")));
+                Assert.Equal(new[] { 2000000m, 1000000m }, new[] { num(block[3], "_Số tiền nợ"), num(block[3], "_Số tiền có") });
+                Assert.Equal(new[] { 0m, 4000000m }, new[] { num(block[4], "_Số dư nợ"), num(block[4], "_Số dư có") });
+            });
+
+            Assert.Null(rf.SoChiTiet_TaiKhoanMau1(new DateTime(2025, 3, 1), new DateTime(2025, 3, 31), "331", nhom, items, 2));
+        }
+
         private Guid AddNhom(string ten, string listTaiKhoan)
         {
             Guid id = Guid.NewGuid();
