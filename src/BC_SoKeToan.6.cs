@@ -69,10 +69,10 @@ namespace Daldadex.Reporting
                          .Select(myRow => new { MA = myRow["MA"].ToString(), TEN = myRow["TEN"].ToString(), MAAO = myRow["MAAO"].ToString(), PHATSINHNO = myRow["PHATSINHNO"], PHATSINHCO = myRow["PHATSINHCO"], LUYKENO = myRow["LUYKENO"], LUYKECO = myRow["LUYKECO"] }).Distinct().ToList().OrderBy(c => c.MAAO);
                     if (checkno && checkco)
                     {
-                        var tong = tkgoc.Where(s => s.NGAYGHISO >= ngaydaunam && s.NGAYCHUNGTU <= endDate).Sum(s => s.SOTIENNO);
-                        var tong1 = tkgoc.Where(s => s.NGAYGHISO >= ngaydaunam && s.NGAYCHUNGTU <= endDate).Sum(s => s.SOTIENCO);
-                        var tongno = tkgoc.Where(s => s.NGAYGHISO >= ngaydaunam && s.NGAYCHUNGTU <= endDate && s.SOTIENNO!=0m).Sum(s => s.SOTIENNO);
-                        var tongco = tkgoc.Where(s => s.NGAYGHISO >= ngaydaunam && s.NGAYCHUNGTU <= endDate && s.SOTIENCO != 0m).Sum(s => s.SOTIENCO);
+                        var tong = dtfilter.Sum(c => (decimal)c.PHATSINHNO);
+                        var tong1 = dtfilter.Sum(c => (decimal)c.PHATSINHCO);
+                        var tongno = dtfilter.Sum(c => (decimal)c.LUYKENO);
+                        var tongco = dtfilter.Sum(c => (decimal)c.LUYKECO);
                         if (tkCo != "" || tkNo != "")
                         {
                             fr_sokt.AddTable("Data", dtfilter);
@@ -113,8 +113,8 @@ namespace Daldadex.Reporting
                     else if (checkno && !checkco)
                     {
                         var dtfilternewdaunam = dtfilter.Where(c=>(decimal)c.PHATSINHNO>0 || (decimal)c.LUYKENO>0).Select(c => new { c.MA, c.TEN, c.MAAO, c.PHATSINHNO, c.LUYKENO }).ToList();
-                        var tongno = tkgoc.Where(s => s.NGAYGHISO >= ngaydaunam && s.NGAYCHUNGTU <= endDate && s.SOTIENNO!=0m).Sum(s => s.SOTIENNO);
-                        var tongco= tkgoc.Where(s => s.NGAYGHISO >= ngaydaunam && s.NGAYCHUNGTU <= endDate && s.SOTIENCO != 0m).Sum(s => s.SOTIENNO);
+                        var tongno = dtfilternewdaunam.Sum(c => (decimal)c.PHATSINHNO);
+                        var tongco = dtfilternewdaunam.Sum(c => (decimal)c.LUYKENO);
                         fr_sokt.SetValue("phatsinhno", tongno);
                         fr_sokt.SetValue("luykeno", tongco);
                         fr_sokt.AddTable("Data", dtfilternewdaunam);
@@ -150,8 +150,8 @@ namespace Daldadex.Reporting
                         var dtfilternewdaunam = dtfilter.Where(c => (decimal)c.PHATSINHCO > 0 || (decimal)c.LUYKECO>0).Select(c => new { c.MA, c.TEN, c.MAAO, c.PHATSINHCO, c.LUYKECO }).ToList();
                         fr_sokt.AddTable("Data", dtfilternewdaunam);
                         fr_sokt.SetValue("TheoTaiKhoan", "");
-                        var tongno = tkgoc.Where(s => s.NGAYGHISO >= ngaydaunam && s.NGAYCHUNGTU <= endDate && s.SOTIENNO !=0m).Sum(s => s.SOTIENCO);
-                        var tongco = tkgoc.Where(s => s.NGAYGHISO >= ngaydaunam && s.NGAYCHUNGTU <= endDate && s.SOTIENCO != 0m).Sum(s => s.SOTIENCO);
+                        var tongno = dtfilternewdaunam.Sum(c => (decimal)c.PHATSINHCO);
+                        var tongco = dtfilternewdaunam.Sum(c => (decimal)c.LUYKECO);
                         fr_sokt.SetValue("phatsinhco", tongno);
                         fr_sokt.SetValue("luykeco", tongco);
                         fr_sokt.SetValue("FromDate", startDate.ToShortDateString());

@@ -212,6 +212,39 @@ namespace Daldadex.Reporting.Tests
             Assert.Null(rf.SoChiTiet_TaiKhoanMau1(new DateTime(2025, 3, 1), new DateTime(2025, 3, 31), "331", nhom, items, 2));
         }
 
+        [Fact]
+        public void SoTongHopChiTiet_SoPhatSinh_TotalsThePeriodAndYearToDateOfTheRowsInEachTemplate()
+        {
+            Guid nhom = AddNhom("Khách hàng 2026", "131");
+            DM_ChiTiet x = AddItem(nhom, "KH-X", "KHX", "Khách X");
+            DM_ChiTiet y = AddItem(nhom, "KH-Y", "KHY", "Khách Y");
+            AddItem(nhom, "KH-Z", "KHZ", "Khách Z");
+            Post("TS-00", new DateTime(2025, 12, 20), "131", x, "5111", null, 9999m);
+            Post("TS-01", new DateTime(2026, 1, 15), "131", x, "5111", null, 1000000m);
+            Post("TS-02", new DateTime(2026, 2, 10), "1111", null, "131", y, 200000m);
+            Post("TS-03", new DateTime(2026, 3, 5), "131", x, "5111", null, 3000000m);
+            Post("TS-04", new DateTime(2026, 3, 10), "1111", null, "131", x, 500000m);
+            Post("TS-05", new DateTime(2026, 3, 20), "131", y, "5111", null, 700000m);
+            DateTime from = new DateTime(2026, 3, 1), to = new DateTime(2026, 3, 31);
+            ReportFunction rf = new ReportFunction();
+
+            // Both sides: per item the period and the year to date, and their totals.
+            var rows = TestDatabase.ReadSheet(rf.SoTongHopChiTiet_SoPhatSinh(from, to, nhom, "131", "", true, true));
+            Assert.Equal(new[] { "KH-X", "KH-Y" }, rows.Where(r => Text(r, 0).StartsWith("KH-")).Select(r => Text(r, 0)));
+            Assert.Equal(new[] { 3000000d, 500000d, 4000000d, 500000d }, Amounts(Row(rows, "KH-X"), 2, 3, 4, 5));
+            Assert.Equal(new[] { 700000d, 0d, 700000d, 200000d }, Amounts(Row(rows, "KH-Y"), 2, 3, 4, 5));
+            Assert.Equal(new[] { 3700000d, 500000d, 4700000d, 700000d }, Amounts(Row(rows, "Tổng cộng"), 2, 3, 4, 5));
+            Assert.Contains(rows, r => Text(r, 0) == "Tài khoản: 131 - Phải thu của khách hàng");
+
+            // Debit side only, then credit side only: their own template and columns.
+            rows = TestDatabase.ReadSheet(rf.SoTongHopChiTiet_SoPhatSinh(from, to, nhom, "131", "", true, false));
+            Assert.Equal(new[] { 3000000d, 4000000d, 700000d, 700000d, 3700000d, 4700000d }, new[] { "KH-X", "KH-Y", "Tổng cộng" }.SelectMany(l => Amounts(Row(rows, l), 2, 3)));
+            rows = TestDatabase.ReadSheet(rf.SoTongHopChiTiet_SoPhatSinh(from, to, nhom, "131", "", false, true));
+            Assert.Equal(new[] { 500000d, 500000d, 0d, 200000d, 500000d, 700000d }, new[] { "KH-X", "KH-Y", "Tổng cộng" }.SelectMany(l => Amounts(Row(rows, l), 2, 3)));
+
+            Assert.Equal("", rf.SoTongHopChiTiet_SoPhatSinh(new DateTime(2027, 3, 1), new DateTime(2027, 3, 31), nhom, "131", "", true, true));
+        }
+
         private Guid AddNhom(string ten, string listTaiKhoan)
         {
             Guid id = Guid.NewGuid();
