@@ -245,6 +245,35 @@ namespace Daldadex.Reporting.Tests
             Assert.Equal("", rf.SoTongHopChiTiet_SoPhatSinh(new DateTime(2027, 3, 1), new DateTime(2027, 3, 31), nhom, "131", "", true, true));
         }
 
+        [Fact]
+        public void SoTongHopChiTiet_TaiKhoan_SumsEachItemWithTheItemsUnderIt()
+        {
+            Guid nhom = AddNhom("Nhà cung cấp 2027", "331");
+            DM_ChiTiet g = AddItem(nhom, "NCC-G", "NCCG", "Tập đoàn G");
+            DM_ChiTiet g1 = AddItem(nhom, "NCC-G1", "NCCG^NCCG1", "Chi nhánh G1", g);
+            DM_ChiTiet h = AddItem(nhom, "NCC-H", "NCCH", "Công ty H");
+            AddItem(nhom, "NCC-K", "NCCK", "Công ty K");
+            Post("TK-01", new DateTime(2026, 11, 10), "1561", null, "331", g1, 4000000m);
+            Post("TK-02", new DateTime(2027, 2, 10), "331", g1, "1111", null, 1000000m);
+            Post("TK-03", new DateTime(2027, 4, 5), "1561", null, "331", h, 2500000m);
+            Post("TK-04", new DateTime(2027, 4, 15), "331", g1, "1111", null, 600000m);
+            ReportFunction rf = new ReportFunction();
+
+            var rows = TestDatabase.ReadSheet(rf.SoTongHopChiTiet_TaiKhoan(new DateTime(2027, 4, 1), new DateTime(2027, 4, 30), "331", nhom));
+
+            // Opening debit/credit, period debit/credit, year to date debit/credit, closing debit/credit.
+            var items = rows.Where(r => Text(r, 0).StartsWith("NCC-")).ToList();
+            Assert.Equal(new[] { "NCC-G", "NCC-G1", "NCC-H" }, items.Select(r => Text(r, 0)));
+            double[] g1Row = { 0, 3000000, 600000, 0, 1600000, 0, 0, 2400000 };
+            Assert.Equal(g1Row, Amounts(items[0], 2, 3, 4, 5, 6, 7, 8, 9));
+            Assert.Equal(g1Row, Amounts(items[1], 2, 3, 4, 5, 6, 7, 8, 9));
+            Assert.Equal(new double[] { 0, 0, 0, 2500000, 0, 2500000, 0, 2500000 }, Amounts(items[2], 2, 3, 4, 5, 6, 7, 8, 9));
+
+            // No rows: the file is still written, without item rows.
+            rows = TestDatabase.ReadSheet(rf.SoTongHopChiTiet_TaiKhoan(new DateTime(2027, 4, 1), new DateTime(2027, 4, 30), "331", AddNhom("Trống", "331")));
+            Assert.DoesNotContain(rows, r => Text(r, 0).StartsWith("NCC-"));
+        }
+
         private Guid AddNhom(string ten, string listTaiKhoan)
         {
             Guid id = Guid.NewGuid();
