@@ -274,6 +274,41 @@ namespace Daldadex.Reporting.Tests
             Assert.DoesNotContain(rows, r => Text(r, 0).StartsWith("NCC-"));
         }
 
+        [Fact]
+        public void SoTongHop_TheoTatCaCacChiTiet_WritesEachGroupsItemsTotalsAndNetBalance()
+        {
+            DMS_NhomChiTiet khach = new DMS_NhomChiTiet { ID = AddNhom("KH 2028", "131"), Ten = "KH 2028", ListTaiKhoanPrintTongHop = "131" };
+            DMS_NhomChiTiet ncc = new DMS_NhomChiTiet { ID = AddNhom("NCC 2028", "331"), Ten = "NCC 2028", ListTaiKhoanPrintTongHop = "331" };
+            DM_ChiTiet u = AddItem(khach.ID, "KH-U", "KHU", "Khách U");
+            DM_ChiTiet v = AddItem(khach.ID, "KH-V", "KHV", "Khách V");
+            DM_ChiTiet w = AddItem(ncc.ID, "NCC-W", "NCCW", "Công ty W");
+            Post("TC-01", new DateTime(2028, 1, 10), "131", u, "5111", null, 2000000m);
+            Post("TC-02", new DateTime(2028, 5, 3), "1111", null, "131", u, 500000m);
+            Post("TC-03", new DateTime(2028, 5, 10), "131", v, "5111", null, 800000m);
+            Post("TC-04", new DateTime(2028, 5, 12), "1388", u, "711", null, 999m);
+            Post("TC-05", new DateTime(2028, 2, 1), "1561", null, "331", w, 1200000m);
+            Post("TC-06", new DateTime(2028, 5, 20), "331", w, "1111", null, 200000m);
+
+            var rows = TestDatabase.ReadSheet(new ReportFunction().SoTongHop_TheoTatCaCacChiTiet(new DateTime(2028, 5, 1), new DateTime(2028, 5, 31), new ArrayList { khach, ncc }))
+                .Where(r => r.Count > 2 && r[2] != null && r[2].CellType == CellType.Numeric).ToList();
+
+            // Opening debit/credit, period debit/credit, closing debit/credit; the 1388 line is not
+            // on the group's accounts.
+            Assert.Equal(new[] { "KH 2028", "Khách U", "Khách V", "Tổng cộng", "Số dư", "NCC 2028", "Công ty W", "Tổng cộng", "Số dư" }, rows.Select(r => Text(r, 1)));
+            Assert.Equal(new double[]
+            {
+                0, 0, 0, 0, 0, 0,
+                2000000, 0, 0, 500000, 1500000, 0,
+                0, 0, 800000, 0, 800000, 0,
+                2000000, 0, 800000, 500000, 2300000, 0,
+                2000000, 0, 0, 0, 2300000, 0,
+                0, 0, 0, 0, 0, 0,
+                0, 1200000, 200000, 0, 0, 1000000,
+                0, 1200000, 200000, 0, 0, 1000000,
+                0, 1200000, 0, 0, 0, 1000000,
+            }, rows.SelectMany(r => Amounts(r, 2, 3, 4, 5, 6, 7)));
+        }
+
         private Guid AddNhom(string ten, string listTaiKhoan)
         {
             Guid id = Guid.NewGuid();
