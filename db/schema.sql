@@ -907,7 +907,10 @@ END^
 
 /* REPORTS_SOCHITIETTAIKHOANTAI(STARTDATE, ENDDATE, TAIKHOAN, IDNHOM, MAAO): the detail ledger of
    the detail object MAAO of group IDNHOM (and the objects under it) on the accounts TAIKHOAN
-   covers, both sides: REPORTS_SOCHITIETSOPHATSINHNEW with TAIKHOAN as debit and credit account. */
+   covers, both sides: REPORTS_SOCHITIETSOPHATSINHNEW with TAIKHOAN as debit and credit account,
+   in its order, except that lines of one voucher equal in every column but ID come as one row
+   with their amounts added, ID = one of those lines (the on-screen ledger keeps only one of
+   rows that are alike but for ID). */
 CREATE PROCEDURE REPORTS_SOCHITIETTAIKHOANTAI (STARTDATE TIMESTAMP, ENDDATE TIMESTAMP,
     TAIKHOAN VARCHAR(8191), IDNHOM CHAR(16) CHARACTER SET OCTETS, MAAOCHITIET VARCHAR(1000))
 RETURNS (
@@ -927,9 +930,13 @@ RETURNS (
     SOTIENCO    NUMERIC(18,2))
 AS
 BEGIN
-    FOR SELECT ID, IDCHUNGTU, CHA, MA, TEN, MAAO, NGAYGHISO, NGAYCHUNGTU, SOCHUNGTU, HOTEN,
-               DIENGIAI, TENTK, SOTIENNO, SOTIENCO
-        FROM REPORTS_SOCHITIETSOPHATSINHNEW(:STARTDATE, :ENDDATE, :TAIKHOAN, :TAIKHOAN, :IDNHOM, :MAAOCHITIET)
+    FOR SELECT MIN(R.ID), R.IDCHUNGTU, R.CHA, R.MA, R.TEN, R.MAAO, R.NGAYGHISO, R.NGAYCHUNGTU, R.SOCHUNGTU, R.HOTEN,
+               R.DIENGIAI, R.TENTK, SUM(R.SOTIENNO), SUM(R.SOTIENCO)
+        FROM REPORTS_SOCHITIETSOPHATSINHNEW(:STARTDATE, :ENDDATE, :TAIKHOAN, :TAIKHOAN, :IDNHOM, :MAAOCHITIET) R
+        JOIN TB_CHUNGTUCHITIET D ON D.ID = R.ID
+        GROUP BY R.IDCHUNGTU, R.CHA, R.MA, R.TEN, R.MAAO, R.NGAYGHISO, R.NGAYCHUNGTU, R.SOCHUNGTU, R.HOTEN,
+                 R.DIENGIAI, R.TENTK, R.SOTIENNO, R.SOTIENCO
+        ORDER BY R.NGAYGHISO, R.SOCHUNGTU, R.IDCHUNGTU, MIN(D.STT), MIN(R.ID)
         INTO :ID, :IDCHUNGTU, :CHA, :MA, :TEN, :MAAO, :NGAYGHISO, :NGAYCHUNGTU, :SOCHUNGTU, :HOTEN,
              :DIENGIAI, :TENTK, :SOTIENNO, :SOTIENCO
     DO
@@ -1187,7 +1194,9 @@ END^
    posting date, voucher number, voucher, line order. IDCHUNGTU, NGAYGHISO, NGAYCHUNGTU,
    SOCHUNGTU, HOTEN (the payer) are the voucher's; DIENGIAI = the line's description, or the
    voucher's when the line has none; TAIKHOANDU = the credit account; SOTIEN = the amount;
-   MATAIKHOAN = the cash / bank account debited. */
+   MATAIKHOAN = the cash / bank account debited. Lines of one voucher equal in all these
+   columns come as one row with their amounts added (the on-screen journal keeps only one of
+   rows that are alike). */
 CREATE PROCEDURE REPORTS_SONHATKYTHUTIEN (STARTDATE TIMESTAMP, ENDDATE TIMESTAMP,
     TAIKHOAN VARCHAR(8191), LISTTKDU VARCHAR(8191))
 RETURNS (
@@ -1203,14 +1212,15 @@ RETURNS (
 AS
 BEGIN
     FOR SELECT C.ID, C.NGAYGHISO, C.NGAYCHUNGTU, C.SOCHUNGTU, C.HOTEN,
-               COALESCE(NULLIF(D.DIENGIAI, ''), C.DIENGIAI), D.TKCO, D.SOTIEN, D.TKNO
+               COALESCE(NULLIF(D.DIENGIAI, ''), C.DIENGIAI), D.TKCO, SUM(D.SOTIEN), D.TKNO
         FROM TB_CHUNGTU C
         JOIN TB_CHUNGTUCHITIET D ON D.IDCHUNGTU = C.ID
         JOIN GETLISTMATAIKHOAN(:TAIKHOAN) A ON A.MA = D.TKNO
         WHERE C.NGAYGHISO >= :STARTDATE AND C.NGAYGHISO <= :ENDDATE AND D.TKCO IS NOT NULL
           AND (COALESCE(:LISTTKDU, '') = '' OR EXISTS (SELECT 1 FROM GETLISTMATAIKHOAN(:LISTTKDU) B
                                                        WHERE B.MA = D.TKCO))
-        ORDER BY C.NGAYGHISO, C.SOCHUNGTU, C.ID, D.STT, D.ID
+        GROUP BY C.ID, C.NGAYGHISO, C.NGAYCHUNGTU, C.SOCHUNGTU, C.HOTEN, 6, D.TKCO, D.SOTIEN, D.TKNO
+        ORDER BY C.NGAYGHISO, C.SOCHUNGTU, C.ID, MIN(D.STT), MIN(D.ID)
         INTO :IDCHUNGTU, :NGAYGHISO, :NGAYCHUNGTU, :SOCHUNGTU, :HOTEN,
              :DIENGIAI, :TAIKHOANDU, :SOTIEN, :MATAIKHOAN
     DO
@@ -1220,7 +1230,8 @@ END^
 /* REPORTS_SONHATKYCHITIEN(STARTDATE, ENDDATE, TAIKHOAN, LISTTKDU): the cash payments journal
    (sổ nhật ký chi tiền): as REPORTS_SONHATKYTHUTIEN with the sides swapped: the lines that
    credit an account of TAIKHOAN against a debit account LISTTKDU covers ('' = any);
-   TAIKHOANDU = the debit account, HOTEN = the payee, MATAIKHOAN = the account credited. */
+   TAIKHOANDU = the debit account, HOTEN = the payee, MATAIKHOAN = the account credited; equal
+   lines of one voucher added up into one row likewise. */
 CREATE PROCEDURE REPORTS_SONHATKYCHITIEN (STARTDATE TIMESTAMP, ENDDATE TIMESTAMP,
     TAIKHOAN VARCHAR(8191), LISTTKDU VARCHAR(8191))
 RETURNS (
@@ -1236,14 +1247,15 @@ RETURNS (
 AS
 BEGIN
     FOR SELECT C.ID, C.NGAYGHISO, C.NGAYCHUNGTU, C.SOCHUNGTU, C.HOTEN,
-               COALESCE(NULLIF(D.DIENGIAI, ''), C.DIENGIAI), D.TKNO, D.SOTIEN, D.TKCO
+               COALESCE(NULLIF(D.DIENGIAI, ''), C.DIENGIAI), D.TKNO, SUM(D.SOTIEN), D.TKCO
         FROM TB_CHUNGTU C
         JOIN TB_CHUNGTUCHITIET D ON D.IDCHUNGTU = C.ID
         JOIN GETLISTMATAIKHOAN(:TAIKHOAN) A ON A.MA = D.TKCO
         WHERE C.NGAYGHISO >= :STARTDATE AND C.NGAYGHISO <= :ENDDATE AND D.TKNO IS NOT NULL
           AND (COALESCE(:LISTTKDU, '') = '' OR EXISTS (SELECT 1 FROM GETLISTMATAIKHOAN(:LISTTKDU) B
                                                        WHERE B.MA = D.TKNO))
-        ORDER BY C.NGAYGHISO, C.SOCHUNGTU, C.ID, D.STT, D.ID
+        GROUP BY C.ID, C.NGAYGHISO, C.NGAYCHUNGTU, C.SOCHUNGTU, C.HOTEN, 6, D.TKCO, D.SOTIEN, D.TKNO
+        ORDER BY C.NGAYGHISO, C.SOCHUNGTU, C.ID, MIN(D.STT), MIN(D.ID)
         INTO :IDCHUNGTU, :NGAYGHISO, :NGAYCHUNGTU, :SOCHUNGTU, :HOTEN,
              :DIENGIAI, :TAIKHOANDU, :SOTIEN, :MATAIKHOAN
     DO
@@ -1808,7 +1820,10 @@ END^
    receipts before issues, voucher number, line order. ID = the line; MA, TEN, MAAO, CHA, DVT =
    the item's (catalogue values; DVT from DM_CHITIETVATTU); NGAYGHISO, NGAYCHUNGTU, HOTEN,
    DIENGIAI = the voucher's; PHIEUTHU / PHIEUCHI = the voucher number on a receipt / an issue
-   ('' on the other); SOLUONGNHAP / SOLUONGXUAT = quantity received / issued (the other 0). */
+   ('' on the other); SOLUONGNHAP / SOLUONGXUAT = quantity received / issued (the other 0).
+   Receipts (issues) of one item on one voucher of equal quantity come as one row with the
+   quantities added, ID = one of those lines (the on-screen card keeps only one of rows
+   that are alike but for ID). */
 CREATE PROCEDURE REPORTS_THEKHO (STARTDATE TIMESTAMP, ENDDATE TIMESTAMP, TAIKHOAN VARCHAR(8191),
     IDNHOM CHAR(16) CHARACTER SET OCTETS, MAAOCHON VARCHAR(1000))
 RETURNS (
@@ -1829,15 +1844,17 @@ RETURNS (
     SOLUONGXUAT NUMERIC(18,4))
 AS
 BEGIN
-    FOR SELECT M.ID, M.IDCHUNGTU, CT.CHA, CT.MA, CT.TEN, CT.MAAO, COALESCE(V.DVT, ''),
+    FOR SELECT MIN(M.ID), M.IDCHUNGTU, CT.CHA, CT.MA, CT.TEN, CT.MAAO, COALESCE(V.DVT, ''),
                T.NGAYGHISO, T.NGAYCHUNGTU, T.HOTEN, T.DIENGIAI,
                IIF(M.HUONG = 1, T.SOCHUNGTU, ''), IIF(M.HUONG = -1, T.SOCHUNGTU, ''),
-               IIF(M.HUONG = 1, M.SOLUONG, 0), IIF(M.HUONG = -1, M.SOLUONG, 0)
+               SUM(IIF(M.HUONG = 1, M.SOLUONG, 0)), SUM(IIF(M.HUONG = -1, M.SOLUONG, 0))
         FROM REPORTS_SUPPORTDONGVATU(:STARTDATE, :ENDDATE, :TAIKHOAN, :IDNHOM, :MAAOCHON) M
         JOIN TB_CHUNGTU T ON T.ID = M.IDCHUNGTU
         JOIN DM_CHITIET CT ON CT.ID = M.IDCHITIET
         LEFT JOIN DM_CHITIETVATTU V ON V.ID = CT.ID
-        ORDER BY T.NGAYGHISO, M.HUONG DESC, T.SOCHUNGTU, M.IDCHUNGTU, M.STT
+        GROUP BY M.IDCHUNGTU, CT.ID, CT.CHA, CT.MA, CT.TEN, CT.MAAO, V.DVT, T.NGAYGHISO, T.NGAYCHUNGTU,
+                 T.HOTEN, T.DIENGIAI, T.SOCHUNGTU, M.HUONG, M.SOLUONG
+        ORDER BY T.NGAYGHISO, M.HUONG DESC, T.SOCHUNGTU, M.IDCHUNGTU, MIN(M.STT)
         INTO :ID, :IDCHUNGTU, :CHA, :MA, :TEN, :MAAO, :DVT, :NGAYGHISO, :NGAYCHUNGTU, :HOTEN, :DIENGIAI,
              :PHIEUTHU, :PHIEUCHI, :SOLUONGNHAP, :SOLUONGXUAT
     DO
@@ -1848,7 +1865,9 @@ END^
    materials and tools: the rows of REPORTS_THEKHO with amounts. IDDANHMUC = the item; CHA, MA,
    TEN, MAAO = the item's; IDCHUNGTU, SOCHUNGTU, NGAYGHISO, NGAYCHUNGTU, HOTEN, DIENGIAI = the
    voucher's; DONGIA = the line's unit price; SOLUONGNHAP / SOTIENNHAP on a receipt,
-   SOLUONGXUAT / SOTIENXUAT on an issue (the other side 0). Same order as REPORTS_THEKHO. */
+   SOLUONGXUAT / SOTIENXUAT on an issue (the other side 0). Same order as REPORTS_THEKHO. Lines
+   equal in all these columns come as one row with their quantities and amounts added (the
+   builder keeps only one of rows that are alike). */
 CREATE PROCEDURE REPORTS_SOCHITIETVATTUDUNGCU (STARTDATE TIMESTAMP, ENDDATE TIMESTAMP, TAIKHOAN VARCHAR(8191),
     IDNHOM CHAR(16) CHARACTER SET OCTETS, MAAOCHON VARCHAR(1000))
 RETURNS (
@@ -1872,12 +1891,14 @@ AS
 BEGIN
     FOR SELECT CT.ID, M.IDCHUNGTU, CT.CHA, CT.MA, CT.TEN, CT.MAAO,
                T.SOCHUNGTU, T.NGAYGHISO, T.NGAYCHUNGTU, T.HOTEN, T.DIENGIAI, M.DONGIA,
-               IIF(M.HUONG = 1, M.SOLUONG, 0), IIF(M.HUONG = 1, M.SOTIEN, 0),
-               IIF(M.HUONG = -1, M.SOLUONG, 0), IIF(M.HUONG = -1, M.SOTIEN, 0)
+               SUM(IIF(M.HUONG = 1, M.SOLUONG, 0)), SUM(IIF(M.HUONG = 1, M.SOTIEN, 0)),
+               SUM(IIF(M.HUONG = -1, M.SOLUONG, 0)), SUM(IIF(M.HUONG = -1, M.SOTIEN, 0))
         FROM REPORTS_SUPPORTDONGVATU(:STARTDATE, :ENDDATE, :TAIKHOAN, :IDNHOM, :MAAOCHON) M
         JOIN TB_CHUNGTU T ON T.ID = M.IDCHUNGTU
         JOIN DM_CHITIET CT ON CT.ID = M.IDCHITIET
-        ORDER BY T.NGAYGHISO, M.HUONG DESC, T.SOCHUNGTU, M.IDCHUNGTU, M.STT
+        GROUP BY CT.ID, M.IDCHUNGTU, CT.CHA, CT.MA, CT.TEN, CT.MAAO, T.SOCHUNGTU, T.NGAYGHISO,
+                 T.NGAYCHUNGTU, T.HOTEN, T.DIENGIAI, M.DONGIA, M.HUONG, M.SOLUONG, M.SOTIEN
+        ORDER BY T.NGAYGHISO, M.HUONG DESC, T.SOCHUNGTU, M.IDCHUNGTU, MIN(M.STT)
         INTO :IDDANHMUC, :IDCHUNGTU, :CHA, :MA, :TEN, :MAAO, :SOCHUNGTU, :NGAYGHISO, :NGAYCHUNGTU,
              :HOTEN, :DIENGIAI, :DONGIA, :SOLUONGNHAP, :SOTIENNHAP, :SOLUONGXUAT, :SOTIENXUAT
     DO
@@ -2590,7 +2611,9 @@ END^
    (HUONG -1) among the vouchers of LISTID: one row per line that debits (1) / credits (-1) a
    stock account LISTMA covers ('' = every line), in posting date, voucher number and line order.
    Per line: MADOITUONG / TEN / DVT = the item's code, name (the line's description when it has
-   no item) and unit; SOLUONG, DONGIA; THANHTIEN = the line's amount. Per voucher (the same on
+   no item) and unit; SOLUONG, DONGIA; THANHTIEN = the line's amount. Lines of one voucher equal
+   in all of these come as one row with their quantities and amounts added (the voucher builders
+   keep only one of rows that are alike). Per voucher (the same on
    all its lines): TENKHO = its warehouse; TAIKHOAN / TAIKHOANDU = the stock accounts and the
    accounts on the other side of those lines, each once, joined by ', '; the voucher's number,
    dates, person, organisation, address, description, attachments and invoice. */
@@ -2635,14 +2658,15 @@ BEGIN
                    OR IIF(:HUONG = 1, D.TKNO, D.TKCO) IN (SELECT A.MA FROM GETLISTMATAIKHOAN(:LISTMA) A))
             INTO :TAIKHOAN, :TAIKHOANDU;
         FOR SELECT COALESCE(V.MA, ''), COALESCE(V.TEN, D.DIENGIAI), COALESCE(VT.DVT, ''),
-                   D.SOLUONG, D.DONGIA, D.SOTIEN
+                   SUM(D.SOLUONG), D.DONGIA, SUM(D.SOTIEN)
             FROM TB_CHUNGTUCHITIET D
             LEFT JOIN DM_CHITIET V ON V.ID = IIF(:HUONG = 1, D.IDCHITIETNO, D.IDCHITIETCO)
             LEFT JOIN DM_CHITIETVATTU VT ON VT.ID = V.ID
             WHERE D.IDCHUNGTU = :IDCHUNGTU
               AND (COALESCE(:LISTMA, '') = ''
                    OR IIF(:HUONG = 1, D.TKNO, D.TKCO) IN (SELECT A.MA FROM GETLISTMATAIKHOAN(:LISTMA) A))
-            ORDER BY D.STT, D.ID
+            GROUP BY 1, 2, 3, D.SOLUONG, D.DONGIA, D.SOTIEN
+            ORDER BY MIN(D.STT), MIN(D.ID)
             INTO :MADOITUONG, :TEN, :DVT, :SOLUONG, :DONGIA, :THANHTIEN
         DO
             SUSPEND;
@@ -2655,7 +2679,9 @@ END^
    line's debit / credit account ('' when none), TENTAIKHOAN = the debit account's name (the
    credit account's on a credit-only line), SOTIEN = the amount. HESO = 1 on a line with a debit
    account, -1 on a credit-only line, so the voucher total (the HESO > 0 lines) counts each
-   posting once. The other columns are the voucher's. */
+   posting once. The other columns are the voucher's. Lines of one voucher equal in all these
+   columns come as one row with their amounts added (the builder keeps only one of rows that
+   are alike). */
 CREATE PROCEDURE REPORTS_CHUNGTUKETOAN (LISTID VARCHAR(8191), LISTMA VARCHAR(8191))
 RETURNS (
     IDCHUNGTU    CHAR(16) CHARACTER SET OCTETS,
@@ -2672,7 +2698,7 @@ RETURNS (
 AS
 BEGIN
     FOR SELECT C.ID, C.SOCHUNGTU, COALESCE(D.TKNO, ''), COALESCE(D.TKCO, ''), COALESCE(T.TEN, ''),
-               C.HOTEN, C.DIENGIAI, C.KEMTHEO, D.SOTIEN, C.NGAYGHISO, IIF(D.TKNO IS NULL, -1, 1)
+               C.HOTEN, C.DIENGIAI, C.KEMTHEO, SUM(D.SOTIEN), C.NGAYGHISO, IIF(D.TKNO IS NULL, -1, 1)
         FROM TB_CHUNGTU C
         JOIN TB_CHUNGTUCHITIET D ON D.IDCHUNGTU = C.ID
         LEFT JOIN DM_TAIKHOAN T ON T.MA = COALESCE(D.TKNO, D.TKCO)
@@ -2680,7 +2706,8 @@ BEGIN
           AND (COALESCE(:LISTMA, '') = ''
                OR D.TKNO IN (SELECT A.MA FROM GETLISTMATAIKHOAN(:LISTMA) A)
                OR D.TKCO IN (SELECT A.MA FROM GETLISTMATAIKHOAN(:LISTMA) A))
-        ORDER BY C.NGAYGHISO, C.SOCHUNGTU, C.ID, D.STT, D.ID
+        GROUP BY C.ID, C.SOCHUNGTU, D.TKNO, D.TKCO, T.TEN, C.HOTEN, C.DIENGIAI, C.KEMTHEO, D.SOTIEN, C.NGAYGHISO
+        ORDER BY C.NGAYGHISO, C.SOCHUNGTU, C.ID, MIN(D.STT), MIN(D.ID)
         INTO :IDCHUNGTU, :SOCHUNGTU, :MATAIKHOANNO, :MATAIKHOANCO, :TENTAIKHOAN,
              :HOTEN, :DIENGIAI, :KEMTHEO, :SOTIEN, :NGAYGHISO, :HESO
     DO

@@ -45,7 +45,7 @@ namespace Daldadex.Reporting
                 var tkGocNataural = maAOTK.Rows.Cast<DataRow>().Select(myRow => new { MA = myRow["MA"].ToString(), TEN = myRow["TEN"].ToString(), MAAO = myRow["MAAO"] + "^" }).ToList();
 
                 var tkgoc = dataSoKeToan.Rows.Cast<DataRow>()
-                          .Select(myRow => new { MA = myRow["MA"].ToString(), TEN = myRow["TEN"].ToString() + "", MAAO = myRow["MAAO"] + "^", NGAYGHISO = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()), NGAYCHUNGTU = Convert.ToDateTime(myRow["NGAYCHUNGTU"].ToString()), SOTIENNO = Convert.ToDecimal(myRow["SOTIENNO"].ToString()), SOTIENCO = Convert.ToDecimal(myRow["SOTIENCO"].ToString()) }).Distinct().ToList();
+                          .Select(myRow => new { ID = myRow["ID"].ToString(), MA = myRow["MA"].ToString(), TEN = myRow["TEN"].ToString() + "", MAAO = myRow["MAAO"] + "^", NGAYGHISO = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()), NGAYCHUNGTU = Convert.ToDateTime(myRow["NGAYCHUNGTU"].ToString()), SOTIENNO = Convert.ToDecimal(myRow["SOTIENNO"].ToString()), SOTIENCO = Convert.ToDecimal(myRow["SOTIENCO"].ToString()) }).Distinct().ToList();
                 foreach (var item in tkGocNataural)
                 {
                     var fiterDate = tkgoc.Where(s => s.NGAYGHISO >= ngaydaunam && s.NGAYCHUNGTU <= endDate && s.MAAO == item.MAAO).GroupBy(mygroup => new { mygroup.MA, mygroup.TEN, mygroup.MAAO })

@@ -61,6 +61,41 @@ namespace Daldadex.Reporting.Tests
         }
 
         [Fact]
+        public void TheKho_OnScreen_CountsBothLotsOfOneItemOnOneReceipt()
+        {
+            DM_ChiTiet a;
+            Guid nhom = Group("R1", 2), id = Item(nhom, "R1A", "Thép tấm", "kg", out a);
+            Line(db.AddVoucher("R1-PN01", new DateTime(2022, 11, 10), "Lê Cường", "Nhập kho đầu kỳ"), 1, "152", "331", id, null, 300, 3000000m);
+            Guid pn02 = db.AddVoucher("R1-PN02", new DateTime(2022, 12, 20), "Lê Cường", "Nhập hai lô");
+            Line(pn02, 1, "152", "331", id, null, 10, 1000000m);
+            Line(pn02, 2, "152", "331", id, null, 10, 1200000m);
+
+            DataTable grid = (DataTable)new ReportFunction().TheKhoACR(Start, End, "152", nhom, new ArrayList { a }, 1);
+
+            Assert.Equal(new decimal?[] { null, null, 10 + 10, 10 + 10, null }, Numbers(grid, "_Số lượng nhập"));
+            Assert.Equal(new decimal?[] { null, 300, 300 + 10 + 10, 300 + 10 + 10, null }, Numbers(grid, "_Tồn"));
+        }
+
+        [Fact]
+        public void SoChiTietVatTuDungCu_CountsTwoEqualLinesOfOneVoucherInBothModes()
+        {
+            DM_ChiTiet s;
+            Guid nhom = Group("R2", 2), id = Item(nhom, "R2S", "Sơn chống gỉ", "lít", out s);
+            Line(db.AddVoucher("R2-PN01", new DateTime(2022, 11, 10), "Lê Cường", "Nhập kho đầu kỳ"), 1, "152", "331", id, null, 40, 4920000m);
+            Guid pn02 = db.AddVoucher("R2-PN02", new DateTime(2022, 12, 20), "Lê Cường", "Nhập hai dòng");
+            Line(pn02, 1, "152", "331", id, null, 5, 615000m);
+            Line(pn02, 2, "152", "331", id, null, 5, 615000m);
+            ReportFunction rf = new ReportFunction();
+
+            var lines = Band(TestDatabase.ReadSheet((string)rf.SoChiTiet_VatTuDungCu(Start, End, "152", nhom, new ArrayList { s }, 0)), 3, "R2");
+            Assert.Equal(new[] { 5d + 5d, 615000d + 615000d }, lines.SelectMany(r => new[] { r[7].NumericCellValue, r[8].NumericCellValue }));
+
+            DataTable grid = (DataTable)rf.SoChiTiet_VatTuDungCu(Start, End, "152", nhom, new ArrayList { s }, 1);
+            Assert.Equal(new decimal?[] { null, null, 615000 + 615000, 615000 + 615000, null }, Numbers(grid, "_Số tiền nhập"));
+            Assert.Equal(new decimal?[] { null, 40, 40 + 5 + 5, 40 + 5 + 5, null }, Numbers(grid, "_Số lượng tồn"));
+        }
+
+        [Fact]
         public void SoChiTietVatTuDungCu_WritesOpeningBalancesAndMovements_AndOnScreenRunsTheBalances()
         {
             DM_ChiTiet a, b;

@@ -91,7 +91,7 @@ namespace Daldadex.Reporting.Tests
             Account("1111C", "Quỹ C", "111^1111");
             Account("1121C", "Tiền gửi C", "112^1121");
             Post("PT01", new DateTime(2033, 1, 3), "1111C", "5111", 1000000m);
-            Post("PT02", new DateTime(2033, 1, 4), "1111C", "131", 400000m);
+            db.AddLine(Post("PT02", new DateTime(2033, 1, 4), "1111C", "131", 400000m), 2, "1111C", "131", 400000m);
             Post("BC01", new DateTime(2033, 1, 5), "1121C", "5111", 700000m);
             Post("PC01", new DateTime(2033, 1, 6), "6422", "1111C", 50000m);
             Post("PT03", new DateTime(2033, 2, 1), "1111C", "5111", 9000m);
@@ -104,7 +104,7 @@ namespace Daldadex.Reporting.Tests
             Assert.Equal(new[] { "5111", "5111" }, filtered.AsEnumerable().Select(r => r.Field<string>("Tài khoản đối ứng")));
             Assert.Equal(new[] { "PT01", "BC01" }, filtered.AsEnumerable().Select(r => r.Field<string>("Số chứng từ")));
             DataTable all = (DataTable)rf.SoNhatKy_ThuTien(start, end, "1111C, 1121C", "", 1);
-            Assert.Equal(2100000m, all.AsEnumerable().Sum(r => r.Field<decimal>("_Số tiền")));
+            Assert.Equal(1000000m + 400000m + 400000m + 700000m, all.AsEnumerable().Sum(r => r.Field<decimal>("_Số tiền")));
 
             var rows = TestDatabase.ReadSheet((string)rf.SoNhatKy_ThuTien(start, end, "1111C, 1121C", "511", 0));
             var band = Band(rows);
@@ -118,7 +118,7 @@ namespace Daldadex.Reporting.Tests
         {
             Account("1111D", "Quỹ D", "111^1111");
             Account("1121D", "Tiền gửi D", "112^1121");
-            Post("PC01", new DateTime(2034, 1, 3), "6422", "1111D", 200000m);
+            db.AddLine(Post("PC01", new DateTime(2034, 1, 3), "6422", "1111D", 200000m), 2, "6422", "1111D", 200000m);
             Post("PC02", new DateTime(2034, 1, 4), "331", "1111D", 800000m);
             Post("UNC01", new DateTime(2034, 1, 5), "331", "1121D", 1200000m);
             Post("PT01", new DateTime(2034, 1, 6), "1111D", "131", 50000m);
@@ -128,10 +128,13 @@ namespace Daldadex.Reporting.Tests
             DataTable filtered = (DataTable)rf.SoNhatKy_ChiTien(start, end, "1111D,1121D", "331", 1);
             Assert.Equal(new[] { 800000m, 1200000m }, filtered.AsEnumerable().Select(r => r.Field<decimal>("_Số tiền")));
             Assert.Equal(new[] { "1111D", "1121D" }, filtered.AsEnumerable().Select(r => r.Field<string>("Mã tài khoản")));
+            DataTable all = (DataTable)rf.SoNhatKy_ChiTien(start, end, "1111D,1121D", "", 1);
+            Assert.Equal(200000m + 200000m + 800000m + 1200000m, all.AsEnumerable().Sum(r => r.Field<decimal>("_Số tiền")));
 
+            // The two equal lines of PC01 show as one line of their sum.
             var rows = TestDatabase.ReadSheet((string)rf.SoNhatKy_ChiTien(start, end, "1111D,1121D", "", 0));
             var band = Band(rows);
-            Assert.Equal(new[] { 200000d, 800000d, 1200000d }, band.Select(r => r[7].NumericCellValue));
+            Assert.Equal(new[] { 200000d + 200000d, 800000d, 1200000d }, band.Select(r => r[7].NumericCellValue));
             Assert.Equal(new[] { "6422", "331", "331" }, band.Select(r => r[6].ToString()));
             Assert.Equal(new[] { "1111D - Quỹ D", "1121D - Tiền gửi D" }, Labelled(rows, "Tài khoản:").Select(r => r[1].ToString()));
         }
@@ -175,9 +178,11 @@ namespace Daldadex.Reporting.Tests
                        ma, ten, maaoCha.Substring(maaoCha.LastIndexOf('^') + 1), maaoCha + "^" + ma);
         }
 
-        private void Post(string so, DateTime ngay, string tkNo, string tkCo, decimal soTien)
+        private Guid Post(string so, DateTime ngay, string tkNo, string tkCo, decimal soTien)
         {
-            db.AddLine(db.AddVoucher(so, ngay, "Người " + so, "Chứng từ " + so), 1, tkNo, tkCo, soTien);
+            Guid id = db.AddVoucher(so, ngay, "Người " + so, "Chứng từ " + so);
+            db.AddLine(id, 1, tkNo, tkCo, soTien);
+            return id;
         }
 
         /// <summary>The band rows: those that start with a date (a number).</summary>

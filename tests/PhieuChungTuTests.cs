@@ -99,6 +99,32 @@ namespace Daldadex.Reporting.Tests
             Assert.Equal(new object[] { "PXK01", "C2033", "Giấy in", "Ram", 3d, 45000d, 135000d }, pxkRows[1]);
         }
 
+        [Fact]
+        public void PhieuChungTu_TwoEqualLines_CountInTheItemLinesAndTheTotals()
+        {
+            Guid item = Item("D2034", "Mực in");
+            Guid pnk = db.AddVoucher("PNK02", new DateTime(2034, 3, 5), "Lê Cường", "Nhập hai lô");
+            Line(pnk, 1, "1561", "331", 10, 50000m, item, null);
+            Line(pnk, 2, "1561", "331", 10, 50000m, item, null);
+            Guid pxk = db.AddVoucher("PXK02", new DateTime(2034, 3, 6), "Lê Cường", "Xuất hai lần");
+            Line(pxk, 1, "6422", "1561", 2, 50000m, null, item);
+            Line(pxk, 2, "6422", "1561", 2, 50000m, null, item);
+            Guid pkt = db.AddVoucher("PKT02", new DateTime(2034, 3, 31), "", "Lương hai bộ phận");
+            db.AddLine(pkt, 1, "642", "334", 5000000m);
+            db.AddLine(pkt, 2, "642", "334", 5000000m);
+
+            var sheets = Sheets(Print(new[] { pnk, pxk }, "ACR01_4", "ACR01_5"));
+
+            var pnkRows = Rows(sheets["PhieuNhapKho"], "PNK02");
+            Assert.Equal("Một triệu đồng", pnkRows[0][13]);
+            Assert.Equal(new object[] { "PNK02", "D2034", "Mực in", "Ram", 10d + 10d, 50000d, 2 * 500000d }, pnkRows[1]);
+            var pxkRows = Rows(sheets["PhieuXuatKho"], "PXK02");
+            Assert.Equal("Hai trăm nghìn đồng", pxkRows[0][10]);
+            Assert.Equal(new object[] { "PXK02", "D2034", "Mực in", "Ram", 2d + 2d, 50000d, 2 * 100000d }, pxkRows[1]);
+            var ctkt = Rows(Sheets(Print(new[] { pkt }, "ACR01_3"))["ChungTuKeToan"], "PKT02").Single();
+            Assert.Equal(new object[] { 2 * 5000000m, "Mười triệu đồng" }, new object[] { decimal.Parse(((string)ctkt[7]).Replace(" ", "")), ctkt[8] });
+        }
+
         /// <summary>
         /// Two cash receipts of different amounts, a cash payment, a goods receipt of two item lines
         /// and a VAT line, and a payroll voucher, all in March of the year.

@@ -213,6 +213,21 @@ namespace Daldadex.Reporting.Tests
         }
 
         [Fact]
+        public void SoChiTiet_TaiKhoanMau1_OnScreen_CountsTwoEqualLinesOfOneInvoice()
+        {
+            Guid nhom = AddNhom("Khách hàng 2029", "131");
+            DM_ChiTiet k = AddItem(nhom, "KH-K", "KHK", "Khách K");
+            Post("M1-10", new DateTime(2029, 1, 10), "1111", null, "131", k, 5000000m);
+            Post("M1-11", new DateTime(2029, 2, 5), "131", k, "5111", null, 4000000m, 2);
+
+            var rows = ((DataTable)new ReportFunction().SoChiTiet_TaiKhoanMau1(new DateTime(2029, 2, 1), new DateTime(2029, 2, 28), "131", nhom, new ArrayList { k }, 1)).Rows.Cast<DataRow>();
+
+            Func<string, string, decimal> num = (label, col) => decimal.Parse(rows.Single(r => r["Diễn giải"].ToString() == label)[col].ToString());
+            Assert.Equal(4000000m + 4000000m, num("Phát sinh trong kỳ", "_Số tiền nợ"));
+            Assert.Equal(new[] { 4000000m + 4000000m - 5000000m, 0m }, new[] { num("Số dư cuối kỳ", "_Số dư nợ"), num("Số dư cuối kỳ", "_Số dư có") });
+        }
+
+        [Fact]
         public void SoTongHopChiTiet_SoPhatSinh_TotalsThePeriodAndYearToDateOfTheRowsInEachTemplate()
         {
             Guid nhom = AddNhom("Khách hàng 2026", "131");
@@ -243,6 +258,25 @@ namespace Daldadex.Reporting.Tests
             Assert.Equal(new[] { 500000d, 500000d, 0d, 200000d, 500000d, 700000d }, new[] { "KH-X", "KH-Y", "Tổng cộng" }.SelectMany(l => Amounts(Row(rows, l), 2, 3)));
 
             Assert.Equal("", rf.SoTongHopChiTiet_SoPhatSinh(new DateTime(2027, 3, 1), new DateTime(2027, 3, 31), nhom, "131", "", true, true));
+        }
+
+        [Fact]
+        public void SoTongHopChiTiet_SoPhatSinh_CountsEqualLinesOfOneVoucherOrOfTwo()
+        {
+            Guid nhom = AddNhom("Khách hàng 2030", "131");
+            DM_ChiTiet m = AddItem(nhom, "KH-M", "KHM", "Khách M");
+            DM_ChiTiet n = AddItem(nhom, "KH-N", "KHN", "Khách N");
+            Post("TS-10", new DateTime(2030, 3, 5), "131", m, "5111", null, 4000000m, 2);
+            Post("TS-11", new DateTime(2030, 3, 9), "1111", null, "131", n, 200000m);
+            Post("TS-12", new DateTime(2030, 3, 9), "1111", null, "131", n, 200000m);
+            DateTime from = new DateTime(2030, 3, 1), to = new DateTime(2030, 3, 31);
+            ReportFunction rf = new ReportFunction();
+
+            var rows = TestDatabase.ReadSheet(rf.SoTongHopChiTiet_SoPhatSinh(from, to, nhom, "131", "", true, true));
+            Assert.Equal(new[] { 4000000d * 2, 0d, 4000000d * 2, 0d }, Amounts(Row(rows, "KH-M"), 2, 3, 4, 5));
+            Assert.Equal(new[] { 0d, 200000d * 2, 0d, 200000d * 2 }, Amounts(Row(rows, "KH-N"), 2, 3, 4, 5));
+            rows = TestDatabase.ReadSheet(rf.SoTongHopChiTiet_SoPhatSinh(from, to, nhom, "131", "", true, false));
+            Assert.Equal(new[] { 4000000d * 2, 4000000d * 2 }, Amounts(Row(rows, "Tổng cộng"), 2, 3));
         }
 
         [Fact]
@@ -325,12 +359,15 @@ namespace Daldadex.Reporting.Tests
             return new DM_ChiTiet { Ma = ma, MaAo = maAo, Ten = ten };
         }
 
-        /// <summary>A voucher of one line: debit tkNo (detail object no) / credit tkCo (detail object co).</summary>
-        private void Post(string so, DateTime ngay, string tkNo, DM_ChiTiet no, string tkCo, DM_ChiTiet co, decimal soTien)
+        /// <summary>A voucher of `lines` equal lines (one by default): debit tkNo (detail object no) / credit tkCo (detail object co).</summary>
+        private void Post(string so, DateTime ngay, string tkNo, DM_ChiTiet no, string tkCo, DM_ChiTiet co, decimal soTien, int lines = 1)
         {
             Guid voucher = db.AddVoucher(so, ngay, "", so);
-            db.Execute("INSERT INTO TB_CHUNGTUCHITIET (ID, IDCHUNGTU, STT, TKNO, TKCO, SOTIEN, IDCHITIETNO, IDCHITIETCO) VALUES (@p0, @p1, 1, @p2, @p3, @p4, @p5, @p6)",
-                       Guid.NewGuid(), voucher, tkNo, tkCo, soTien, no == null ? (object)null : ids[no.Ma], co == null ? (object)null : ids[co.Ma]);
+            for (int stt = 1; stt <= lines; stt++)
+            {
+                db.Execute("INSERT INTO TB_CHUNGTUCHITIET (ID, IDCHUNGTU, STT, TKNO, TKCO, SOTIEN, IDCHITIETNO, IDCHITIETCO) VALUES (@p0, @p1, @p7, @p2, @p3, @p4, @p5, @p6)",
+                           Guid.NewGuid(), voucher, tkNo, tkCo, soTien, no == null ? (object)null : ids[no.Ma], co == null ? (object)null : ids[co.Ma], stt);
+            }
         }
 
         private static void InCulture(string name, Action action)
