@@ -907,10 +907,7 @@ END^
 
 /* REPORTS_SOCHITIETTAIKHOANTAI(STARTDATE, ENDDATE, TAIKHOAN, IDNHOM, MAAO): the detail ledger of
    the detail object MAAO of group IDNHOM (and the objects under it) on the accounts TAIKHOAN
-   covers, both sides: REPORTS_SOCHITIETSOPHATSINHNEW with TAIKHOAN as debit and credit account,
-   in its order, except that lines of one voucher equal in every column but ID come as one row
-   with their amounts added, ID = one of those lines (the on-screen ledger keeps only one of
-   rows that are alike but for ID). */
+   covers, both sides: REPORTS_SOCHITIETSOPHATSINHNEW with TAIKHOAN as debit and credit account. */
 CREATE PROCEDURE REPORTS_SOCHITIETTAIKHOANTAI (STARTDATE TIMESTAMP, ENDDATE TIMESTAMP,
     TAIKHOAN VARCHAR(8191), IDNHOM CHAR(16) CHARACTER SET OCTETS, MAAOCHITIET VARCHAR(1000))
 RETURNS (
@@ -930,13 +927,9 @@ RETURNS (
     SOTIENCO    NUMERIC(18,2))
 AS
 BEGIN
-    FOR SELECT MIN(R.ID), R.IDCHUNGTU, R.CHA, R.MA, R.TEN, R.MAAO, R.NGAYGHISO, R.NGAYCHUNGTU, R.SOCHUNGTU, R.HOTEN,
-               R.DIENGIAI, R.TENTK, SUM(R.SOTIENNO), SUM(R.SOTIENCO)
-        FROM REPORTS_SOCHITIETSOPHATSINHNEW(:STARTDATE, :ENDDATE, :TAIKHOAN, :TAIKHOAN, :IDNHOM, :MAAOCHITIET) R
-        JOIN TB_CHUNGTUCHITIET D ON D.ID = R.ID
-        GROUP BY R.IDCHUNGTU, R.CHA, R.MA, R.TEN, R.MAAO, R.NGAYGHISO, R.NGAYCHUNGTU, R.SOCHUNGTU, R.HOTEN,
-                 R.DIENGIAI, R.TENTK, R.SOTIENNO, R.SOTIENCO
-        ORDER BY R.NGAYGHISO, R.SOCHUNGTU, R.IDCHUNGTU, MIN(D.STT), MIN(R.ID)
+    FOR SELECT ID, IDCHUNGTU, CHA, MA, TEN, MAAO, NGAYGHISO, NGAYCHUNGTU, SOCHUNGTU, HOTEN,
+               DIENGIAI, TENTK, SOTIENNO, SOTIENCO
+        FROM REPORTS_SOCHITIETSOPHATSINHNEW(:STARTDATE, :ENDDATE, :TAIKHOAN, :TAIKHOAN, :IDNHOM, :MAAOCHITIET)
         INTO :ID, :IDCHUNGTU, :CHA, :MA, :TEN, :MAAO, :NGAYGHISO, :NGAYCHUNGTU, :SOCHUNGTU, :HOTEN,
              :DIENGIAI, :TENTK, :SOTIENNO, :SOTIENCO
     DO
@@ -1194,9 +1187,7 @@ END^
    posting date, voucher number, voucher, line order. IDCHUNGTU, NGAYGHISO, NGAYCHUNGTU,
    SOCHUNGTU, HOTEN (the payer) are the voucher's; DIENGIAI = the line's description, or the
    voucher's when the line has none; TAIKHOANDU = the credit account; SOTIEN = the amount;
-   MATAIKHOAN = the cash / bank account debited. Lines of one voucher equal in all these
-   columns come as one row with their amounts added (the on-screen journal keeps only one of
-   rows that are alike). */
+   MATAIKHOAN = the cash / bank account debited. */
 CREATE PROCEDURE REPORTS_SONHATKYTHUTIEN (STARTDATE TIMESTAMP, ENDDATE TIMESTAMP,
     TAIKHOAN VARCHAR(8191), LISTTKDU VARCHAR(8191))
 RETURNS (
@@ -1212,15 +1203,14 @@ RETURNS (
 AS
 BEGIN
     FOR SELECT C.ID, C.NGAYGHISO, C.NGAYCHUNGTU, C.SOCHUNGTU, C.HOTEN,
-               COALESCE(NULLIF(D.DIENGIAI, ''), C.DIENGIAI), D.TKCO, SUM(D.SOTIEN), D.TKNO
+               COALESCE(NULLIF(D.DIENGIAI, ''), C.DIENGIAI), D.TKCO, D.SOTIEN, D.TKNO
         FROM TB_CHUNGTU C
         JOIN TB_CHUNGTUCHITIET D ON D.IDCHUNGTU = C.ID
         JOIN GETLISTMATAIKHOAN(:TAIKHOAN) A ON A.MA = D.TKNO
         WHERE C.NGAYGHISO >= :STARTDATE AND C.NGAYGHISO <= :ENDDATE AND D.TKCO IS NOT NULL
           AND (COALESCE(:LISTTKDU, '') = '' OR EXISTS (SELECT 1 FROM GETLISTMATAIKHOAN(:LISTTKDU) B
                                                        WHERE B.MA = D.TKCO))
-        GROUP BY C.ID, C.NGAYGHISO, C.NGAYCHUNGTU, C.SOCHUNGTU, C.HOTEN, 6, D.TKCO, D.SOTIEN, D.TKNO
-        ORDER BY C.NGAYGHISO, C.SOCHUNGTU, C.ID, MIN(D.STT), MIN(D.ID)
+        ORDER BY C.NGAYGHISO, C.SOCHUNGTU, C.ID, D.STT, D.ID
         INTO :IDCHUNGTU, :NGAYGHISO, :NGAYCHUNGTU, :SOCHUNGTU, :HOTEN,
              :DIENGIAI, :TAIKHOANDU, :SOTIEN, :MATAIKHOAN
     DO
@@ -1230,8 +1220,7 @@ END^
 /* REPORTS_SONHATKYCHITIEN(STARTDATE, ENDDATE, TAIKHOAN, LISTTKDU): the cash payments journal
    (sổ nhật ký chi tiền): as REPORTS_SONHATKYTHUTIEN with the sides swapped: the lines that
    credit an account of TAIKHOAN against a debit account LISTTKDU covers ('' = any);
-   TAIKHOANDU = the debit account, HOTEN = the payee, MATAIKHOAN = the account credited; equal
-   lines of one voucher added up into one row likewise. */
+   TAIKHOANDU = the debit account, HOTEN = the payee, MATAIKHOAN = the account credited. */
 CREATE PROCEDURE REPORTS_SONHATKYCHITIEN (STARTDATE TIMESTAMP, ENDDATE TIMESTAMP,
     TAIKHOAN VARCHAR(8191), LISTTKDU VARCHAR(8191))
 RETURNS (
@@ -1247,15 +1236,14 @@ RETURNS (
 AS
 BEGIN
     FOR SELECT C.ID, C.NGAYGHISO, C.NGAYCHUNGTU, C.SOCHUNGTU, C.HOTEN,
-               COALESCE(NULLIF(D.DIENGIAI, ''), C.DIENGIAI), D.TKNO, SUM(D.SOTIEN), D.TKCO
+               COALESCE(NULLIF(D.DIENGIAI, ''), C.DIENGIAI), D.TKNO, D.SOTIEN, D.TKCO
         FROM TB_CHUNGTU C
         JOIN TB_CHUNGTUCHITIET D ON D.IDCHUNGTU = C.ID
         JOIN GETLISTMATAIKHOAN(:TAIKHOAN) A ON A.MA = D.TKCO
         WHERE C.NGAYGHISO >= :STARTDATE AND C.NGAYGHISO <= :ENDDATE AND D.TKNO IS NOT NULL
           AND (COALESCE(:LISTTKDU, '') = '' OR EXISTS (SELECT 1 FROM GETLISTMATAIKHOAN(:LISTTKDU) B
                                                        WHERE B.MA = D.TKNO))
-        GROUP BY C.ID, C.NGAYGHISO, C.NGAYCHUNGTU, C.SOCHUNGTU, C.HOTEN, 6, D.TKCO, D.SOTIEN, D.TKNO
-        ORDER BY C.NGAYGHISO, C.SOCHUNGTU, C.ID, MIN(D.STT), MIN(D.ID)
+        ORDER BY C.NGAYGHISO, C.SOCHUNGTU, C.ID, D.STT, D.ID
         INTO :IDCHUNGTU, :NGAYGHISO, :NGAYCHUNGTU, :SOCHUNGTU, :HOTEN,
              :DIENGIAI, :TAIKHOANDU, :SOTIEN, :MATAIKHOAN
     DO
@@ -1820,10 +1808,7 @@ END^
    receipts before issues, voucher number, line order. ID = the line; MA, TEN, MAAO, CHA, DVT =
    the item's (catalogue values; DVT from DM_CHITIETVATTU); NGAYGHISO, NGAYCHUNGTU, HOTEN,
    DIENGIAI = the voucher's; PHIEUTHU / PHIEUCHI = the voucher number on a receipt / an issue
-   ('' on the other); SOLUONGNHAP / SOLUONGXUAT = quantity received / issued (the other 0).
-   Receipts (issues) of one item on one voucher of equal quantity come as one row with the
-   quantities added, ID = one of those lines (the on-screen card keeps only one of rows
-   that are alike but for ID). */
+   ('' on the other); SOLUONGNHAP / SOLUONGXUAT = quantity received / issued (the other 0). */
 CREATE PROCEDURE REPORTS_THEKHO (STARTDATE TIMESTAMP, ENDDATE TIMESTAMP, TAIKHOAN VARCHAR(8191),
     IDNHOM CHAR(16) CHARACTER SET OCTETS, MAAOCHON VARCHAR(1000))
 RETURNS (
@@ -1844,17 +1829,15 @@ RETURNS (
     SOLUONGXUAT NUMERIC(18,4))
 AS
 BEGIN
-    FOR SELECT MIN(M.ID), M.IDCHUNGTU, CT.CHA, CT.MA, CT.TEN, CT.MAAO, COALESCE(V.DVT, ''),
+    FOR SELECT M.ID, M.IDCHUNGTU, CT.CHA, CT.MA, CT.TEN, CT.MAAO, COALESCE(V.DVT, ''),
                T.NGAYGHISO, T.NGAYCHUNGTU, T.HOTEN, T.DIENGIAI,
                IIF(M.HUONG = 1, T.SOCHUNGTU, ''), IIF(M.HUONG = -1, T.SOCHUNGTU, ''),
-               SUM(IIF(M.HUONG = 1, M.SOLUONG, 0)), SUM(IIF(M.HUONG = -1, M.SOLUONG, 0))
+               IIF(M.HUONG = 1, M.SOLUONG, 0), IIF(M.HUONG = -1, M.SOLUONG, 0)
         FROM REPORTS_SUPPORTDONGVATU(:STARTDATE, :ENDDATE, :TAIKHOAN, :IDNHOM, :MAAOCHON) M
         JOIN TB_CHUNGTU T ON T.ID = M.IDCHUNGTU
         JOIN DM_CHITIET CT ON CT.ID = M.IDCHITIET
         LEFT JOIN DM_CHITIETVATTU V ON V.ID = CT.ID
-        GROUP BY M.IDCHUNGTU, CT.ID, CT.CHA, CT.MA, CT.TEN, CT.MAAO, V.DVT, T.NGAYGHISO, T.NGAYCHUNGTU,
-                 T.HOTEN, T.DIENGIAI, T.SOCHUNGTU, M.HUONG, M.SOLUONG
-        ORDER BY T.NGAYGHISO, M.HUONG DESC, T.SOCHUNGTU, M.IDCHUNGTU, MIN(M.STT)
+        ORDER BY T.NGAYGHISO, M.HUONG DESC, T.SOCHUNGTU, M.IDCHUNGTU, M.STT
         INTO :ID, :IDCHUNGTU, :CHA, :MA, :TEN, :MAAO, :DVT, :NGAYGHISO, :NGAYCHUNGTU, :HOTEN, :DIENGIAI,
              :PHIEUTHU, :PHIEUCHI, :SOLUONGNHAP, :SOLUONGXUAT
     DO
@@ -2611,9 +2594,7 @@ END^
    (HUONG -1) among the vouchers of LISTID: one row per line that debits (1) / credits (-1) a
    stock account LISTMA covers ('' = every line), in posting date, voucher number and line order.
    Per line: MADOITUONG / TEN / DVT = the item's code, name (the line's description when it has
-   no item) and unit; SOLUONG, DONGIA; THANHTIEN = the line's amount. Lines of one voucher equal
-   in all of these come as one row with their quantities and amounts added (the voucher builders
-   keep only one of rows that are alike). Per voucher (the same on
+   no item) and unit; SOLUONG, DONGIA; THANHTIEN = the line's amount. Per voucher (the same on
    all its lines): TENKHO = its warehouse; TAIKHOAN / TAIKHOANDU = the stock accounts and the
    accounts on the other side of those lines, each once, joined by ', '; the voucher's number,
    dates, person, organisation, address, description, attachments and invoice. */
@@ -2658,15 +2639,14 @@ BEGIN
                    OR IIF(:HUONG = 1, D.TKNO, D.TKCO) IN (SELECT A.MA FROM GETLISTMATAIKHOAN(:LISTMA) A))
             INTO :TAIKHOAN, :TAIKHOANDU;
         FOR SELECT COALESCE(V.MA, ''), COALESCE(V.TEN, D.DIENGIAI), COALESCE(VT.DVT, ''),
-                   SUM(D.SOLUONG), D.DONGIA, SUM(D.SOTIEN)
+                   D.SOLUONG, D.DONGIA, D.SOTIEN
             FROM TB_CHUNGTUCHITIET D
             LEFT JOIN DM_CHITIET V ON V.ID = IIF(:HUONG = 1, D.IDCHITIETNO, D.IDCHITIETCO)
             LEFT JOIN DM_CHITIETVATTU VT ON VT.ID = V.ID
             WHERE D.IDCHUNGTU = :IDCHUNGTU
               AND (COALESCE(:LISTMA, '') = ''
                    OR IIF(:HUONG = 1, D.TKNO, D.TKCO) IN (SELECT A.MA FROM GETLISTMATAIKHOAN(:LISTMA) A))
-            GROUP BY 1, 2, 3, D.SOLUONG, D.DONGIA, D.SOTIEN
-            ORDER BY MIN(D.STT), MIN(D.ID)
+            ORDER BY D.STT, D.ID
             INTO :MADOITUONG, :TEN, :DVT, :SOLUONG, :DONGIA, :THANHTIEN
         DO
             SUSPEND;
