@@ -178,7 +178,7 @@ namespace Daldadex.Reporting.Tests
         }
 
         /// <summary>A statement's lines: MASO to {SOCUOIKY, SODAUNAM}.</summary>
-        private static Dictionary<string, double[]> Statement(string file)
+        internal static Dictionary<string, double[]> Statement(string file)
         {
             return TestDatabase.ReadSheet(file).Where(r => r.Count > 4 && r[3] != null && r[3].CellType == CellType.Numeric)
                 .ToDictionary(r => r[1].ToString(), r => new[] { r[3].NumericCellValue, r[4].NumericCellValue });

@@ -210,7 +210,7 @@ namespace Daldadex.Reporting.Tests
         }
 
         /// <summary>The band under the note's title "id - ...": MASO to the amount cells after it.</summary>
-        private static Dictionary<string, double[]> Note(string file, string id)
+        internal static Dictionary<string, double[]> Note(string file, string id)
         {
             var rows = TestDatabase.ReadSheet(file);
             int i = rows.FindIndex(r => r.Count > 0 && r[0] != null && r[0].ToString().StartsWith(id + " - ")) + 2;
