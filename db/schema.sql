@@ -2065,8 +2065,9 @@ END^
 
 /* REPORTS_SOTHEODOICONGCUDUNGCU(STARTDATE, ENDDATE, TAIKHOAN, MAAOCHON): the tools-in-use book: tools
    issued for use are debited to the accounts TAIKHOAN covers (e.g. 142, 242) with the tool as
-   IDCHITIETNO and allocated to expense by credits with the tool as IDCHITIETCO. One row per detail
-   object under MAAOCHON ('' = every one; its figures take in the objects under it), in MAAO order,
+   IDCHITIETNO and allocated to expense by credits with the tool as IDCHITIETCO. One row per tool
+   (a DM_CHITIET row of a TYPEID 3 group) under MAAOCHON ('' = every one; its figures take in the
+   objects under it in its own group), in MAAO order,
    kept when something is left to allocate at ENDDATE or it was issued or allocated in
    [STARTDATE, ENDDATE]. MA, TEN, MAAO = the tool's; SOLUONG / GIATRIXUATDUNG = quantity and
    value issued up to ENDDATE; PHANBOTRONGKY = allocated in the period; LUYKEPHANBO = allocated up
@@ -2085,13 +2086,15 @@ RETURNS (
 AS
 DECLARE VARIABLE GOC VARCHAR(1001);
 DECLARE VARIABLE XUATTRONGKY NUMERIC(18,2);
+DECLARE VARIABLE IDNHOM CHAR(16) CHARACTER SET OCTETS;
 BEGIN
     GOC = TRIM(TRAILING '^' FROM COALESCE(:MAAOCHON, '')) || '^';
-    FOR SELECT CT.MA, CT.TEN, CT.MAAO
+    FOR SELECT CT.MA, CT.TEN, CT.MAAO, CT.IDNHOM
         FROM DM_CHITIET CT
+        JOIN DMS_NHOMCHITIET G ON G.ID = CT.IDNHOM AND G.TYPEID = 3
         WHERE :GOC = '^' OR (CT.MAAO || '^') STARTING WITH :GOC
         ORDER BY CT.MAAO, CT.MA
-        INTO :MA, :TEN, :MAAO
+        INTO :MA, :TEN, :MAAO, :IDNHOM
     DO
     BEGIN
         SELECT COALESCE(SUM(IIF(N.MA IS NOT NULL AND (CN.MAAO || '^') STARTING WITH (:MAAO || '^'), D.SOLUONG, 0)), 0),
@@ -2105,8 +2108,8 @@ BEGIN
             JOIN TB_CHUNGTUCHITIET D ON D.IDCHUNGTU = T.ID
             LEFT JOIN GETLISTMATAIKHOAN(:TAIKHOAN) N ON N.MA = D.TKNO
             LEFT JOIN GETLISTMATAIKHOAN(:TAIKHOAN) C ON C.MA = D.TKCO
-            LEFT JOIN DM_CHITIET CN ON CN.ID = D.IDCHITIETNO
-            LEFT JOIN DM_CHITIET CC ON CC.ID = D.IDCHITIETCO
+            LEFT JOIN DM_CHITIET CN ON CN.ID = D.IDCHITIETNO AND CN.IDNHOM = :IDNHOM
+            LEFT JOIN DM_CHITIET CC ON CC.ID = D.IDCHITIETCO AND CC.IDNHOM = :IDNHOM
             WHERE T.NGAYGHISO <= :ENDDATE
             INTO :SOLUONG, :GIATRIXUATDUNG, :XUATTRONGKY, :PHANBOTRONGKY, :LUYKEPHANBO;
         GIATRICONLAI = GIATRIXUATDUNG - LUYKEPHANBO;

@@ -192,6 +192,10 @@ namespace Daldadex.Reporting.Tests
             Line(pb01, 1, "627", "242", null, id1, 0, 1000000m);
             Line(pb01, 2, "627", "242", null, id2, 0, 400000m);
             Line(db.AddVoucher("Q8-PB02", new DateTime(2023, 2, 28), "", "Phân bổ tháng 2"), 1, "627", "242", null, id1, 0, 1000000m);
+            // A prepaid rent on 242 in a group that is not of tools, under the first tool's code: neither listed nor summed in.
+            Guid idR = Item(Group("Q8R", 6), "Q8T1", "Thuê văn phòng", "tháng", out DM_ChiTiet rent);
+            Line(db.AddVoucher("Q8-TT01", new DateTime(2023, 1, 5), "", "Trả trước tiền thuê"), 1, "242", "331", idR, null, 12, 24000000m);
+            Line(pb01, 3, "642", "242", null, idR, 0, 2000000m);
             ReportFunction rf = new ReportFunction();
             DateTime start = new DateTime(2023, 1, 1);
 
