@@ -1202,7 +1202,7 @@ END^
    posting date, voucher number, voucher, line order. IDCHUNGTU, NGAYGHISO, NGAYCHUNGTU,
    SOCHUNGTU, HOTEN (the payer) are the voucher's; DIENGIAI = the line's description, or the
    voucher's when the line has none; TAIKHOANDU = the credit account; SOTIEN = the amount;
-   MATAIKHOAN = the cash / bank account debited. */
+   MATAIKHOAN = the cash / bank account debited; ID = the line. */
 CREATE PROCEDURE REPORTS_SONHATKYTHUTIEN (STARTDATE TIMESTAMP, ENDDATE TIMESTAMP,
     TAIKHOAN VARCHAR(8191), LISTTKDU VARCHAR(8191))
 RETURNS (
@@ -1214,11 +1214,12 @@ RETURNS (
     DIENGIAI    VARCHAR(1000),
     TAIKHOANDU  VARCHAR(20),
     SOTIEN      NUMERIC(18,2),
-    MATAIKHOAN  VARCHAR(20))
+    MATAIKHOAN  VARCHAR(20),
+    ID          CHAR(16) CHARACTER SET OCTETS)
 AS
 BEGIN
     FOR SELECT C.ID, C.NGAYGHISO, C.NGAYCHUNGTU, C.SOCHUNGTU, C.HOTEN,
-               COALESCE(NULLIF(D.DIENGIAI, ''), C.DIENGIAI), D.TKCO, D.SOTIEN, D.TKNO
+               COALESCE(NULLIF(D.DIENGIAI, ''), C.DIENGIAI), D.TKCO, D.SOTIEN, D.TKNO, D.ID
         FROM TB_CHUNGTU C
         JOIN TB_CHUNGTUCHITIET D ON D.IDCHUNGTU = C.ID
         JOIN GETLISTMATAIKHOAN(:TAIKHOAN) A ON A.MA = D.TKNO
@@ -1227,7 +1228,7 @@ BEGIN
                                                        WHERE B.MA = D.TKCO))
         ORDER BY C.NGAYGHISO, C.SOCHUNGTU, C.ID, D.STT, D.ID
         INTO :IDCHUNGTU, :NGAYGHISO, :NGAYCHUNGTU, :SOCHUNGTU, :HOTEN,
-             :DIENGIAI, :TAIKHOANDU, :SOTIEN, :MATAIKHOAN
+             :DIENGIAI, :TAIKHOANDU, :SOTIEN, :MATAIKHOAN, :ID
     DO
         SUSPEND;
 END^
@@ -1247,11 +1248,12 @@ RETURNS (
     DIENGIAI    VARCHAR(1000),
     TAIKHOANDU  VARCHAR(20),
     SOTIEN      NUMERIC(18,2),
-    MATAIKHOAN  VARCHAR(20))
+    MATAIKHOAN  VARCHAR(20),
+    ID          CHAR(16) CHARACTER SET OCTETS)
 AS
 BEGIN
     FOR SELECT C.ID, C.NGAYGHISO, C.NGAYCHUNGTU, C.SOCHUNGTU, C.HOTEN,
-               COALESCE(NULLIF(D.DIENGIAI, ''), C.DIENGIAI), D.TKNO, D.SOTIEN, D.TKCO
+               COALESCE(NULLIF(D.DIENGIAI, ''), C.DIENGIAI), D.TKNO, D.SOTIEN, D.TKCO, D.ID
         FROM TB_CHUNGTU C
         JOIN TB_CHUNGTUCHITIET D ON D.IDCHUNGTU = C.ID
         JOIN GETLISTMATAIKHOAN(:TAIKHOAN) A ON A.MA = D.TKCO
@@ -1260,7 +1262,7 @@ BEGIN
                                                        WHERE B.MA = D.TKNO))
         ORDER BY C.NGAYGHISO, C.SOCHUNGTU, C.ID, D.STT, D.ID
         INTO :IDCHUNGTU, :NGAYGHISO, :NGAYCHUNGTU, :SOCHUNGTU, :HOTEN,
-             :DIENGIAI, :TAIKHOANDU, :SOTIEN, :MATAIKHOAN
+             :DIENGIAI, :TAIKHOANDU, :SOTIEN, :MATAIKHOAN, :ID
     DO
         SUSPEND;
 END^
@@ -2613,8 +2615,8 @@ END^
    (HUONG -1) among the vouchers of LISTID: one row per line that debits (1) / credits (-1) a
    stock account LISTMA covers ('' = every line), in posting date, voucher number and line order.
    Per line: MADOITUONG / TEN / DVT = the item's code, name (the line's description when it has
-   no item) and unit; SOLUONG, DONGIA; THANHTIEN = the line's amount. Per voucher (the same on
-   all its lines): TENKHO = its warehouse; TAIKHOAN / TAIKHOANDU = the stock accounts and the
+   no item) and unit; SOLUONG, DONGIA; THANHTIEN = the line's amount; ID = the line. Per voucher
+   (the same on all its lines): TENKHO = its warehouse; TAIKHOAN / TAIKHOANDU = the stock accounts and the
    accounts on the other side of those lines, each once, joined by ', '; the voucher's number,
    dates, person, organisation, address, description, attachments and invoice. */
 CREATE PROCEDURE REPORTS_PHIEUNHAPXUATKHO1 (LISTID VARCHAR(8191), LISTMA VARCHAR(8191), HUONG INTEGER)
@@ -2637,7 +2639,8 @@ RETURNS (
     KEMTHEO     VARCHAR(255),
     SOHOADON    VARCHAR(30),
     NGAYHOADON  DATE,
-    DONVI       VARCHAR(255))
+    DONVI       VARCHAR(255),
+    ID          CHAR(16) CHARACTER SET OCTETS)
 AS
 BEGIN
     FOR SELECT C.ID, COALESCE(K.TEN, ''), C.NGAYGHISO, C.SOCHUNGTU, C.HOTEN, C.DIENGIAI, C.DIACHI,
@@ -2658,7 +2661,7 @@ BEGIN
                    OR IIF(:HUONG = 1, D.TKNO, D.TKCO) IN (SELECT A.MA FROM GETLISTMATAIKHOAN(:LISTMA) A))
             INTO :TAIKHOAN, :TAIKHOANDU;
         FOR SELECT COALESCE(V.MA, ''), COALESCE(V.TEN, D.DIENGIAI), COALESCE(VT.DVT, ''),
-                   D.SOLUONG, D.DONGIA, D.SOTIEN
+                   D.SOLUONG, D.DONGIA, D.SOTIEN, D.ID
             FROM TB_CHUNGTUCHITIET D
             LEFT JOIN DM_CHITIET V ON V.ID = IIF(:HUONG = 1, D.IDCHITIETNO, D.IDCHITIETCO)
             LEFT JOIN DM_CHITIETVATTU VT ON VT.ID = V.ID
@@ -2666,7 +2669,7 @@ BEGIN
               AND (COALESCE(:LISTMA, '') = ''
                    OR IIF(:HUONG = 1, D.TKNO, D.TKCO) IN (SELECT A.MA FROM GETLISTMATAIKHOAN(:LISTMA) A))
             ORDER BY D.STT, D.ID
-            INTO :MADOITUONG, :TEN, :DVT, :SOLUONG, :DONGIA, :THANHTIEN
+            INTO :MADOITUONG, :TEN, :DVT, :SOLUONG, :DONGIA, :THANHTIEN, :ID
         DO
             SUSPEND;
     END

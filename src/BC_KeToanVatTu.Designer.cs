@@ -95,6 +95,7 @@ namespace Daldadex.Reporting
                                        where (myRow["MAAO"].ToString() + '^').Length >= item.MAAO.Length && (myRow["MAAO"].ToString() + '^').Substring(0, item.MAAO.Length) == item.MAAO
                                        select new
                                        {
+                                           ID = myRow["ID"].ToString(),
                                            IDCHUNGTU = myRow["IDCHUNGTU"].ToString(),
                                            CHA = myRow["CHA"].ToString(),
                                            MA = myRow["MA"].ToString(),

@@ -212,13 +212,14 @@ namespace Daldadex.Reporting
                     mydata.Columns.Add("_Số tiền", typeof(decimal));
                     mydata.Columns.Add("Mã tài khoản", typeof(string));
 
-                    // Distinct on the anonymous type compares every field by value, so rows
-                    // identical in all nine fields collapse to one. Convert.ToDateTime and
+                    // Distinct on the anonymous type compares every field by value; the line's ID
+                    // keeps two equal lines of one voucher apart. Convert.ToDateTime and
                     // Convert.ToDecimal throw on an empty cell, so NGAYGHISO, NGAYCHUNGTU and
                     // SOTIEN must be filled in every row.
                     var listvalue = (from myrow1 in data.AsEnumerable()
                                      select new
                                      {
+                                         ID = myrow1["ID"].ToString(),
                                          IDCHUNGTU = myrow1["IDCHUNGTU"].ToString(),
                                          NGAYGHISO = Convert.ToDateTime(myrow1["NGAYGHISO"].ToString()).ToShortDateString(),
                                          NGAYCHUNGTU = Convert.ToDateTime(myrow1["NGAYCHUNGTU"].ToString()).ToShortDateString(),
@@ -419,6 +420,7 @@ namespace Daldadex.Reporting
                     var listvalue = (from myrow1 in data.AsEnumerable()
                                      select new
                                      {
+                                         ID = myrow1["ID"].ToString(),
                                          IDCHUNGTU = myrow1["IDCHUNGTU"].ToString(),
                                          NGAYGHISO = Convert.ToDateTime(myrow1["NGAYGHISO"].ToString()).ToShortDateString(),
                                          NGAYCHUNGTU = Convert.ToDateTime(myrow1["NGAYCHUNGTU"].ToString()).ToShortDateString(),

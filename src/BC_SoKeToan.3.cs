@@ -221,9 +221,10 @@ namespace Daldadex.Reporting
                         // A negative balance becomes the opening credit as its magnitude; -500
                         // gives credit 500 and debit 0.
                         openingCredit = (Convert.ToDecimal(this.sqlAssistant.storeTableParameterSupportSoChiTietTKtai("REPORTS_SUPPORTSOCHITIETTKTAI", "Data", startDate, IDNhom, item.MAAO, taiKhoan).Rows[0][0].ToString()) < new decimal(0)) ? Math.Abs(Convert.ToDecimal(this.sqlAssistant.storeTableParameterSupportSoChiTietTKtai("REPORTS_SUPPORTSOCHITIETTKTAI", "Data", startDate, IDNhom, item.MAAO, taiKhoan).Rows[0][0].ToString())) : new decimal(0);
-                        // Entries are matched on the suffixed MAAO. Distinct drops rows identical
-                        // in every field, including the amounts.
+                        // Entries are matched on the suffixed MAAO; the line's ID keeps two equal
+                        // lines apart under Distinct.
                         var entries = from c in (from myRow in detailTable.Rows.Cast<DataRow>() where myRow["MAAO"].ToString() == item.MAAO select new { 
+                            ID=myRow["ID"].ToString(),
                             IDCHUNGTU=myRow["IDCHUNGTU"].ToString(),
                             MAAO=myRow["MAAO"].ToString(),
                             MA=myRow["MA"].ToString(),

@@ -72,8 +72,8 @@ namespace Daldadex.Reporting.Tests
 
             DataTable grid = (DataTable)new ReportFunction().TheKhoACR(Start, End, "152", nhom, new ArrayList { a }, 1);
 
-            Assert.Equal(new decimal?[] { null, null, 10 + 10, 10 + 10, null }, Numbers(grid, "_Số lượng nhập"));
-            Assert.Equal(new decimal?[] { null, 300, 300 + 10 + 10, 300 + 10 + 10, null }, Numbers(grid, "_Tồn"));
+            Assert.Equal(new decimal?[] { null, null, 10, 10, 10 + 10, null }, Numbers(grid, "_Số lượng nhập"));
+            Assert.Equal(new decimal?[] { null, 300, 300 + 10, 300 + 10 + 10, 300 + 10 + 10, null }, Numbers(grid, "_Tồn"));
         }
 
         [Fact]

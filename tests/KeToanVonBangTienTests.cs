@@ -131,11 +131,10 @@ namespace Daldadex.Reporting.Tests
             DataTable all = (DataTable)rf.SoNhatKy_ChiTien(start, end, "1111D,1121D", "", 1);
             Assert.Equal(200000m + 200000m + 800000m + 1200000m, all.AsEnumerable().Sum(r => r.Field<decimal>("_Số tiền")));
 
-            // The two equal lines of PC01 show as one line of their sum.
             var rows = TestDatabase.ReadSheet((string)rf.SoNhatKy_ChiTien(start, end, "1111D,1121D", "", 0));
             var band = Band(rows);
-            Assert.Equal(new[] { 200000d + 200000d, 800000d, 1200000d }, band.Select(r => r[7].NumericCellValue));
-            Assert.Equal(new[] { "6422", "331", "331" }, band.Select(r => r[6].ToString()));
+            Assert.Equal(new[] { 200000d, 200000d, 800000d, 1200000d }, band.Select(r => r[7].NumericCellValue));
+            Assert.Equal(new[] { "6422", "6422", "331", "331" }, band.Select(r => r[6].ToString()));
             Assert.Equal(new[] { "1111D - Quỹ D", "1121D - Tiền gửi D" }, Labelled(rows, "Tài khoản:").Select(r => r[1].ToString()));
         }
 

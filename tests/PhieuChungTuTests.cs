@@ -117,10 +117,12 @@ namespace Daldadex.Reporting.Tests
 
             var pnkRows = Rows(sheets["PhieuNhapKho"], "PNK02");
             Assert.Equal("Một triệu đồng", pnkRows[0][13]);
-            Assert.Equal(new object[] { "PNK02", "D2034", "Mực in", "Ram", 10d + 10d, 50000d, 2 * 500000d }, pnkRows[1]);
+            object[] pnkLine = { "PNK02", "D2034", "Mực in", "Ram", 10d, 50000d, 500000d };
+            Assert.Equal(new[] { pnkLine, pnkLine }, pnkRows.Skip(1));
             var pxkRows = Rows(sheets["PhieuXuatKho"], "PXK02");
             Assert.Equal("Hai trăm nghìn đồng", pxkRows[0][10]);
-            Assert.Equal(new object[] { "PXK02", "D2034", "Mực in", "Ram", 2d + 2d, 50000d, 2 * 100000d }, pxkRows[1]);
+            object[] pxkLine = { "PXK02", "D2034", "Mực in", "Ram", 2d, 50000d, 100000d };
+            Assert.Equal(new[] { pxkLine, pxkLine }, pxkRows.Skip(1));
             var ctkt = Rows(Sheets(Print(new[] { pkt }, "ACR01_3"))["ChungTuKeToan"], "PKT02").Single();
             Assert.Equal(new object[] { 2 * 5000000m, "Mười triệu đồng" }, new object[] { decimal.Parse(((string)ctkt[7]).Replace(" ", "")), ctkt[8] });
         }
