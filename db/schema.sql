@@ -2681,9 +2681,7 @@ END^
    line's debit / credit account ('' when none), TENTAIKHOAN = the debit account's name (the
    credit account's on a credit-only line), SOTIEN = the amount. HESO = 1 on a line with a debit
    account, -1 on a credit-only line, so the voucher total (the HESO > 0 lines) counts each
-   posting once. The other columns are the voucher's. Lines of one voucher equal in all these
-   columns come as one row with their amounts added (the builder keeps only one of rows that
-   are alike). */
+   posting once; ID = the line. The other columns are the voucher's. */
 CREATE PROCEDURE REPORTS_CHUNGTUKETOAN (LISTID VARCHAR(8191), LISTMA VARCHAR(8191))
 RETURNS (
     IDCHUNGTU    CHAR(16) CHARACTER SET OCTETS,
@@ -2696,11 +2694,12 @@ RETURNS (
     KEMTHEO      VARCHAR(255),
     SOTIEN       NUMERIC(18,2),
     NGAYGHISO    DATE,
-    HESO         INTEGER)
+    HESO         INTEGER,
+    ID           CHAR(16) CHARACTER SET OCTETS)
 AS
 BEGIN
     FOR SELECT C.ID, C.SOCHUNGTU, COALESCE(D.TKNO, ''), COALESCE(D.TKCO, ''), COALESCE(T.TEN, ''),
-               C.HOTEN, C.DIENGIAI, C.KEMTHEO, SUM(D.SOTIEN), C.NGAYGHISO, IIF(D.TKNO IS NULL, -1, 1)
+               C.HOTEN, C.DIENGIAI, C.KEMTHEO, D.SOTIEN, C.NGAYGHISO, IIF(D.TKNO IS NULL, -1, 1), D.ID
         FROM TB_CHUNGTU C
         JOIN TB_CHUNGTUCHITIET D ON D.IDCHUNGTU = C.ID
         LEFT JOIN DM_TAIKHOAN T ON T.MA = COALESCE(D.TKNO, D.TKCO)
@@ -2708,10 +2707,9 @@ BEGIN
           AND (COALESCE(:LISTMA, '') = ''
                OR D.TKNO IN (SELECT A.MA FROM GETLISTMATAIKHOAN(:LISTMA) A)
                OR D.TKCO IN (SELECT A.MA FROM GETLISTMATAIKHOAN(:LISTMA) A))
-        GROUP BY C.ID, C.SOCHUNGTU, D.TKNO, D.TKCO, T.TEN, C.HOTEN, C.DIENGIAI, C.KEMTHEO, D.SOTIEN, C.NGAYGHISO
-        ORDER BY C.NGAYGHISO, C.SOCHUNGTU, C.ID, MIN(D.STT), MIN(D.ID)
+        ORDER BY C.NGAYGHISO, C.SOCHUNGTU, C.ID, D.STT, D.ID
         INTO :IDCHUNGTU, :SOCHUNGTU, :MATAIKHOANNO, :MATAIKHOANCO, :TENTAIKHOAN,
-             :HOTEN, :DIENGIAI, :KEMTHEO, :SOTIEN, :NGAYGHISO, :HESO
+             :HOTEN, :DIENGIAI, :KEMTHEO, :SOTIEN, :NGAYGHISO, :HESO, :ID
     DO
         SUSPEND;
 END^
