@@ -1866,9 +1866,10 @@ END^
    materials and tools: the rows of REPORTS_THEKHO with amounts. IDDANHMUC = the item; CHA, MA,
    TEN, MAAO = the item's; IDCHUNGTU, SOCHUNGTU, NGAYGHISO, NGAYCHUNGTU, HOTEN, DIENGIAI = the
    voucher's; DONGIA = the line's unit price; SOLUONGNHAP / SOTIENNHAP on a receipt,
-   SOLUONGXUAT / SOTIENXUAT on an issue (the other side 0). Same order as REPORTS_THEKHO. Lines
-   equal in all these columns come as one row with their quantities and amounts added (the
-   builder keeps only one of rows that are alike). */
+   SOLUONGXUAT / SOTIENXUAT on an issue (the other side 0). Same order as REPORTS_THEKHO. The lines
+   of one item on one voucher, at one unit price and on one side, come as one row with their
+   quantities and amounts added, whatever each line's own quantity and amount (the builder keeps
+   only one of rows that are alike). */
 CREATE PROCEDURE REPORTS_SOCHITIETVATTUDUNGCU (STARTDATE TIMESTAMP, ENDDATE TIMESTAMP, TAIKHOAN VARCHAR(8191),
     IDNHOM CHAR(16) CHARACTER SET OCTETS, MAAOCHON VARCHAR(1000))
 RETURNS (
@@ -1898,7 +1899,7 @@ BEGIN
         JOIN TB_CHUNGTU T ON T.ID = M.IDCHUNGTU
         JOIN DM_CHITIET CT ON CT.ID = M.IDCHITIET
         GROUP BY CT.ID, M.IDCHUNGTU, CT.CHA, CT.MA, CT.TEN, CT.MAAO, T.SOCHUNGTU, T.NGAYGHISO,
-                 T.NGAYCHUNGTU, T.HOTEN, T.DIENGIAI, M.DONGIA, M.HUONG, M.SOLUONG, M.SOTIEN
+                 T.NGAYCHUNGTU, T.HOTEN, T.DIENGIAI, M.DONGIA, M.HUONG
         ORDER BY T.NGAYGHISO, M.HUONG DESC, T.SOCHUNGTU, M.IDCHUNGTU, MIN(M.STT)
         INTO :IDDANHMUC, :IDCHUNGTU, :CHA, :MA, :TEN, :MAAO, :SOCHUNGTU, :NGAYGHISO, :NGAYCHUNGTU,
              :HOTEN, :DIENGIAI, :DONGIA, :SOLUONGNHAP, :SOTIENNHAP, :SOLUONGXUAT, :SOTIENXUAT

@@ -77,7 +77,7 @@ namespace Daldadex.Reporting.Tests
         }
 
         [Fact]
-        public void SoChiTietVatTuDungCu_CountsTwoEqualLinesOfOneVoucherInBothModes()
+        public void SoChiTietVatTuDungCu_AddsTheLinesOfOneItemVoucherAndPriceInBothModes()
         {
             DM_ChiTiet s;
             Guid nhom = Group("R2", 2), id = Item(nhom, "R2S", "Sơn chống gỉ", "lít", out s);
@@ -85,14 +85,15 @@ namespace Daldadex.Reporting.Tests
             Guid pn02 = db.AddVoucher("R2-PN02", new DateTime(2022, 12, 20), "Lê Cường", "Nhập hai dòng");
             Line(pn02, 1, "152", "331", id, null, 5, 615000m);
             Line(pn02, 2, "152", "331", id, null, 5, 615000m);
+            Line(pn02, 3, "152", "331", id, null, 10, 1230000m);
             ReportFunction rf = new ReportFunction();
 
             var lines = Band(TestDatabase.ReadSheet((string)rf.SoChiTiet_VatTuDungCu(Start, End, "152", nhom, new ArrayList { s }, 0)), 3, "R2");
-            Assert.Equal(new[] { 5d + 5d, 615000d + 615000d }, lines.SelectMany(r => new[] { r[7].NumericCellValue, r[8].NumericCellValue }));
+            Assert.Equal(new[] { 5d + 5d + 10d, 615000d + 615000d + 1230000d }, lines.SelectMany(r => new[] { r[7].NumericCellValue, r[8].NumericCellValue }));
 
             DataTable grid = (DataTable)rf.SoChiTiet_VatTuDungCu(Start, End, "152", nhom, new ArrayList { s }, 1);
-            Assert.Equal(new decimal?[] { null, null, 615000 + 615000, 615000 + 615000, null }, Numbers(grid, "_Số tiền nhập"));
-            Assert.Equal(new decimal?[] { null, 40, 40 + 5 + 5, 40 + 5 + 5, null }, Numbers(grid, "_Số lượng tồn"));
+            Assert.Equal(new decimal?[] { null, null, 615000 + 615000 + 1230000, 615000 + 615000 + 1230000, null }, Numbers(grid, "_Số tiền nhập"));
+            Assert.Equal(new decimal?[] { null, 40, 40 + 5 + 5 + 10, 40 + 5 + 5 + 10, null }, Numbers(grid, "_Số lượng tồn"));
         }
 
         [Fact]
