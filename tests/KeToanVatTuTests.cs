@@ -82,7 +82,7 @@ namespace Daldadex.Reporting.Tests
             DM_ChiTiet s;
             Guid nhom = Group("R2", 2), id = Item(nhom, "R2S", "Sơn chống gỉ", "lít", out s);
             Line(db.AddVoucher("R2-PN01", new DateTime(2022, 11, 10), "Lê Cường", "Nhập kho đầu kỳ"), 1, "152", "331", id, null, 40, 4920000m);
-            Guid pn02 = db.AddVoucher("R2-PN02", new DateTime(2022, 12, 20), "Lê Cường", "Nhập hai dòng");
+            Guid pn02 = db.AddVoucher("R2-PN02", new DateTime(2022, 12, 20), "Lê Cường", "Nhập ba dòng");
             Line(pn02, 1, "152", "331", id, null, 5, 615000m);
             Line(pn02, 2, "152", "331", id, null, 5, 615000m);
             Line(pn02, 3, "152", "331", id, null, 10, 1230000m);
