@@ -459,17 +459,18 @@ namespace Daldadex.Reporting
 
                 }
 
-                // The period's start and end year/month bound the TB_TKTHUE queries below.
+                // The period's start and end year/month bound the TB_TKTHUE queries below, compared as one
+                // month count (year * 12 + month) so that a period across a year end is kept whole.
                 int namdk = startDate.Year;
                 int thangdk = startDate.Month;
                 int namcc = endDate.Year;
                 int thangcc = endDate.Month;
                 // COALESCE makes the sum 0 when no records match, so each query still returns a
                 // single row.
-                DataTable datacv1 = sqlAssistant.GetDataTable("select COALESCE(sum(TB.SOTIEN),0)  from TB_TKTHUE as TB where TB.MACHITIEU=37 AND TB.NAM>=" + namdk + " AND TB.THANG>=" + thangdk + " AND TB.NAM<=" + namcc + " AND TB.THANG<=" + thangcc + "");
-                DataTable datacv2 = sqlAssistant.GetDataTable("select COALESCE(sum(TB.SOTIEN),0)  from TB_TKTHUE as TB where TB.MACHITIEU=38 AND TB.NAM>=" + namdk + " AND TB.THANG>=" + thangdk + " AND TB.NAM<=" + namcc + " AND TB.THANG<=" + thangcc + "");
-                DataTable datacv3 = sqlAssistant.GetDataTable("select COALESCE(sum(TB.SOTIEN),0)  from TB_TKTHUE as TB where TB.MACHITIEU=40 AND TB.NAM>=" + namdk + " AND TB.THANG>=" + thangdk + " AND TB.NAM<=" + namcc + " AND TB.THANG<=" + thangcc + "");
-                DataTable datacv4 = sqlAssistant.GetDataTable("select COALESCE(sum(TB.SOTIEN),0)  from TB_TKTHUE as TB where TB.MACHITIEU=42 AND TB.NAM>=" + namdk + " AND TB.THANG>=" + thangdk + " AND TB.NAM<=" + namcc + " AND TB.THANG<=" + thangcc + "");
+                DataTable datacv1 = sqlAssistant.GetDataTable("select COALESCE(sum(TB.SOTIEN),0)  from TB_TKTHUE as TB where TB.MACHITIEU=37 AND TB.NAM*12+TB.THANG>=" + (namdk * 12 + thangdk) + " AND TB.NAM*12+TB.THANG<=" + (namcc * 12 + thangcc) + "");
+                DataTable datacv2 = sqlAssistant.GetDataTable("select COALESCE(sum(TB.SOTIEN),0)  from TB_TKTHUE as TB where TB.MACHITIEU=38 AND TB.NAM*12+TB.THANG>=" + (namdk * 12 + thangdk) + " AND TB.NAM*12+TB.THANG<=" + (namcc * 12 + thangcc) + "");
+                DataTable datacv3 = sqlAssistant.GetDataTable("select COALESCE(sum(TB.SOTIEN),0)  from TB_TKTHUE as TB where TB.MACHITIEU=40 AND TB.NAM*12+TB.THANG>=" + (namdk * 12 + thangdk) + " AND TB.NAM*12+TB.THANG<=" + (namcc * 12 + thangcc) + "");
+                DataTable datacv4 = sqlAssistant.GetDataTable("select COALESCE(sum(TB.SOTIEN),0)  from TB_TKTHUE as TB where TB.MACHITIEU=42 AND TB.NAM*12+TB.THANG>=" + (namdk * 12 + thangdk) + " AND TB.NAM*12+TB.THANG<=" + (namcc * 12 + thangcc) + "");
 
 
                 if (datacv1.Rows.Count == 0)

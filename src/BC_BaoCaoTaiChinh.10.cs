@@ -29,7 +29,7 @@ namespace Daldadex.Reporting
             //1 Nam
             DateTime startDate33 = new DateTime(ngayTruocNam.Year, 01, 01, 00, 00, 00);//Năm trước
             // Full prior calendar year, 1 January to 31 December 23:59:59.
-            DateTime endDate33 = new DateTime(endDateTruocNam.Year, 12, 31, 23, 59, 59);
+            DateTime endDate33 = new DateTime(ngayTruocNam.Year, 12, 31, 23, 59, 59);
             DataTable dtData = new DataTable();
             dtData = sqlAssistant.storeTableParameterBangCanDoiVaKetQuaKD("REPORTS_THUYETMINH_TSCDVOHINH", "Data", startdate2, enddate20, startDate30, startDate31, endDate30, startDate33, endDate33, idReport);
             DataTable TSCDHuuHinh = new DataTable();
@@ -95,9 +95,8 @@ namespace Daldadex.Reporting
                                           TSCD = (decimal)myRow["TSCD"]
                                       }).ToList();
                     // Sums on the first pass only when every listed code is already present.
-                    // Otherwise the line is deferred. Duplicate MASO rows can push the match count
-                    // up to the list length.
-                    if (cungbietno.Count() >= cungbiet.Count)
+                    // Otherwise the line is deferred.
+                    if (cungbietno.Count() >= cungbiet.Count && cungbiet.All(m => TSCDHuuHinh.Rows.Cast<DataRow>().Any(r => r["MASO"].ToString().Trim() == m)))
                     {
                         DataRow createRow = TSCDHuuHinh.NewRow();
                         createRow["CHITIEU"] = item.CHITIEU;
@@ -136,7 +135,7 @@ namespace Daldadex.Reporting
                     createRow["QPH"] = item.QPH;
                     createRow["BQSC"] = item.BQSC;
                     createRow["TSCD"] = item.TSCD;
-                    createRow["CONGMASO"] = (item.CONGMASO != "" ? 1 : 0);
+                    createRow["CONGMASO"] = (item.CONGMASO.Trim() != "" ? 1 : 0);
                     createRow["STT"] = item.STT;
                     TSCDHuuHinh.Rows.Add(createRow);
                 }

@@ -43,7 +43,7 @@ namespace Daldadex.Reporting
             // These two values span the whole prior calendar year, 1 Jan to 31 Dec, whatever the
             // selected dates are.
             DateTime ngaybatdauysltydaukynamnay = new DateTime(ngaybatdauysltydauky.Year, 1, 1, 0, 0, 0);
-            DateTime ngaykthucysltycuoikynamnay = new DateTime(ngaykthucysltycuoiky.Year, 12, 31, 23, 59, 59);
+            DateTime ngaykthucysltycuoikynamnay = new DateTime(ngaybatdauysltydauky.Year, 12, 31, 23, 59, 59);
 
             DataTable data = new DataTable();
             data = sqlAssistant.storeTableParameterBangCanDoiVaKetQuaKD("REPORTS_THUYETMINH_V22A"
@@ -128,7 +128,7 @@ namespace Daldadex.Reporting
                     // dt. For example, with "10,20" both 10 and 20 must be present. If a code is
                     // missing, or the formula has a minus term that does not match any MASO as it
                     // stands, the line is deferred to dtkhong for the second pass.
-                    if (Denominator.Count() >= listcongmaso.Count)
+                    if (Denominator.Count() >= listcongmaso.Count && listcongmaso.All(m => dt.Rows.Cast<DataRow>().Any(r => r["MASO"].ToString().Trim() == m)))
                     {
                         DataRow dtr = dt.NewRow();
                         dtr["CHITIEU"] = row.CHITIEU;
@@ -176,7 +176,7 @@ namespace Daldadex.Reporting
                     dtr["NVDTXDCB"] = row.NVDTXDCB;
                     // CONGMASO stores a flag here, not the formula, so later lookups only go
                     // through MASO.
-                    dtr["CONGMASO"] = row.CONGMASO != "" ? 1 : 0;
+                    dtr["CONGMASO"] = row.CONGMASO.Trim() != "" ? 1 : 0;
                     dtr["STT"] = row.STT;
                     dt.Rows.Add(dtr);
                 }

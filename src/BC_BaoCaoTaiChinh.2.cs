@@ -137,7 +137,7 @@ namespace Daldadex.Reporting
                 DateTime startofyearLastYear = new DateTime(startDatePrev.Year, 1, 1, 0, 0, 0);
                 // The previous year's closing point is 31 December, 23:59:59 of the year before
                 // the start date.
-                DateTime endofyearLastYear = new DateTime(endDatePrev.Year, 12, 31, 23, 59, 59);
+                DateTime endofyearLastYear = new DateTime(startDatePrev.Year, 12, 31, 23, 59, 59);
                 DataTable dt = new DataTable();
                 dt = sqlAssistant.storeTableParameterBangCanDoiVaKetQuaKD("REPORTS_BANGCANDOIKETOANVAKQKD", "Data", startDate,endDate,startofyear,startofyearBeforCDPS,endofyearBeforCDPS,startofyearLastYear,endofyearLastYear, idReport);
                 if (dt.Rows.Count == 0)
@@ -196,11 +196,9 @@ namespace Daldadex.Reporting
                                     SODAUNAM = (decimal)myRow["SODAUNAM"],
 
                                 }).ToList();
-                            // The check is a count, so a MASO that occurs twice in dtTh counts
-                            // twice and can make the test pass while another component is still
-                            // missing. For example, the list "10,20" is satisfied by two rows with
-                            // MASO 10 and none with 20.
-                            if (result.Count() >= list.Count)
+                            // Every listed code must have a row in dtTh, so two rows with MASO 10
+                            // and none with 20 do not satisfy the list "10,20".
+                            if (result.Count() >= list.Count && list.All(m => dtTh.Rows.Cast<DataRow>().Any(r => r["MASO"].ToString().Trim() == m)))
                             {
                                 var getRow = dtTh.NewRow();
                                 getRow["CHITIEU"] = item.CHITIEU;
@@ -239,7 +237,7 @@ namespace Daldadex.Reporting
                             getRow["THUYETMINH"] = item.THUYETMINH;
                             getRow["SOCUOIKY"] = item.SOCUOIKY;
                             getRow["SODAUNAM"] = item.SODAUNAM;
-                            getRow["CONGMASO"] = item.CONGMASO != "" ? 1 : 0;
+                            getRow["CONGMASO"] = item.CONGMASO.Trim() != "" ? 1 : 0;
                             getRow["STT"] = item.STT;
                             dtTh.Rows.Add(getRow);
 
@@ -280,7 +278,7 @@ namespace Daldadex.Reporting
                                 SODAUNAM = (decimal)myRow["SODAUNAM"],
 
                             }).ToList();
-                        if (result.Count() >= list.Count)
+                        if (result.Count() >= list.Count && list.All(m => dtTh.Rows.Cast<DataRow>().Any(r => r["MASO"].ToString().Trim() == m)))
                         {
                             var getRow = dtTh.NewRow();
                             getRow["CHITIEU"] = item.CHITIEU;

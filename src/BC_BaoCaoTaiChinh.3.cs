@@ -39,7 +39,7 @@ namespace Daldadex.Reporting
                 // The prior-year range runs from 1 January to 31 December of the previous year's
                 // dates.
                 DateTime lastYearEndFirtOfYear = new DateTime(startDateYear.Year, 1, 1, 0, 0, 0);
-                DateTime lastYearEndLastYear = new DateTime(endDateYear.Year, 12, 31, 23, 59, 59);
+                DateTime lastYearEndLastYear = new DateTime(startDateYear.Year, 12, 31, 23, 59, 59);
                 
                 DataTable dt = new DataTable();
                 dt = sqlAssistant.storeTableParameterBangCanDoiVaKetQuaKD("REPORTS_BANGCANDOIKETOANVAKQKD", "Data", startDate, endDate, dateFromFirtOfYear, lastYearStartDate, lastYearEndDate, lastYearEndFirtOfYear, lastYearEndLastYear, idReport);
@@ -101,10 +101,10 @@ namespace Daldadex.Reporting
                                               SOCUOIKY = (decimal)myRow["SOCUOIKY"],
                                               SODAUNAM = (decimal)myRow["SODAUNAM"]
                                           }).ToList();
-                            // A total is summed in this pass only when at least as many rows match
-                            // its codes as there are codes. Otherwise it goes to dtCongMaSo and is
-                            // worked out after every row has been placed.
-                            if (query2.Count() >= congmason.Count)
+                            // A total is summed in this pass only when each of its codes has a
+                            // row. Otherwise it goes to dtCongMaSo and is worked out after every
+                            // row has been placed.
+                            if (query2.Count() >= congmason.Count && congmason.All(m => dt0.Rows.Cast<DataRow>().Any(r => r["MASO"].ToString().Trim() == m)))
                             {
                                 DataRow rcongmaso = dt0.NewRow();
                                 rcongmaso["CHITIEU"] = item.CHITIEU;
@@ -142,7 +142,7 @@ namespace Daldadex.Reporting
                             rDatacha["THUYETMINH"] = item.THUYETMINH;
                             rDatacha["SOCUOIKY"] = item.SOCUOIKY;
                             rDatacha["SODAUNAM"] = item.SODAUNAM;
-                            rDatacha["CONGMASO"] = item.CONGMASO != "" ? 1 : 0;
+                            rDatacha["CONGMASO"] = item.CONGMASO.Trim() != "" ? 1 : 0;
                             rDatacha["STT"] = item.STT;
                             dt0.Rows.Add(rDatacha);
                         }

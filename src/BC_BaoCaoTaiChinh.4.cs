@@ -39,7 +39,7 @@ namespace Daldadex.Reporting
                 DateTime BackwardDate = new DateTime(startDatePrevyear.Year, startDatePrevyear.Month, startDatePrevyear.Day, 0, 0, 0);
                 DateTime BackwardDateend = new DateTime(endDatePrevyear.Year, endDatePrevyear.Month, endDatePrevyear.Day, 23, 59, 59);
                 DateTime BackwardfiscalDate = new DateTime(startDatePrevyear.Year, 1, 1, 0, 0, 0);
-                DateTime BackwardfiscalDateend = new DateTime(endDatePrevyear.Year, 12, 31, 23, 59, 59);
+                DateTime BackwardfiscalDateend = new DateTime(startDatePrevyear.Year, 12, 31, 23, 59, 59);
                 DataTable dBase = new DataTable();
                 // V.02 and V.04 send different trailing numeric arguments to the stored procedure
                 // than every other note. Any new note that needs its own pair must get its own
@@ -111,9 +111,9 @@ namespace Daldadex.Reporting
 
                         // A formula line goes to result straight away only if every code it names
                         // is already there. Otherwise it waits in temp until all non-formula lines
-                        // are placed. Note that this first pass always sums the referenced values
-                        // and ignores any leading '-'.
-                        if (myList.Count() >= maSolist.Count)
+                        // are placed. A code with a leading '-' matches no MASO here, so its line
+                        // always waits.
+                        if (myList.Count() >= maSolist.Count && maSolist.All(m => result.Rows.Cast<DataRow>().Any(r => r["MASO"].ToString().Trim() == m)))
                         {
                             DataRow newD = result.NewRow();
                             newD["CHITIEU"] = item.CHITIEU;
@@ -147,7 +147,7 @@ namespace Daldadex.Reporting
                         newD["MASO"] = item.MASO;
                         newD["SOCUOIKY"] = item.SOCUOIKY;
                         newD["SODAUNAM"] = item.SODAUNAM;
-                        newD["CONGMASO"] = item.CONGMASO != "" ? 1 : 0;
+                        newD["CONGMASO"] = item.CONGMASO.Trim() != "" ? 1 : 0;
                         newD["STT"] = item.STT; result.Rows.Add(newD);
                         #endregion
                     }

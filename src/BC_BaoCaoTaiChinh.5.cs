@@ -33,7 +33,7 @@ namespace Daldadex.Reporting
                 // The prior-year span runs from 1 Jan to 31 Dec of that year, while startDateYear
                 // covers 1 Jan of the current year up to the period start.
                 DateTime startDateNamPrevYear = new DateTime(startDateNam.Year, 1, 1, 00, 00, 00);
-                DateTime endDateNamPrevious = new DateTime(endDateNam.Year, 12, 31, 23, 59, 59);
+                DateTime endDateNamPrevious = new DateTime(startDateNam.Year, 12, 31, 23, 59, 59);
 
                 DataTable dt = new DataTable();
 
@@ -110,9 +110,8 @@ namespace Daldadex.Reporting
 
                         // A formula row is computed here only when every code it lists is already
                         // in dt1; if any is missing, the row is parked in dtBoSung and resolved in
-                        // the second pass below. Duplicate MASO values in dt1 can make the count
-                        // pass even when some listed code is absent.
-                        if (query.Count() >= lstmaso.Count)
+                        // the second pass below.
+                        if (query.Count() >= lstmaso.Count && lstmaso.All(m => dt1.Rows.Cast<DataRow>().Any(r => r["MASO"].ToString().Trim() == m)))
                         {
                             DataRow row = dt1.NewRow();
                             row["CHITIEU"] = add.CHITIEU;
@@ -158,7 +157,7 @@ namespace Daldadex.Reporting
                         row["PTVTTD"] = add.PTVTTD;
                         row["TBDCQL"] = add.TBDCQL;
                         row["TSCD"] = add.TSCD;
-                        row["CONGMASO"] = add.CONGMASO != "" ? 1 : 0;
+                        row["CONGMASO"] = add.CONGMASO.Trim() != "" ? 1 : 0;
                         row["STT"] = add.STT;
 
                         dt1.Rows.Add(row);

@@ -45,7 +45,7 @@ namespace Daldadex.Reporting
                 DateTime endy0 = new DateTime(Endy0.Year, Endy0.Month, Endy0.Day, 23, 59, 59);
                 // Full prior calendar year, e.g. 2023-01-01 00:00:00 to 2023-12-31 23:59:59.
                 DateTime startPs = new DateTime(Starty0.Year, 1, 1, 0, 0, 0);
-                DateTime endPs = new DateTime(Endy0.Year, 12, 31, 23, 59, 59);
+                DateTime endPs = new DateTime(Starty0.Year, 12, 31, 23, 59, 59);
 
                 DataTable Data = new DataTable();
                 Data = sqlAssistant.storeTableParameterBangCanDoiVaKetQuaKD("REPORTS_THUYETMINH_TSCDVOHINH", "Data", From, To, start, starty0, endy0, startPs, endPs, idReport);
@@ -119,11 +119,10 @@ namespace Daldadex.Reporting
                                                      TSCD = (decimal)myRow["TSCD"]
                                                  };
                             var myTest = myMatchingRows.ToList();
-                            // The count check treats duplicates in temp as matches, so two rows
-                            // with one code can satisfy a two-code formula. This first pass only
+                            // Every listed code must have a row in temp. This first pass only
                             // adds, so a formula with a '-' code never finds that code and is
                             // always deferred.
-                            if (myTest.Count() >= lac.Count)
+                            if (myTest.Count() >= lac.Count && lac.All(m => temp.Rows.Cast<DataRow>().Any(r => r["MASO"].ToString().Trim() == m)))
                             {
                                 DataRow moi = temp.NewRow();
                                 moi["CHITIEU"] = add.CHITIEU;
@@ -161,7 +160,7 @@ namespace Daldadex.Reporting
                             moi["QPH"] = add.QPH;
                             moi["BQSC"] = add.BQSC;
                             moi["TSCD"] = add.TSCD;
-                            moi["CONGMASO"] = add.CONGMASO != "" ? 1 : 0;
+                            moi["CONGMASO"] = add.CONGMASO.Trim() != "" ? 1 : 0;
                             moi["STT"] = add.STT;
                             temp.Rows.Add(moi);
                         }

@@ -40,7 +40,7 @@ namespace Daldadex.Reporting
                 DateTime LastStartDate = new DateTime(lastStartDate.Year, lastStartDate.Month, lastStartDate.Day, 0, 0, 0);
                 DateTime LastEndDate = new DateTime(lastEndDate.Year, lastEndDate.Month, lastEndDate.Day, 23, 59, 59);
                 DateTime ToDatenhw = new DateTime(lastStartDate.Year, 1, 1, 0, 0, 0);
-                DateTime LastToDate = new DateTime(lastEndDate.Year, 12, 31, 23, 59, 59);
+                DateTime LastToDate = new DateTime(lastStartDate.Year, 12, 31, 23, 59, 59);
                 DataTable dtData = new DataTable();
                 dtData = sqlAssistant.storeTableParameterBangCanDoiVaKetQuaKD("REPORTS_THUYETMINH_V22A", "Data", startDate, endDate, FromDateOf, LastStartDate, LastEndDate, ToDatenhw, LastToDate, idReport);
                 
@@ -122,10 +122,8 @@ namespace Daldadex.Reporting
                                 }).ToList();
                         // The total is built here only when every listed code already has a row in
                         // dtTest1. If a code is missing, or a listed code carries a minus sign and
-                        // so does not match a trimmed MASO, fewer rows are found and the line is
-                        // deferred. Duplicate MASO rows can lift the count to the list size while
-                        // a code is still absent.
-                        if (huhu.Count() >= list.Count)
+                        // so does not match a trimmed MASO, the line is deferred.
+                        if (huhu.Count() >= list.Count && list.All(m => dtTest1.Rows.Cast<DataRow>().Any(r => r["MASO"].ToString().Trim() == m)))
                         {
                             DataRow dr = dtTest1.NewRow();
                             dr["CHITIEU"] = ab.CHITIEU;
@@ -175,7 +173,7 @@ namespace Daldadex.Reporting
                         dr["CLTGHD"] = ab.CLTGHD;
                         dr["NVDTXDCB"] = ab.NVDTXDCB;
                         // Here CONGMASO is empty, null or " ". Only " " yields 1.
-                        dr["CONGMASO"] = ab.CONGMASO != "" ? 1 : 0;
+                        dr["CONGMASO"] = ab.CONGMASO.Trim() != "" ? 1 : 0;
                         dr["STT"] = ab.STT;
                         dtTest1.Rows.Add(dr);
                     }

@@ -144,7 +144,7 @@ namespace Daldadex.Reporting
             DateTime FinancialStartDate1 = new DateTime(StartDate1.Year, StartDate1.Month, StartDate1.Day, 0, 0, 0);
             DateTime FinancialEndDate1 = new DateTime(EndDate1.Year, EndDate1.Month, EndDate1.Day, 23, 59, 59);
             DateTime FinancialStartDate2 = new DateTime(StartDate1.Year, 1, 1, 0, 0, 0);
-            DateTime FinancialEndDate2 = new DateTime(EndDate1.Year, 12, 31, 23, 59, 59);
+            DateTime FinancialEndDate2 = new DateTime(StartDate1.Year, 12, 31, 23, 59, 59);
 
 
             DataTable dtCHITIEUTHUYETMINH = new DataTable();
@@ -230,10 +230,9 @@ namespace Daldadex.Reporting
                          }).ToList();
 
                     // A line is summed here only when every code in its formula already has a
-                    // total. Otherwise it is deferred to dtSUMTHEOMASO. Summing here adds every
-                    // matched term, so a minus sign in a term is not applied in this pass. Such a
-                    // code is only matched if its trimmed MASO equals the term exactly.
-                    if (result2.Count() >= itemMasoMathThuyetMinh.Count)
+                    // total. Otherwise it is deferred to dtSUMTHEOMASO. A term with a minus sign
+                    // matches no trimmed MASO, so such a line is always deferred.
+                    if (result2.Count() >= itemMasoMathThuyetMinh.Count && itemMasoMathThuyetMinh.All(m => dtToTalMaSo.Rows.Cast<DataRow>().Any(r => r["MASO"].ToString().Trim() == m)))
                     {
                         DataRow objRow = dtToTalMaSo.NewRow();
                         objRow["CHITIEU"] = item.CHITIEU;
@@ -279,7 +278,7 @@ namespace Daldadex.Reporting
                     objRow["SODAUNAM"] = item.SODAUNAM;
                     // Lines without a formula keep the database amounts. CONGMASO becomes 0 only
                     // for an empty string. A single space still gives 1.
-                    objRow["CONGMASO"] = item.CONGMASO != "" ? 1 : 0;
+                    objRow["CONGMASO"] = item.CONGMASO.Trim() != "" ? 1 : 0;
                     objRow["STT"] = item.STT;
                     dtToTalMaSo.Rows.Add(objRow);
 

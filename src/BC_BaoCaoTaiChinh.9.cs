@@ -27,7 +27,7 @@ namespace Daldadex.Reporting
             DateTime endDatePrevPrev = new DateTime(endDatePrev.Year, endDatePrev.Month, endDatePrev.Day, 23, 59, 59);
             DateTime startDateOfYearPrev = new DateTime(startDatePrev.Year, 1, 1, 0, 0, 0);
             // This is 31 December of the prior year, not the prior-year end date.
-            DateTime endDatePrevOfYear = new DateTime(endDatePrev.Year, 12, 31, 23, 59, 59);
+            DateTime endDatePrevOfYear = new DateTime(startDatePrev.Year, 12, 31, 23, 59, 59);
 
             DataTable dt = new DataTable();
             dt = sqlAssistant.storeTableParameterBangCanDoiVaKetQuaKD("REPORTS_THUYETMINH_TANGGIAMTSCD", "Data", startDate,
@@ -99,7 +99,7 @@ namespace Daldadex.Reporting
                     // Every referenced code must already have a row in dtReturn; if fewer match,
                     // the line is deferred to dt1. Codes in this list are only added, never
                     // subtracted.
-                    if (sum.Count() >= strList.Count)
+                    if (sum.Count() >= strList.Count && strList.All(m => dtReturn.Rows.Cast<DataRow>().Any(r => r["MASO"].ToString().Trim() == m)))
                     {
                         var newRow = dtReturn.NewRow();
                         newRow["CHITIEU"] = item.CHITIEU;
@@ -139,7 +139,7 @@ namespace Daldadex.Reporting
                     newRow["PTVTTD"] = item.PTVTTD;
                     newRow["TBDCQL"] = item.TBDCQL;
                     newRow["TSCD"] = item.TSCD;
-                    newRow["CONGMASO"] = item.CONGMASO != "" ? 1 : 0;
+                    newRow["CONGMASO"] = item.CONGMASO.Trim() != "" ? 1 : 0;
                     newRow["STT"] = item.STT;
                     dtReturn.Rows.Add(newRow);
                 }

@@ -487,7 +487,7 @@ namespace Daldadex.Reporting
                     {
                         decimal sotien = nguyengia.Where(a => a.MAAO2.StartsWith(item.MAAO + '^')).Sum(c => c.NGUYENGIA);
                         decimal khauhaotrongky = tkhaohaowhere.Where(a => a.MAAO2.StartsWith(item.MAAO + '^')).Sum(c => c.KHAUHAOTRONGKY);
-                        decimal gtri = Convert.ToDecimal(item.gt);
+                        decimal gtri = item.gt == DBNull.Value ? 0 : Convert.ToDecimal(item.gt);
                         DataRow newRow = tb.NewRow();
                         newRow["MA"] = item.MA;
                         newRow["MAAO"] = item.MAAO;

@@ -17,6 +17,8 @@ namespace Daldadex.Reporting
             
             string FName = System.Guid.NewGuid().ToString();
             object result = null;
+            try
+            {
             using (var xls = new FlexCelReport(true))
             {
                 DataTable dt = new DataTable();
@@ -325,7 +327,11 @@ namespace Daldadex.Reporting
                     }
                 }
             }
-            System.Windows.Forms.Application.UseWaitCursor = false;
+            }
+            finally
+            {
+                System.Windows.Forms.Application.UseWaitCursor = false;
+            }
             return result;
         }
 

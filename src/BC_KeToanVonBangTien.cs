@@ -147,6 +147,8 @@ namespace Daldadex.Reporting
             bool flag = false;
             // The contra-account filter is expanded by the database function GETLISTMATAIKHOAN.
             // Each returned row supplies one code. SqlText doubles any quote in the input first.
+            // When a filter is given and the expansion fails or runs past 1000 characters, the
+            // marker "procedure" or "tk" is returned instead of a report.
             string sql = "select * from GETLISTMATAIKHOAN('" + SqlText(taiKhoanDU) + "')";
             try
             {
@@ -184,6 +186,7 @@ namespace Daldadex.Reporting
                     {
                         ketqua = "tk";
                     }
+                    return ketqua;
                 }
             }
             // The report object is disposed on every exit, including the early return with null.
@@ -395,6 +398,7 @@ namespace Daldadex.Reporting
                     {
                         ketqua = "tk";
                     }
+                    return ketqua;
                 }
             }
             using (FlexCelReport fr = new FlexCelReport(true))

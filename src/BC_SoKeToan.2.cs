@@ -40,8 +40,9 @@ namespace Daldadex.Reporting
             // commas into danhsach. An empty or null taiKhoanDU still runs the query, and
             // EscapeSql passes null through unchanged.
             string cmsTest = "select * from GETLISTMATAIKHOAN('" + EscapeSql(taiKhoanDU) + "')";
-            // A failure of GETLISTMATAIKHOAN is swallowed and only recorded in daicosql; danhsach
-            // then keeps whatever was appended before the failure, possibly nothing.
+            // A failure of GETLISTMATAIKHOAN is recorded in daicosql. With a contra account given,
+            // a failure or a list past 1000 characters returns the marker "procedure" or "tk"
+            // to the caller instead of a report.
             try
             {
                 DataTable tamTest = sqlAssistant.GetDataTable(cmsTest);
@@ -78,7 +79,7 @@ namespace Daldadex.Reporting
                     {
                         kq = "tk"; // chạy trong TK
                     }
-                    
+                    return kq;
                 }
             }
 
@@ -86,7 +87,7 @@ namespace Daldadex.Reporting
             {
                 DataTable tam1 = new DataTable();
                 // The procedure receives the expanded code list, not taiKhoanDU itself, so an
-                // empty list is what is passed when the lookup fails or returns no rows.
+                // empty list is what is passed when no contra account is given or it names none.
                 DataTable dt = sqlAssistant.storeTableParameterGroup2("REPORTS_SOPHATSINHTAIKHOAN", "Data", startDate, endDate, taiKhoan, danhsach);
 
 

@@ -175,14 +175,16 @@ namespace Daldadex.Reporting
                                                  }).Distinct().ToList();
                         foreach (var item in listTK)
                         {
-                            // Each item takes every posting whose code contains its "^"-ended
-                            // code. The rows are deduplicated by value and then ordered by the
-                            // posting date.
+                            // Each item takes the postings its own procedure run returned, whose
+                            // "^"-ended code equals the item's, so "1^" does not take "11^". The
+                            // line's ID keeps two equal lines apart under Distinct; the rows are
+                            // then ordered by the posting date.
                             var linqSoLieu =
                                 (from myRow in table.Rows.Cast<DataRow>()
-                                 where myRow["MAAO"].ToString().Contains(item.MAAO)
+                                 where myRow["MAAO"].ToString() == item.MAAO
                                  select new
                                             {
+                                                ID = myRow["ID"].ToString(),
                                                 IDCHUNGTU = myRow["IDCHUNGTU"].ToString(),
                                                 MAAO = myRow["MAAO"] + "^",
                                                 MA = "",
@@ -507,12 +509,14 @@ namespace Daldadex.Reporting
                                                  }).ToList();
 
                 // Tạo mấy bang từ mã Ao
+                // A posting is taken once, by the first item whose code it contains: the rows are
+                // grouped by their own code below, so a second copy would count it twice.
                foreach (var item in linqListMaAOCT)
                 {
                     // Dates and amounts are parsed from their text form using the current culture,
                     // and dates are cut to the day.
                     var tableMaAoChuan = (from myRow in tableData.Rows.Cast<DataRow>()
-                                          where myRow["MAAO"].ToString().Contains(item.MAAO)
+                                          where linqListMaAOCT.First(i => myRow["MAAO"].ToString().Contains(i.MAAO)) == item
                                           select new
                                                      {
                                                          MA=myRow["MA"].ToString(),

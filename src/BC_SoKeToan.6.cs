@@ -105,9 +105,9 @@ namespace Daldadex.Reporting
                             else
                                 fr_sokt.SetValue("TaiKhoan", result1+ " - " + data.Rows[0][0].ToString());
                             fr_sokt.Run(DaldadexStatic.pathTemplate + "Reports_SoTongHopChiTietSoPhatSinh.xlsx", pathTemp + "\\" + tmpfilename + ".xls");
+                            outLocation = pathTemp + "\\" + tmpfilename + ".xls";
                         }
 
-                        outLocation = pathTemp + "\\" + tmpfilename + ".xls";
 
                     }
                     else if (checkno && !checkco)

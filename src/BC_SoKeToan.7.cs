@@ -33,13 +33,13 @@ namespace Daldadex.Reporting
                 string tkai = utility.SplitStringLoop(taiKhoan);
 
                 var dtSoDuNoCoDuDauKy = new DataTable();
-                // When debit is not selected, both account filters are blanked before the query.
+                // When debit is not selected, the account goes to the credit filter alone.
                 // Otherwise the credit filter is set to the debit account, so the stored procedure
                 // gets the same account twice.
                 if (!checkno)
                 {
+                    tkCo = tkNo;
                     tkNo = "";
-                    tkCo = "";
                 }
                 else
                 {
@@ -69,6 +69,7 @@ namespace Daldadex.Reporting
                 // List SoDuNgDauKy
                 var listSoDuDauKy = dtSoDuNoCoDuDauKy.Rows.Cast<DataRow>().Select(myRow => new
                 {
+                    ID = myRow["ID"].ToString(),
                     MA = myRow["MA"].ToString(),
                     TEN = myRow["TEN"].ToString(),
                     MAAO = myRow["MAAO"] + "^",
@@ -80,11 +81,11 @@ namespace Daldadex.Reporting
 
                 foreach (var item in listMAAO)
                 {
-                    // A code only produces a row here if it has at least one posting before
-                    // startDate. The Where runs before the GroupBy, and each code yields a single
+                    // A code produces a row here if it has at least one posting from 1 January
+                    // to endDate. The Where runs before the GroupBy, and each code yields a single
                     // group.
                     var listTT = listSoDuDauKy
-                        .Where(s => s.NGAYGHISO < startDate && s.MAAO == item.MAAO)
+                        .Where(s => s.MAAO == item.MAAO)
                         .GroupBy(a => new { a.MA, a.TEN, a.MAAO })
                         .Select(c => new
                         {
@@ -92,10 +93,10 @@ namespace Daldadex.Reporting
                             TEN = item.TEN,
                             MAAO = item.MAAO,
                             PHATSINHNO = listSoDuDauKy
-                                .Where(n => n.NGAYGHISO.Date == endDate.Date && n.MAAO == item.MAAO)
+                                .Where(n => n.NGAYGHISO.Date >= startDate.Date && n.NGAYGHISO.Date <= endDate.Date && n.MAAO == item.MAAO)
                                 .Sum(s => s.SOTIENNO),
                             PHATSINHCO = listSoDuDauKy
-                                .Where(n => n.NGAYGHISO.Date == endDate.Date && n.MAAO == item.MAAO)
+                                .Where(n => n.NGAYGHISO.Date >= startDate.Date && n.NGAYGHISO.Date <= endDate.Date && n.MAAO == item.MAAO)
                                 .Sum(s => s.SOTIENCO),
                             LUYKENO = listSoDuDauKy.Where(n => n.NGAYGHISO < startDate && n.MAAO == item.MAAO)
                                     .Sum(s => s.SOTIENNO),
@@ -189,8 +190,8 @@ namespace Daldadex.Reporting
                             // never overwrite each other's files. The template is .xlsx while the
                             // output is written as .xls.
                             fr.Run(DaldadexStatic.pathTemplate + "Reports_SoTongHopChiTietSoPhatSinh.xlsx", pathTemp +"\\"+ guid+".xls");
+                            pathSaveReport = pathTemp +"\\"+ guid + ".xls";
                         }
-                        pathSaveReport = pathTemp +"\\"+ guid + ".xls";
                     }
                     else if (checkno && !checkco)
                     {
