@@ -61,6 +61,12 @@ namespace Daldadex.Reporting.Tests
             Assert.Contains("[01] Kỳ tính thuế: Tháng 3 Năm 2016", texts);
             Assert.Contains("[03] Mã số thuế: 0109999999", texts);
             Assert.Contains("[08] Điện thoại: 024 1111", texts);
+
+            // A period across a year end takes the adjustments of the months on both sides of it.
+            db.Execute("INSERT INTO TB_TKTHUE (MACHITIEU, NAM, THANG, SOTIEN) VALUES (37, 2016, 12, 1000)");
+            db.Execute("INSERT INTO TB_TKTHUE (MACHITIEU, NAM, THANG, SOTIEN) VALUES (37, 2017, 1, 2000)");
+            rows = TestDatabase.ReadSheet(new ReportFunction().ToKhai_Thue(new DateTime(2016, 11, 1), new DateTime(2017, 2, 28)));
+            Assert.Equal(1000d + 2000d, Value(rows, "[37]"));
         }
 
         [Fact]

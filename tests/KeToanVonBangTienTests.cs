@@ -171,6 +171,24 @@ namespace Daldadex.Reporting.Tests
             Assert.Equal(new[] { 600000d }, Band(rows).Select(r => r[7].NumericCellValue));
         }
 
+        [Fact]
+        public void JournalsAndLedger_WithAContraListPast1000Characters_ReturnTheMarkerInsteadOfAReport()
+        {
+            // Every account as contra account: with twelve more sub-accounts the list runs past 1000 characters.
+            for (int i = 1; i <= 12; i++)
+            {
+                Account("5111X" + i.ToString("00"), "Doanh thu X" + i, "511^5111");
+            }
+            Post("PT01", new DateTime(2037, 1, 3), "1111", "5111X01", 1000000m);
+            ReportFunction rf = new ReportFunction();
+            DateTime start = new DateTime(2037, 1, 1), end = new DateTime(2037, 1, 31);
+            const string contra = "0,1,2,3,4,5,6,7,8,9";
+
+            Assert.Equal("tk", rf.SoNhatKy_ThuTien(start, end, "1111", contra, 1));
+            Assert.Equal("tk", rf.SoNhatKy_ChiTien(start, end, "1111", contra, 0));
+            Assert.Equal("tk", rf.SoPhatSinh_TaiKhoan(start, end, "1111", contra, true, true, 1));
+        }
+
         private void Account(string ma, string ten, string maaoCha)
         {
             db.Execute("INSERT INTO DM_TAIKHOAN (MA, TEN, CHA, CAP, MAAO) VALUES (@p0, @p1, @p2, 3, @p3)",

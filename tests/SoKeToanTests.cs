@@ -141,6 +141,17 @@ namespace Daldadex.Reporting.Tests
             });
 
             Assert.Null(rf.SoChiTiet_SoPhatSinh(new DateTime(2023, 3, 1), new DateTime(2023, 3, 31), nhom, "331", "", true, true, items, 2));
+
+            // On screen, an item whose code ends another's ("1" beside "11") totals its own lines
+            // alone, two equal lines of one voucher among them.
+            Guid nhom2 = AddNhom("Nhà cung cấp 2023 (2)", "331");
+            DM_ChiTiet one = AddItem(nhom2, "NCC-1", "1", "Công ty 1");
+            DM_ChiTiet eleven = AddItem(nhom2, "NCC-11", "11", "Công ty 11");
+            Post("CP-11", new DateTime(2023, 1, 10), "1561", null, "331", one, 100000m, 2);
+            Post("CP-12", new DateTime(2023, 1, 11), "1561", null, "331", eleven, 50000m);
+            var screenTotals = ((DataTable)rf.SoChiTiet_SoPhatSinh(from, to, nhom2, "331", "", true, true, new ArrayList { one, eleven }, 1)).Rows.Cast<DataRow>()
+                .Where(r => r["Diễn giải"].ToString() == "Tổng cộng số phát sinh").Select(r => decimal.Parse(r["_Số tiền có"].ToString()));
+            Assert.Equal(new[] { 200000m, 50000m }, screenTotals);
         }
 
         [Fact]

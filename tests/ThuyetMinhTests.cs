@@ -204,6 +204,44 @@ namespace Daldadex.Reporting.Tests
             Assert.All(ids, id => Assert.All(Note(rf.ChiTiet_ThuyetMinh(from, to, id), id).Values, v => Assert.Equal(new[] { 0d, 0d }, v)));
         }
 
+        [Fact]
+        public void NoteTotals_WaitForEveryCodeTheyList_WhenAnotherCodeIsOnTwoLines()
+        {
+            Post(new DateTime(2038, 3, 1), "1121", "4118", 600m);
+            Post(new DateTime(2038, 3, 2), "2113", "1121", 250m);
+            Post(new DateTime(2038, 3, 3), "2132", "1121", 40m);
+            string[] ids = { "V.01", "V.08", "V.10", "V.22a" };
+            // Line 91 twice (no terms, so 0) and the total 92 = 91 - 02.
+            foreach (string id in ids)
+            {
+                db.Execute("INSERT INTO DMS_CHITIEUBAOCAO (IDREPORT, STT, MASO, CHITIEU, CONGMASO) VALUES (@p0, 91, '91', 'A', NULL)", id);
+                db.Execute("INSERT INTO DMS_CHITIEUBAOCAO (IDREPORT, STT, MASO, CHITIEU, CONGMASO) VALUES (@p0, 92, '91', 'B', NULL)", id);
+                db.Execute("INSERT INTO DMS_CHITIEUBAOCAO (IDREPORT, STT, MASO, CHITIEU, CONGMASO) VALUES (@p0, 93, '92', 'C', '91,-02')", id);
+            }
+            try
+            {
+                DateTime from = new DateTime(2038, 1, 1), to = new DateTime(2038, 12, 31);
+                string all = rf.ThuyetMinhTaiChinh(from, to, "");
+                string[] own =
+                {
+                    rf.ChiTiet_ThuyetMinh(from, to, "V.01"), rf.ChiTiet_ThuyetMinh_V0809(from, to, "V.08"),
+                    rf.ChiTiet_ThuyetMinh_V1012(from, to, "V.10"), rf.ChiTiet_ThuyetMinh_V22a(from, to, "V.22a")
+                };
+                for (int i = 0; i < ids.Length; i++)
+                {
+                    foreach (var note in new[] { Note(all, ids[i]), Note(own[i], ids[i]) })
+                    {
+                        Assert.NotEqual(0d, note["02"].Sum(Math.Abs));
+                        Assert.Equal(note["02"].Select(v => -v), note["92"]);
+                    }
+                }
+            }
+            finally
+            {
+                db.Execute("DELETE FROM DMS_CHITIEUBAOCAO WHERE STT BETWEEN 91 AND 93 AND MASO IN ('91', '92')");
+            }
+        }
+
         private void Post(DateTime ngay, string tkNo, string tkCo, decimal soTien)
         {
             db.AddLine(db.AddVoucher("TM", ngay, "", ""), 1, tkNo, tkCo, soTien);
