@@ -96,7 +96,7 @@ namespace Daldadex.Reporting
                                       }).ToList();
                     // Sums on the first pass only when every listed code is already present.
                     // Otherwise the line is deferred.
-                    if (cungbietno.Count() >= cungbiet.Count && cungbiet.All(m => TSCDHuuHinh.Rows.Cast<DataRow>().Any(r => r["MASO"].ToString().Trim() == m)))
+                    if (cungbietno.Count() >= cungbiet.Count && CoDuMaSo(TSCDHuuHinh, cungbiet))
                     {
                         DataRow createRow = TSCDHuuHinh.NewRow();
                         createRow["CHITIEU"] = item.CHITIEU;

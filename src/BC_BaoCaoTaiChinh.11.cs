@@ -128,7 +128,7 @@ namespace Daldadex.Reporting
                     // dt. For example, with "10,20" both 10 and 20 must be present. If a code is
                     // missing, or the formula has a minus term that does not match any MASO as it
                     // stands, the line is deferred to dtkhong for the second pass.
-                    if (Denominator.Count() >= listcongmaso.Count && listcongmaso.All(m => dt.Rows.Cast<DataRow>().Any(r => r["MASO"].ToString().Trim() == m)))
+                    if (Denominator.Count() >= listcongmaso.Count && CoDuMaSo(dt, listcongmaso))
                     {
                         DataRow dtr = dt.NewRow();
                         dtr["CHITIEU"] = row.CHITIEU;

@@ -198,7 +198,7 @@ namespace Daldadex.Reporting
                                 }).ToList();
                             // Every listed code must have a row in dtTh, so two rows with MASO 10
                             // and none with 20 do not satisfy the list "10,20".
-                            if (result.Count() >= list.Count && list.All(m => dtTh.Rows.Cast<DataRow>().Any(r => r["MASO"].ToString().Trim() == m)))
+                            if (result.Count() >= list.Count && CoDuMaSo(dtTh, list))
                             {
                                 var getRow = dtTh.NewRow();
                                 getRow["CHITIEU"] = item.CHITIEU;
@@ -278,7 +278,7 @@ namespace Daldadex.Reporting
                                 SODAUNAM = (decimal)myRow["SODAUNAM"],
 
                             }).ToList();
-                        if (result.Count() >= list.Count && list.All(m => dtTh.Rows.Cast<DataRow>().Any(r => r["MASO"].ToString().Trim() == m)))
+                        if (result.Count() >= list.Count && CoDuMaSo(dtTh, list))
                         {
                             var getRow = dtTh.NewRow();
                             getRow["CHITIEU"] = item.CHITIEU;

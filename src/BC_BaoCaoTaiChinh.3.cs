@@ -104,7 +104,7 @@ namespace Daldadex.Reporting
                             // A total is summed in this pass only when each of its codes has a
                             // row. Otherwise it goes to dtCongMaSo and is worked out after every
                             // row has been placed.
-                            if (query2.Count() >= congmason.Count && congmason.All(m => dt0.Rows.Cast<DataRow>().Any(r => r["MASO"].ToString().Trim() == m)))
+                            if (query2.Count() >= congmason.Count && CoDuMaSo(dt0, congmason))
                             {
                                 DataRow rcongmaso = dt0.NewRow();
                                 rcongmaso["CHITIEU"] = item.CHITIEU;

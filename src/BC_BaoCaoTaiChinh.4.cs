@@ -113,7 +113,7 @@ namespace Daldadex.Reporting
                         // is already there. Otherwise it waits in temp until all non-formula lines
                         // are placed. A code with a leading '-' matches no MASO here, so its line
                         // always waits.
-                        if (myList.Count() >= maSolist.Count && maSolist.All(m => result.Rows.Cast<DataRow>().Any(r => r["MASO"].ToString().Trim() == m)))
+                        if (myList.Count() >= maSolist.Count && CoDuMaSo(result, maSolist))
                         {
                             DataRow newD = result.NewRow();
                             newD["CHITIEU"] = item.CHITIEU;

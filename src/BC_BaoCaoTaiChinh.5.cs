@@ -111,7 +111,7 @@ namespace Daldadex.Reporting
                         // A formula row is computed here only when every code it lists is already
                         // in dt1; if any is missing, the row is parked in dtBoSung and resolved in
                         // the second pass below.
-                        if (query.Count() >= lstmaso.Count && lstmaso.All(m => dt1.Rows.Cast<DataRow>().Any(r => r["MASO"].ToString().Trim() == m)))
+                        if (query.Count() >= lstmaso.Count && CoDuMaSo(dt1, lstmaso))
                         {
                             DataRow row = dt1.NewRow();
                             row["CHITIEU"] = add.CHITIEU;

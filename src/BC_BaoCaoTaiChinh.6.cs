@@ -122,7 +122,7 @@ namespace Daldadex.Reporting
                             // Every listed code must have a row in temp. This first pass only
                             // adds, so a formula with a '-' code never finds that code and is
                             // always deferred.
-                            if (myTest.Count() >= lac.Count && lac.All(m => temp.Rows.Cast<DataRow>().Any(r => r["MASO"].ToString().Trim() == m)))
+                            if (myTest.Count() >= lac.Count && CoDuMaSo(temp, lac))
                             {
                                 DataRow moi = temp.NewRow();
                                 moi["CHITIEU"] = add.CHITIEU;

@@ -123,7 +123,7 @@ namespace Daldadex.Reporting
                         // The total is built here only when every listed code already has a row in
                         // dtTest1. If a code is missing, or a listed code carries a minus sign and
                         // so does not match a trimmed MASO, the line is deferred.
-                        if (huhu.Count() >= list.Count && list.All(m => dtTest1.Rows.Cast<DataRow>().Any(r => r["MASO"].ToString().Trim() == m)))
+                        if (huhu.Count() >= list.Count && CoDuMaSo(dtTest1, list))
                         {
                             DataRow dr = dtTest1.NewRow();
                             dr["CHITIEU"] = ab.CHITIEU;

@@ -232,7 +232,7 @@ namespace Daldadex.Reporting
                     // A line is summed here only when every code in its formula already has a
                     // total. Otherwise it is deferred to dtSUMTHEOMASO. A term with a minus sign
                     // matches no trimmed MASO, so such a line is always deferred.
-                    if (result2.Count() >= itemMasoMathThuyetMinh.Count && itemMasoMathThuyetMinh.All(m => dtToTalMaSo.Rows.Cast<DataRow>().Any(r => r["MASO"].ToString().Trim() == m)))
+                    if (result2.Count() >= itemMasoMathThuyetMinh.Count && CoDuMaSo(dtToTalMaSo, itemMasoMathThuyetMinh))
                     {
                         DataRow objRow = dtToTalMaSo.NewRow();
                         objRow["CHITIEU"] = item.CHITIEU;

@@ -99,7 +99,7 @@ namespace Daldadex.Reporting
                     // Every referenced code must already have a row in dtReturn; if fewer match,
                     // the line is deferred to dt1. Codes in this list are only added, never
                     // subtracted.
-                    if (sum.Count() >= strList.Count && strList.All(m => dtReturn.Rows.Cast<DataRow>().Any(r => r["MASO"].ToString().Trim() == m)))
+                    if (sum.Count() >= strList.Count && CoDuMaSo(dtReturn, strList))
                     {
                         var newRow = dtReturn.NewRow();
                         newRow["CHITIEU"] = item.CHITIEU;
