@@ -9,56 +9,56 @@ namespace Daldadex.Reporting
     using System.Runtime.InteropServices;
 
     /// <summary>
-    /// R e p o r t F u n c t i o n
+    /// ReportFunction
     /// </summary>
     public class ReportFunction
     {
         #region File Path Exe
 
         /// <summary>
-        /// D e c l a r e   b a n g k e t h u e
+        /// Declare bangkethue
         /// </summary>
         private BC_BangKeThue bangkethue;
 
         /// <summary>
-        /// D e c l a r e   b a o c a o t a i c h i n h
+        /// Declare baocaotaichinh
         /// </summary>
         private BC_BaoCaoTaiChinh baocaotaichinh;
 
         /// <summary>
-        /// D e c l a r e   k e t o a n t s c d
+        /// Declare ketoantscd
         /// </summary>
         private BC_KeToanTSCD ketoantscd;
 
         /// <summary>
-        /// D e c l a r e   k e t o a n v a t t u
+        /// Declare ketoanvattu
         /// </summary>
         private BC_KeToanVatTu ketoanvattu;
 
         /// <summary>
-        /// D e c l a r e   k e t o a n v o n b a n g t i e n
+        /// Declare ketoanvonbangtien
         /// </summary>
         private BC_KeToanVonBangTien ketoanvonbangtien;
 
         /// <summary>
-        /// D e c l a r e   p h i e u c h u n g t u
+        /// Declare phieuchungtu
         /// </summary>
         private BC_PhieuChungTu phieuchungtu;
 
         /// <summary>
-        /// D e c l a r e   s o k e t o a n
+        /// Declare soketoan
         /// </summary>
         private BC_SoKeToan soketoan;
 
         /// <summary>
-        /// E x e c u t e   p a t h
+        /// Execute path
         /// </summary>
         private string pathTemp;
 
         #endregion
 
         /// <summary>
-        /// I n i t i a l i z e   R e p o r t F u n c t i o n
+        /// Initialize ReportFunction
         /// </summary>
         public ReportFunction()
         {
@@ -83,13 +83,12 @@ namespace Daldadex.Reporting
             this.ketoanvonbangtien = new BC_KeToanVonBangTien();
             this.phieuchungtu = new BC_PhieuChungTu();
             this.soketoan = new BC_SoKeToan();
-            this.ketoantscd = new BC_KeToanTSCD();
         }
 
         #region Báo Cáo Kế Toán Vốn Bằng Tiền
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . SoQuy
+        /// ReportFunction.SoQuy
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -103,7 +102,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . So NhatKyChung
+        /// ReportFunction.SoNhatKyChung
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -115,7 +114,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . ToKhai Thue
+        /// ReportFunction.ToKhai_Thue
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -128,7 +127,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . PhieuChungTu
+        /// ReportFunction.PhieuChungTu
         /// </summary>
         /// <param name="ListChungTu">The List Chung Tu</param>
         /// <returns>The string</returns>
@@ -144,7 +143,7 @@ namespace Daldadex.Reporting
         #region Báo Cáo Tài Chính
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . BangCanDoiTaiKhoan
+        /// ReportFunction.BangCanDoiTaiKhoan
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -160,7 +159,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . BangCanKeToan
+        /// ReportFunction.BangCanKeToan
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -173,7 +172,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . BangKetQuaHoatDongKinhDoanh
+        /// ReportFunction.BangKetQuaHoatDongKinhDoanh
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -185,7 +184,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . LuuChuyenTienTe
+        /// ReportFunction.LuuChuyenTienTe
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -198,7 +197,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . ChiTiet ThuyetMinh
+        /// ReportFunction.ChiTiet_ThuyetMinh
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -212,7 +211,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . ChiTiet_ThuyetMinh_V0809
+        /// ReportFunction.ChiTiet_ThuyetMinh_V0809
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -225,7 +224,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . ChiTiet_ThuyetMinh_V1012
+        /// ReportFunction.ChiTiet_ThuyetMinh_V1012
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -238,7 +237,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . ChiTiet_ThuyetMinh_V22a
+        /// ReportFunction.ChiTiet_ThuyetMinh_V22a
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -251,7 +250,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . ThuyetMinhTaiChinh
+        /// ReportFunction.ThuyetMinhTaiChinh
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -269,7 +268,7 @@ namespace Daldadex.Reporting
         #region Báo Cáo Kế Toán Thuế
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . BangKeHoaDonCT_HHDVBanRa
+        /// ReportFunction.BangKeHoaDonCT_HHDVBanRa
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -284,7 +283,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . BangKeHoaDonChungTu_MuaVao
+        /// ReportFunction.BangKeHoaDonChungTu_MuaVao
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -298,7 +297,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . BangKeHoaDonChungTu_TSCDMuaVao
+        /// ReportFunction.BangKeHoaDonChungTu_TSCDMuaVao
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -315,7 +314,7 @@ namespace Daldadex.Reporting
         #region Báo Cáo Kế Toán Tổng Hợp
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . SoCai_TaiKhoan
+        /// ReportFunction.SoCai_TaiKhoan
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -328,7 +327,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . So ChiTiet_SoPhatSinh
+        /// ReportFunction.SoChiTiet_SoPhatSinh
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -349,7 +348,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . So ChiTietTaiKhoan_Mau2
+        /// ReportFunction.SoChiTietTaiKhoan_Mau2
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -365,7 +364,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . So KeToanChiTiet_QuyTienMat
+        /// ReportFunction.SoKeToanChiTiet_QuyTienMat
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -379,7 +378,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . So NhatKy_ChiTien
+        /// ReportFunction.SoNhatKy_ChiTien
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -395,7 +394,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . So NhatKy_ThuTien
+        /// ReportFunction.SoNhatKy_ThuTien
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -410,7 +409,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . SoPhatSinh_TaiKhoan
+        /// ReportFunction.SoPhatSinh_TaiKhoan
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -428,7 +427,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . So TienGui
+        /// ReportFunction.So_TienGui
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -441,7 +440,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . So TongHopChiTiet_SoPhatSinh
+        /// ReportFunction.SoTongHopChiTiet_SoPhatSinh
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -459,7 +458,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . SoTongHopChiTiet_TaiKhoan
+        /// ReportFunction.SoTongHopChiTiet_TaiKhoan
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -473,7 +472,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . SoTongHop_TheoTatCaCacChiTiet
+        /// ReportFunction.SoTongHop_TheoTatCaCacChiTiet
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -487,7 +486,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . TheKhoACR
+        /// ReportFunction.TheKhoACR
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -504,7 +503,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . So ChiTiet_VatTuDungCu
+        /// ReportFunction.SoChiTiet_VatTuDungCu
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -520,7 +519,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . So ChiTiet_PhatSinhVatTu
+        /// ReportFunction.SoChiTiet_PhatSinhVatTu
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -540,7 +539,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . BangKe_ChiTietNhapXuat
+        /// ReportFunction.BangKe_ChiTietNhapXuat
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -557,7 +556,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . TongHop_NhapXuatTon
+        /// ReportFunction.TongHop_NhapXuatTon
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -572,7 +571,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . SoTongHop_NhapXuat
+        /// ReportFunction.SoTongHop_NhapXuat
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -586,7 +585,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . SoTheoDoi_CongCuDungCu
+        /// ReportFunction.SoTheoDoi_CongCuDungCu
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -602,7 +601,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . So ChiTiet_TaiKhoanMau1
+        /// ReportFunction.SoChiTiet_TaiKhoanMau1
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -619,7 +618,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . So TongHopTaiKhoan
+        /// ReportFunction.SoTongHopTaiKhoan
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -635,7 +634,7 @@ namespace Daldadex.Reporting
         #region Báo Cáo Kế Toán Tài Sản Cố Định
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . TheTaiSanCD
+        /// ReportFunction.TheTaiSanCD
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -651,7 +650,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . BangHaoMonTaiSanCD
+        /// ReportFunction.BangHaoMonTaiSanCD
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -666,7 +665,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . BangKeTaiSanCD
+        /// ReportFunction.BangKeTaiSanCD
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -681,7 +680,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . TangGiamTSCD
+        /// ReportFunction.TangGiamTSCD
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -696,7 +695,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . So_TSCD
+        /// ReportFunction.So_TSCD
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>
@@ -711,7 +710,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// R e p o r t F u n c t i o n . SoTheoDoi_TSCD
+        /// ReportFunction.SoTheoDoi_TSCD
         /// </summary>
         /// <param name="startDate1">The start Date1</param>
         /// <param name="endDate1">The end Date1</param>

@@ -12,7 +12,7 @@ namespace Daldadex.Reporting
     using System.Windows.Forms;
 
     /// <summary>
-    /// S Q L H e l p e r
+    /// SQLHelper
     /// </summary>
     public class SQLHelper
     {
@@ -21,7 +21,7 @@ namespace Daldadex.Reporting
         private string conStrr;
 
         /// <summary>
-        /// S e t   N a m e D a t a b a s e
+        /// Set NameDatabase
         /// </summary>
         public string NameDatabase
         {
@@ -48,7 +48,7 @@ namespace Daldadex.Reporting
         #region Method
 
         /// <summary>
-        /// G e t D a t a T a b l e
+        /// GetDataTable
         /// </summary>
         /// <param name="sql">The sql</param>
         /// <returns>The System.Data.DataTable</returns>
@@ -88,7 +88,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// C h e c k C o n n e c t
+        /// CheckConnect
         /// </summary>
         /// <param name="ss">The ss</param>
         /// <returns>The System.Boolean</returns>
@@ -112,7 +112,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// G e t H i s t o r y
+        /// GetHistory
         /// </summary>
         /// <returns>The System.Collections.Generic.IList{Daldadex.Common.Entity.TB_HistoryBackup}</returns>
         public IList<TB_HistoryBackup> GetHistory()
@@ -133,7 +133,7 @@ namespace Daldadex.Reporting
         }
 
         /// <summary>
-        /// G e t D o n V i
+        /// GetDonVi
         /// </summary>
         /// <returns>The System.Collections.Generic.IList{Daldadex.Common.Entity.DM_DonVi}</returns>
         public IList<DM_DonVi> GetDonVi()
@@ -153,7 +153,7 @@ namespace Daldadex.Reporting
         }
         #endregion
 
-        #region T h e M e t h o d
+        #region The Method
 
         /// <summary>
         /// The Execute
