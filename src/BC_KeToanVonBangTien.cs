@@ -44,19 +44,16 @@ namespace Daldadex.Reporting
             // 23:59:59, so entries at any time on the last selected day are included.
             DateTime startDate = new DateTime(startDate1.Year, startDate1.Month, startDate1.Day, 0, 0, 0);
             DateTime endDate = new DateTime(endDate1.Year, endDate1.Month, endDate1.Day, 23, 59, 59);
-            MemoryStream mstream = new MemoryStream();
             string file = Guid.NewGuid().ToString();
             string url = string.Empty;
             using (FlexCelReport fr = new FlexCelReport(true))
             {
-                DataTable data = new DataTable();
-                data = sqlAssistant.storeTableParameterGroup1("REPORTS_SOQUYTIENMAT", "Data", startDate, endDate, maTaiKhoan);
-                DataTable TomQuyDauKy = new DataTable();
-                TomQuyDauKy = sqlAssistant.storeTableParameterSoDuDau("REPORTS_SODUDAUKY", "Data", startDate, maTaiKhoan);
+                DataTable data = sqlAssistant.storeTableParameterGroup1("REPORTS_SOQUYTIENMAT", "Data", startDate, endDate, maTaiKhoan);
+                DataTable TonQuyDauKy = sqlAssistant.storeTableParameterSoDuDau("REPORTS_SODUDAUKY", "Data", startDate, maTaiKhoan);
                 // An empty string means no report. It is returned only when there are no entries
                 // and no opening-balance row. An opening row with an empty value still produces a
                 // file showing zero.
-                if (data.Rows.Count == 0 && TomQuyDauKy.Rows.Count == 0)
+                if (data.Rows.Count == 0 && TonQuyDauKy.Rows.Count == 0)
                 {
                     return string.Empty;
                 }
@@ -64,7 +61,7 @@ namespace Daldadex.Reporting
                 {
                     // A missing row and an empty first cell both give an opening balance of 0. A
                     // DBNull cell turns into "" through ToString, so it lands in this branch.
-                    if (TomQuyDauKy.Rows.Count == 0 || TomQuyDauKy.Rows[0][0].ToString() == "")
+                    if (TonQuyDauKy.Rows.Count == 0 || TonQuyDauKy.Rows[0][0].ToString() == "")
                     {
                         fr.SetValue("TonQuyDauKy", 0);
                     }
@@ -72,7 +69,7 @@ namespace Daldadex.Reporting
                     {
                         // The value goes through a string and then Convert.ToDecimal, so it is
                         // parsed with the current culture's number format.
-                        fr.SetValue("TonQuyDauKy", Convert.ToDecimal(TomQuyDauKy.Rows[0][0].ToString()));
+                        fr.SetValue("TonQuyDauKy", Convert.ToDecimal(TonQuyDauKy.Rows[0][0].ToString()));
                     }
                     //Set Dia Chi
                     fr.AddTable("Data", data);
@@ -124,7 +121,6 @@ namespace Daldadex.Reporting
                     {
                         fr.SetValue("TaiKhoan", "");
                     }
-                    string pathTemplate = System.IO.Path.Combine(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).Replace("file:\\", "").Replace("file:/", "/"), ".."), "..") + System.IO.Path.DirectorySeparatorChar;
                     // DaldadexStatic.pathTemplate must end with a directory separator, because the
                     // template name is appended directly.
                     fr.Run(DaldadexStatic.pathTemplate + "Reports_SoQuyTienMat.xlsx", pathTemp + @"\" + file + ".xls");
@@ -144,7 +140,7 @@ namespace Daldadex.Reporting
             object ketqua = null;
             //tach chuoi tai khoan doi ứng
             string MaTaiKhoanDoiUng = "";
-            bool flag = false;
+            bool loiSql = false;
             // The contra-account filter is expanded by the database function GETLISTMATAIKHOAN.
             // Each returned row supplies one code. SqlText doubles any quote in the input first.
             // When a filter is given and the expansion fails or runs past 1000 characters, the
@@ -172,13 +168,13 @@ namespace Daldadex.Reporting
             }
             catch
             {
-                flag = true;
+                loiSql = true;
             }
             if (taiKhoanDU != null && taiKhoanDU.Trim() != "")
             {
-                if (MaTaiKhoanDoiUng.Length > 1000 || flag == true)
+                if (MaTaiKhoanDoiUng.Length > 1000 || loiSql == true)
                 {
-                    if (flag == true && MaTaiKhoanDoiUng.Length <= 1000)
+                    if (loiSql == true && MaTaiKhoanDoiUng.Length <= 1000)
                     {
                         ketqua = "procedure";
                     }
@@ -192,11 +188,9 @@ namespace Daldadex.Reporting
             // The report object is disposed on every exit, including the early return with null.
             using (FlexCelReport fr = new FlexCelReport(true))
             {
-                DataTable data = new DataTable();
-
                 // The comma-joined contra list goes to the procedure as one string parameter next
                 // to taiKhoan.
-                data = sqlAssistant.storeTableParameterGroup2("REPORTS_SONHATKYTHUTIEN", "Data", startDate, endDate, taiKhoan, MaTaiKhoanDoiUng);
+                DataTable data = sqlAssistant.storeTableParameterGroup2("REPORTS_SONHATKYTHUTIEN", "Data", startDate, endDate, taiKhoan, MaTaiKhoanDoiUng);
                 // When trangthai is 1, the entries come back as a DataTable instead of a file.
                 // This path has no zero-row check, so an empty table can be returned, never null.
                 if (trangthai == 1)
@@ -301,23 +295,23 @@ namespace Daldadex.Reporting
                     // taiKhoan can hold several codes that Split_String separates. Each code is
                     // trimmed and looked up on its own. Codes not found in DM_TAIKHOAN are left
                     // out of Data1 without any error.
-                    string[] arKeThua = utility.Split_String(taiKhoan);
+                    string[] arrayTK = utility.Split_String(taiKhoan);
                     DataTable tabAccount = new DataTable();
                     tabAccount.Columns.Add("MA", typeof(string));
                     tabAccount.Columns.Add("TEN", typeof(string));
                     tabAccount.Columns.Add("MAAO", typeof(string));
-                    for (int i = 0; i < arKeThua.Length; i++)
+                    for (int i = 0; i < arrayTK.Length; i++)
                     {
                         // The query takes TEN first and MAAO second, and the row reads them by
                         // those positions.
-                        string sqlu = "select DM.TEN,DM.MAAO from DM_TAIKHOAN as DM where DM.MA='" + SqlText(arKeThua[i].Trim()) + "'";
+                        string sqlu = "select DM.TEN,DM.MAAO from DM_TAIKHOAN as DM where DM.MA='" + SqlText(arrayTK[i].Trim()) + "'";
                         DataTable det = sqlAssistant.GetDataTable(sqlu);
 
                         if (det.Rows.Count != 0)
                         {
                             DataRow r = tabAccount.NewRow();
-                            r["MA"] = arKeThua[i].Trim();
-                            r["TEN"] = arKeThua[i].Trim() + " - " + det.Rows[0][0].ToString();
+                            r["MA"] = arrayTK[i].Trim();
+                            r["TEN"] = arrayTK[i].Trim() + " - " + det.Rows[0][0].ToString();
                             r["MAAO"] = det.Rows[0][1].ToString();
                             tabAccount.Rows.Add(r);
                         }
@@ -363,7 +357,7 @@ namespace Daldadex.Reporting
             object ketqua = null;
             //tach chuoi tai khoan doi ứng
             string MaTaiKhoanDoiUng = "";
-            bool flag = false;
+            bool loiSql = false;
             string sql = "select * from GETLISTMATAIKHOAN('" + SqlText(taiKhoanDU) + "')";
             try
             {
@@ -384,13 +378,13 @@ namespace Daldadex.Reporting
             }
             catch
             {
-                flag = true;
+                loiSql = true;
             }
             if (taiKhoanDU != null && taiKhoanDU.Trim() != "")
             {
-                if (MaTaiKhoanDoiUng.Length > 1000 || flag == true)
+                if (MaTaiKhoanDoiUng.Length > 1000 || loiSql == true)
                 {
-                    if (flag == true && MaTaiKhoanDoiUng.Length <= 1000)
+                    if (loiSql == true && MaTaiKhoanDoiUng.Length <= 1000)
                     {
                         ketqua = "procedure";
                     }
@@ -403,10 +397,9 @@ namespace Daldadex.Reporting
             }
             using (FlexCelReport fr = new FlexCelReport(true))
             {
-                DataTable data = new DataTable();
                 // The payments journal reads REPORTS_SONHATKYCHITIEN with the same parameter shape
                 // as the receipts journal.
-                data = sqlAssistant.storeTableParameterGroup2("REPORTS_SONHATKYCHITIEN", "Data", startDate, endDate, taiKhoan, MaTaiKhoanDoiUng);
+                DataTable data = sqlAssistant.storeTableParameterGroup2("REPORTS_SONHATKYCHITIEN", "Data", startDate, endDate, taiKhoan, MaTaiKhoanDoiUng);
                 if (trangthai == 1)
                 {
                     DataTable mydata = new DataTable();
@@ -494,21 +487,21 @@ namespace Daldadex.Reporting
 
                     // Each requested account is resolved to its name and MAAO. Unknown codes are
                     // skipped, and with none left no file is produced.
-                    string[] arKeThua = utility.Split_String(taiKhoan);
+                    string[] arrayTK = utility.Split_String(taiKhoan);
                     DataTable tabAccount = new DataTable();
                     tabAccount.Columns.Add("MA", typeof(string));
                     tabAccount.Columns.Add("TEN", typeof(string));
                     tabAccount.Columns.Add("MAAO", typeof(string));
-                    for (int i = 0; i < arKeThua.Length; i++)
+                    for (int i = 0; i < arrayTK.Length; i++)
                     {
-                        string sqlu = "select DM.TEN,DM.MAAO from DM_TAIKHOAN as DM where DM.MA='" + SqlText(arKeThua[i].Trim()) + "'";
+                        string sqlu = "select DM.TEN,DM.MAAO from DM_TAIKHOAN as DM where DM.MA='" + SqlText(arrayTK[i].Trim()) + "'";
                         DataTable det = sqlAssistant.GetDataTable(sqlu);
 
                         if (det.Rows.Count != 0)
                         {
                             DataRow r = tabAccount.NewRow();
-                            r["MA"] = arKeThua[i].Trim();
-                            r["TEN"] = arKeThua[i].Trim() + " - " + det.Rows[0][0].ToString();
+                            r["MA"] = arrayTK[i].Trim();
+                            r["TEN"] = arrayTK[i].Trim() + " - " + det.Rows[0][0].ToString();
                             r["MAAO"] = det.Rows[0][1].ToString();
                             tabAccount.Rows.Add(r);
                         }
@@ -549,26 +542,24 @@ namespace Daldadex.Reporting
             string url = string.Empty;
             using (FlexCelReport fr = new FlexCelReport(true))
             {
-                DataTable data = new DataTable();
-                data = sqlAssistant.storeTableParameterGroup1("REPORTS_SOKTCHITIETQUYTIENMAT", "Data", startDate, endDate, taiKhoan);
+                DataTable data = sqlAssistant.storeTableParameterGroup1("REPORTS_SOKTCHITIETQUYTIENMAT", "Data", startDate, endDate, taiKhoan);
 
-                DataTable TomQuyDauKy = new DataTable();
-                TomQuyDauKy = sqlAssistant.storeTableParameterSoDuDau("REPORTS_SODUDAUKY", "Data", startDate, taiKhoan);
+                DataTable TonQuyDauKy = sqlAssistant.storeTableParameterSoDuDau("REPORTS_SODUDAUKY", "Data", startDate, taiKhoan);
                 // The empty-result check differs from SoQuyTienMat. Here an opening row whose
                 // value is empty also counts as nothing to report.
                 if (data.Rows.Count == 0)
                 {
-                    if (TomQuyDauKy.Rows.Count == 0 || TomQuyDauKy.Rows[0][0].ToString() == "")
+                    if (TonQuyDauKy.Rows.Count == 0 || TonQuyDauKy.Rows[0][0].ToString() == "")
                     {
                         return string.Empty;
                     }
                 }
-                if (TomQuyDauKy.Rows.Count == 0 || TomQuyDauKy.Rows[0][0].ToString() == "")
+                if (TonQuyDauKy.Rows.Count == 0 || TonQuyDauKy.Rows[0][0].ToString() == "")
                  {
                      fr.SetValue("TonQuyDauKy", 0);
                 }
                 else{
-                    fr.SetValue("TonQuyDauKy", Convert.ToDecimal(TomQuyDauKy.Rows[0][0].ToString()));
+                    fr.SetValue("TonQuyDauKy", Convert.ToDecimal(TonQuyDauKy.Rows[0][0].ToString()));
                 }
                 fr.AddTable("Data", data);
                 fr.SetValue("FromDate", startDate.ToShortDateString());
@@ -613,18 +604,17 @@ namespace Daldadex.Reporting
                 {
                     fr.SetValue("TaiKhoan", taiKhoan + " - " + det.Rows[0][0].ToString()); //taikhoan
                 }
-                DataTable TomQuyCuoiKy = new DataTable();
                 // The closing balance calls the same procedure as the opening balance, but through
                 // storeTableParameterSoDu with the end date, which is 23:59:59 on the last day. A
                 // missing or empty value shows as 0.
-                TomQuyCuoiKy = sqlAssistant.storeTableParameterSoDu("REPORTS_SODUDAUKY", "Data", endDate, taiKhoan);
-                if (TomQuyCuoiKy.Rows.Count == 0 || TomQuyCuoiKy.Rows[0][0].ToString() == "")
+                DataTable TonQuyCuoiKy = sqlAssistant.storeTableParameterSoDu("REPORTS_SODUDAUKY", "Data", endDate, taiKhoan);
+                if (TonQuyCuoiKy.Rows.Count == 0 || TonQuyCuoiKy.Rows[0][0].ToString() == "")
                 {
                     fr.SetValue("TonQuyCuoiKy", 0);
                 }
                 else
                 {
-                    fr.SetValue("TonQuyCuoiKy", Convert.ToDecimal(TomQuyCuoiKy.Rows[0][0].ToString()));
+                    fr.SetValue("TonQuyCuoiKy", Convert.ToDecimal(TonQuyCuoiKy.Rows[0][0].ToString()));
                 }
                 // The output goes to a new Guid-named .xls under pathTemp, and url is set only
                 // after Run completes. An exception from Run therefore leaves no path returned.
@@ -647,27 +637,25 @@ namespace Daldadex.Reporting
             string url = string.Empty;
             using (FlexCelReport fr = new FlexCelReport(true))
             {
-                DataTable data = new DataTable();
-                data = sqlAssistant.storeTableParameterGroup1("REPORTS_SOQUYTIENMAT", "Data", startDate, endDate, taiKhoan);
+                DataTable data = sqlAssistant.storeTableParameterGroup1("REPORTS_SOQUYTIENMAT", "Data", startDate, endDate, taiKhoan);
 
-                DataTable TomQuyDauKy = new DataTable();
-                TomQuyDauKy = sqlAssistant.storeTableParameterSoDuDau("REPORTS_SODUDAUKY", "Data", startDate, taiKhoan);
+                DataTable TonQuyDauKy = sqlAssistant.storeTableParameterSoDuDau("REPORTS_SODUDAUKY", "Data", startDate, taiKhoan);
                 // As in SoQuyTienMat, an empty string is returned only when there are no entries
                 // and no opening row at all.
-                if (data.Rows.Count == 0 && TomQuyDauKy.Rows.Count == 0)
+                if (data.Rows.Count == 0 && TonQuyDauKy.Rows.Count == 0)
                 {
                     return string.Empty;
                 }
                 else
                 {
                     //Set Ton Quy Dau Ky
-                    if (TomQuyDauKy.Rows.Count == 0 || TomQuyDauKy.Rows[0][0].ToString() == "")
+                    if (TonQuyDauKy.Rows.Count == 0 || TonQuyDauKy.Rows[0][0].ToString() == "")
                     {
                         fr.SetValue("TonQuyDauKy", 0);
                     }
                     else
                     {
-                        fr.SetValue("TonQuyDauKy", Convert.ToDecimal(TomQuyDauKy.Rows[0][0].ToString()));
+                        fr.SetValue("TonQuyDauKy", Convert.ToDecimal(TonQuyDauKy.Rows[0][0].ToString()));
                     }
                     //Set Dia Chi
                     fr.AddTable("Data", data);
