@@ -292,7 +292,7 @@ CREATE TABLE TB_HISTORYBACKUP (
 COMMIT;
 
 /* ==================================================================================== */
-/* Fixed rows the jobs need                                                             */
+/* Fixed rows the reports need                                                          */
 /* ==================================================================================== */
 
 /* Chart of accounts (QĐ 15/2006/QĐ-BTC), with the off-balance-sheet accounts 001-008. */

@@ -166,7 +166,7 @@ namespace Daldadex.Reporting.Tests
                        Guid.NewGuid(), voucher, stt, tkNo, tkCo, soLuong * donGia, soLuong, donGia, itemNo, itemCo);
         }
 
-        /// <summary>Calls the job as a caller does: the selected vouchers as keys, each with the code list.</summary>
+        /// <summary>Prints the vouchers as a caller does: the selected vouchers as keys, each with the code list.</summary>
         private static string Print(IEnumerable<Guid> vouchers, params string[] codes)
         {
             Hashtable selected = new Hashtable();

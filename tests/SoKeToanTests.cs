@@ -12,7 +12,7 @@ namespace Daldadex.Reporting.Tests
     using Xunit;
 
     /// <summary>
-    /// The ledger jobs (BC_SoKeToan). Each test keeps to its own accounts or detail group and year.
+    /// The ledger reports (BC_SoKeToan). Each test keeps to its own accounts or detail group and year.
     /// </summary>
     public class SoKeToanTests : IClassFixture<TestDatabase>
     {
