@@ -87,12 +87,12 @@ namespace Daldadex.Reporting
                     }
                     // For any QD other than 48 or 15, MauSo and QuyetDinh are left unset in the
                     // template.
-                    if (Daldadex.Common.Utils.DaldadexStatic.QD == 48)
+                    if (Daldadex.Common.Utils.DaldadexStatic.QD == Daldadex.Common.Utils.QD.QD_48)
                     {
                         flexcelReport.SetValue("MauSo", "Mẫu số F01 -DNN");
                         flexcelReport.SetValue("QuyetDinh", "Ban hành theo QĐ số 48 Của Bộ trưởng BTC");
                     }
-                    else if (Daldadex.Common.Utils.DaldadexStatic.QD == 15)
+                    else if (Daldadex.Common.Utils.DaldadexStatic.QD == Daldadex.Common.Utils.QD.QD_15)
                     {
                         flexcelReport.SetValue("MauSo", "Mẫu số S06-DN");
                         flexcelReport.SetValue("QuyetDinh", "Ban hành theo QĐ số 15 Của Bộ trưởng BTC");
@@ -374,11 +374,11 @@ namespace Daldadex.Reporting
                         flexcelReport.SetValue("PhienBan", " ");
                     }
                     // When QD is neither 48 nor 15, QuyetDinh is never set on this report.
-                    if (Daldadex.Common.Utils.DaldadexStatic.QD == 48)
+                    if (Daldadex.Common.Utils.DaldadexStatic.QD == Daldadex.Common.Utils.QD.QD_48)
                     {
                         flexcelReport.SetValue("QuyetDinh", "Ban hành theo QĐ số 48 Của Bộ trưởng BTC");
                     }
-                    else if (Daldadex.Common.Utils.DaldadexStatic.QD == 15)
+                    else if (Daldadex.Common.Utils.DaldadexStatic.QD == Daldadex.Common.Utils.QD.QD_15)
                     {
                         flexcelReport.SetValue("QuyetDinh", "Ban hành theo QĐ số 15 Của Bộ trưởng BTC");
                     }

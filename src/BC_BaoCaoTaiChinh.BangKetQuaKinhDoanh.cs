@@ -248,12 +248,12 @@ namespace Daldadex.Reporting
 
                     // Only QD values 48 and 15 set MauSo and QuyetDinh; for any other value these
                     // fields are left unset.
-                    if (DaldadexStatic.QD == 48)
+                    if (DaldadexStatic.QD == QD.QD_48)
                     {
                         fr.SetValue("MauSo", "Mẫu số F01 -DNN");
                         fr.SetValue("QuyetDinh", "Ban hành theo QĐ số 48 Của Bộ trưởng BTC");
                     }
-                    else if (DaldadexStatic.QD == 15)
+                    else if (DaldadexStatic.QD == QD.QD_15)
                     {
                         fr.SetValue("MauSo", "Mẫu số S06-DN");
                         fr.SetValue("QuyetDinh", "Ban hành theo QĐ số 15 Của Bộ trưởng BTC");

@@ -94,11 +94,11 @@ namespace Daldadex.Reporting
                 fr.SetValue("DiaChi", DaldadexStatic.Company.DiaChi);
                 fr.SetValue("DonVi", DaldadexStatic.Company.TenCongTy);
                 // Any QD value other than 48 or 15 leaves QuyetDinh unset.
-                if (DaldadexStatic.QD == 48)
+                if (DaldadexStatic.QD == QD.QD_48)
                 {
                     fr.SetValue("QuyetDinh", "Ban hành theo QĐ số 48 Của Bộ trưởng BTC");
                 }
-                else if (DaldadexStatic.QD == 15)
+                else if (DaldadexStatic.QD == QD.QD_15)
                 {
                     fr.SetValue("QuyetDinh", "Ban hành theo QĐ số 15 Của Bộ trưởng BTC");
                 }

@@ -291,12 +291,12 @@ namespace Daldadex.Reporting
                 }
                 // Only regulation codes 48 and 15 set the form and decision text; any other value
                 // leaves these tags unset in the template.
-                if (DaldadexStatic.QD == 48)
+                if (DaldadexStatic.QD == QD.QD_48)
                 {
                     fr.SetValue("MauSo", "Mẫu số F01 -DNN");
                     fr.SetValue("QuyetDinh", "Ban hành theo QĐ số 48 Của Bộ trưởng BTC");
                 }
-                else if (DaldadexStatic.QD == 15)
+                else if (DaldadexStatic.QD == QD.QD_15)
                 {
                     fr.SetValue("MauSo", "Mẫu số S06-DN");
                     fr.SetValue("QuyetDinh", "Ban hành theo QĐ số 15 Của Bộ trưởng BTC");

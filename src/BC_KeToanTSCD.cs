@@ -92,11 +92,11 @@ namespace Daldadex.Reporting
                 }
                 // The regulation header is chosen by DaldadexStatic.QD. Values other than 48 and
                 // 15 leave "QuyetDinh" unset in this report.
-                if (Daldadex.Common.Utils.DaldadexStatic.QD == 48)
+                if (Daldadex.Common.Utils.DaldadexStatic.QD == Daldadex.Common.Utils.QD.QD_48)
                 {
                     fr.SetValue("QuyetDinh", "Ban hành theo QĐ số 48 Của Bộ trưởng BTC");
                 }
-                else if (Daldadex.Common.Utils.DaldadexStatic.QD == 15)
+                else if (Daldadex.Common.Utils.DaldadexStatic.QD == Daldadex.Common.Utils.QD.QD_15)
                 {
                     fr.SetValue("QuyetDinh", "Ban hành theo QĐ số 15 Của Bộ trưởng BTC");
                 }
@@ -262,11 +262,11 @@ namespace Daldadex.Reporting
                     fr.SetValue("NamSuDung", "……………… " );
                     fr.SetValue("CongSuat", "……………… "); 
                 }
-                if (Daldadex.Common.Utils.DaldadexStatic.QD == 48)
+                if (Daldadex.Common.Utils.DaldadexStatic.QD == Daldadex.Common.Utils.QD.QD_48)
                 {
                     fr.SetValue("QuyetDinh", "(Ban hành theo QĐ số 48/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                 }
-                else if (Daldadex.Common.Utils.DaldadexStatic.QD == 15)
+                else if (Daldadex.Common.Utils.DaldadexStatic.QD == Daldadex.Common.Utils.QD.QD_15)
                 {
                     fr.SetValue("QuyetDinh", "(Ban hành theo QĐ số 15/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                 }
@@ -533,11 +533,11 @@ namespace Daldadex.Reporting
                     fr.SetValue("Company", "" + " ");
                     fr.SetValue("PhienBan", "" + " ");
                 }
-                if(Daldadex.Common.Utils.DaldadexStatic.QD == 48)
+                if(Daldadex.Common.Utils.DaldadexStatic.QD == Daldadex.Common.Utils.QD.QD_48)
                 {
                     fr.SetValue("QuyetDinh", "(Ban hành theo QĐ số 48/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                 }
-                else if (Daldadex.Common.Utils.DaldadexStatic.QD == 15)
+                else if (Daldadex.Common.Utils.DaldadexStatic.QD == Daldadex.Common.Utils.QD.QD_15)
                 {
                     fr.SetValue("QuyetDinh", "(Ban hành theo QĐ số 15/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                 }
@@ -696,11 +696,11 @@ namespace Daldadex.Reporting
                     fr.SetValue("Company", "" + " ");
                     fr.SetValue("PhienBan", "" + " ");
                 }
-                if (Daldadex.Common.Utils.DaldadexStatic.QD == 48)
+                if (Daldadex.Common.Utils.DaldadexStatic.QD == Daldadex.Common.Utils.QD.QD_48)
                 {
                     fr.SetValue("QuyetDinh", "(Ban hành theo QĐ số 48/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                 }
-                else if (Daldadex.Common.Utils.DaldadexStatic.QD == 15)
+                else if (Daldadex.Common.Utils.DaldadexStatic.QD == Daldadex.Common.Utils.QD.QD_15)
                 {
                     fr.SetValue("QuyetDinh", "(Ban hành theo QĐ số 15/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                 }
@@ -839,11 +839,11 @@ namespace Daldadex.Reporting
                     fr.SetValue("Company", "" + " ");
                     fr.SetValue("PhienBan", "" + " ");
                 }
-                if (Daldadex.Common.Utils.DaldadexStatic.QD == 48)
+                if (Daldadex.Common.Utils.DaldadexStatic.QD == Daldadex.Common.Utils.QD.QD_48)
                 {
                     fr.SetValue("QuyetDinh", "(Ban hành theo QĐ số 48/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                 }
-                else if (Daldadex.Common.Utils.DaldadexStatic.QD == 15)
+                else if (Daldadex.Common.Utils.DaldadexStatic.QD == Daldadex.Common.Utils.QD.QD_15)
                 {
                     fr.SetValue("QuyetDinh", "(Ban hành theo QĐ số 15/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                 }
@@ -906,11 +906,11 @@ namespace Daldadex.Reporting
                     fr.SetValue("Company", "" + " ");
                     fr.SetValue("PhienBan", "" + " ");
                 }
-                if (Daldadex.Common.Utils.DaldadexStatic.QD == 48)
+                if (Daldadex.Common.Utils.DaldadexStatic.QD == Daldadex.Common.Utils.QD.QD_48)
                 {
                     fr.SetValue("QuyetDinh", "(Ban hành theo QĐ số 48/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                 }
-                else if (Daldadex.Common.Utils.DaldadexStatic.QD == 15)
+                else if (Daldadex.Common.Utils.DaldadexStatic.QD == Daldadex.Common.Utils.QD.QD_15)
                 {
                     fr.SetValue("QuyetDinh", "(Ban hành theo QĐ số 15/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                 }
@@ -976,11 +976,11 @@ namespace Daldadex.Reporting
                     fr.SetValue("Company", "" + " ");
                     fr.SetValue("PhienBan", "" + " ");
                 }
-                if (Daldadex.Common.Utils.DaldadexStatic.QD == 48)
+                if (Daldadex.Common.Utils.DaldadexStatic.QD == Daldadex.Common.Utils.QD.QD_48)
                 {
                     fr.SetValue("QuyetDinh", "(Ban hành theo QĐ số 48/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                 }
-                else if (Daldadex.Common.Utils.DaldadexStatic.QD == 15)
+                else if (Daldadex.Common.Utils.DaldadexStatic.QD == Daldadex.Common.Utils.QD.QD_15)
                 {
                     fr.SetValue("QuyetDinh", "(Ban hành theo QĐ số 15/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                 }

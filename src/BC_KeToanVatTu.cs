@@ -304,12 +304,12 @@ namespace Daldadex.Reporting
                                 xls.SetValue("Company", " ");
                                 xls.SetValue("PhienBan", " ");
                             }
-                            if (Common.Utils.DaldadexStatic.QD == 48)
+                            if (Common.Utils.DaldadexStatic.QD == Common.Utils.QD.QD_48)
                             {
                                 xls.SetValue("MauSo", "Mẫu số S09 DNN");
                                 xls.SetValue("QuyetDinh", "(Ban hành theo QĐ số 48/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                             }
-                            else if (Common.Utils.DaldadexStatic.QD == 15)
+                            else if (Common.Utils.DaldadexStatic.QD == Common.Utils.QD.QD_15)
                             {
                                 xls.SetValue("MauSo", "Mẫu số S12-DN");
                                 xls.SetValue("QuyetDinh", "(Ban hành theo QĐ số 15/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
@@ -672,12 +672,12 @@ namespace Daldadex.Reporting
                                 xls.SetValue("Company", " ");
                                 xls.SetValue("PhienBan", " ");
                             }
-                            if (Common.Utils.DaldadexStatic.QD == 48)
+                            if (Common.Utils.DaldadexStatic.QD == Common.Utils.QD.QD_48)
                             {
                                 xls.SetValue("MauSo", "Mẫu số S07 DNN");
                                 xls.SetValue("QuyetDinh", "(Ban hành theo QĐ số 48/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                             }
-                            else if (Common.Utils.DaldadexStatic.QD == 15)
+                            else if (Common.Utils.DaldadexStatic.QD == Common.Utils.QD.QD_15)
                             {
                                 xls.SetValue("MauSo", "");
                                 xls.SetValue("QuyetDinh", "(Ban hành theo QĐ số 15/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
@@ -1030,11 +1030,11 @@ namespace Daldadex.Reporting
                             xls.SetValue("Company", " ");
                             xls.SetValue("PhienBan", " ");
                         }
-                        if (Common.Utils.DaldadexStatic.QD == 48)
+                        if (Common.Utils.DaldadexStatic.QD == Common.Utils.QD.QD_48)
                         {
                             xls.SetValue("QuyetDinh", "(Ban hành theo QĐ số 48/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                         }
-                        else if (Common.Utils.DaldadexStatic.QD == 15)
+                        else if (Common.Utils.DaldadexStatic.QD == Common.Utils.QD.QD_15)
                         {
                             xls.SetValue("QuyetDinh", "(Ban hành theo QĐ số 15/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                         }
@@ -1147,11 +1147,11 @@ namespace Daldadex.Reporting
                         xls.SetValue("Company", " ");
                         xls.SetValue("PhienBan", " ");
                     }
-                    if (Common.Utils.DaldadexStatic.QD == 48)
+                    if (Common.Utils.DaldadexStatic.QD == Common.Utils.QD.QD_48)
                     {
                         xls.SetValue("QuyetDinh", "(Ban hành theo QĐ số 48/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                     }
-                    else if (Common.Utils.DaldadexStatic.QD == 15)
+                    else if (Common.Utils.DaldadexStatic.QD == Common.Utils.QD.QD_15)
                     {
                         xls.SetValue("QuyetDinh", "(Ban hành theo QĐ số 15/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                     }
@@ -1196,11 +1196,11 @@ namespace Daldadex.Reporting
                     xls.SetValue("Company", " ");
                     xls.SetValue("PhienBan", " ");
                 }
-                if (Common.Utils.DaldadexStatic.QD == 48)
+                if (Common.Utils.DaldadexStatic.QD == Common.Utils.QD.QD_48)
                 {
                     xls.SetValue("QuyetDinh", "(Ban hành theo QĐ số 48/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                 }
-                else if (Common.Utils.DaldadexStatic.QD == 15)
+                else if (Common.Utils.DaldadexStatic.QD == Common.Utils.QD.QD_15)
                 {
                     xls.SetValue("QuyetDinh", "(Ban hành theo QĐ số 15/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                 }
@@ -1252,11 +1252,11 @@ namespace Daldadex.Reporting
                     xls.SetValue("Company", " ");
                     xls.SetValue("PhienBan", " ");
                 }
-                if (Common.Utils.DaldadexStatic.QD == 48)
+                if (Common.Utils.DaldadexStatic.QD == Common.Utils.QD.QD_48)
                 {
                     xls.SetValue("QuyetDinh", "(Ban hành theo QĐ số 48/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                 }
-                else if (Common.Utils.DaldadexStatic.QD == 15)
+                else if (Common.Utils.DaldadexStatic.QD == Common.Utils.QD.QD_15)
                 {
                     xls.SetValue("QuyetDinh", "(Ban hành theo QĐ số 15/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                 }
@@ -1322,11 +1322,11 @@ namespace Daldadex.Reporting
                     xls.SetValue("Company", " ");
                     xls.SetValue("PhienBan", " ");
                 }
-                if (Common.Utils.DaldadexStatic.QD == 48)
+                if (Common.Utils.DaldadexStatic.QD == Common.Utils.QD.QD_48)
                 {
                     xls.SetValue("QuyetDinh", "(Ban hành theo QĐ số 48/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                 }
-                else if (Common.Utils.DaldadexStatic.QD == 15)
+                else if (Common.Utils.DaldadexStatic.QD == Common.Utils.QD.QD_15)
                 {
                     xls.SetValue("QuyetDinh", "(Ban hành theo QĐ số 15/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                 }

@@ -558,11 +558,11 @@ namespace Daldadex.Reporting
                             // The regulation caption printed on the forms depends on the
                             // configured accounting regime. Only 48 and 15 have a caption; any
                             // other value prints nothing.
-                            if (DaldadexStatic.QD == 48)
+                            if (DaldadexStatic.QD == QD.QD_48)
                             {
                                 fr.SetValue("QuyetDinh", "(Ban hành theo QĐ số 48/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                             }
-                            else if (DaldadexStatic.QD == 15)
+                            else if (DaldadexStatic.QD == QD.QD_15)
                             {
                                 fr.SetValue("QuyetDinh", "(Ban hành theo QĐ số 15/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                             }

@@ -433,11 +433,11 @@ namespace Daldadex.Reporting
                         // The legal-basis caption depends on the configured accounting regime.
                         // Only the values 48 and 15 print a caption; any other value leaves it
                         // blank.
-                        if (DaldadexStatic.QD == 48)
+                        if (DaldadexStatic.QD == QD.QD_48)
                         {
                             fr.SetValue("QuyetDinh", "(Ban hành theo QĐ số 48/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                         }
-                        else if (DaldadexStatic.QD == 15)
+                        else if (DaldadexStatic.QD == QD.QD_15)
                         {
                             fr.SetValue("QuyetDinh", "(Ban hành theo QĐ số 15/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                         }

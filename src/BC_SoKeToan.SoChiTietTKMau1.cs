@@ -19,11 +19,11 @@ namespace Daldadex.Reporting
         /// </summary>
         public object SoChiTiet_TK_Mau1thu(DateTime startDate1, DateTime endDate1, string taiKhoan, Guid IDNhom, ArrayList AIDChiTiet, int trangthai, string pathTemp)
         {
-            // The range is widened to whole days. Start is midnight and end is 23:59:59 (0x17,
-            // 0x3b, 0x3b), so entries on the end date are included whatever their time.
+            // The range is widened to whole days. Start is midnight and end is 23:59:59, so
+            // entries on the end date are included whatever their time.
             DateTime startDate = new DateTime(startDate1.Year, startDate1.Month, startDate1.Day, 0, 0, 0);
             // Any time-of-day on endDate1 is discarded. Only its date part bounds the range.
-            DateTime endDate = new DateTime(endDate1.Year, endDate1.Month, endDate1.Day, 0x17, 0x3b, 0x3b);
+            DateTime endDate = new DateTime(endDate1.Year, endDate1.Month, endDate1.Day, 23, 59, 59);
             // A fresh GUID file name keeps repeated or parallel runs from writing to the same file
             // in pathTemp.
             string fileName = Guid.NewGuid().ToString();
@@ -123,7 +123,7 @@ namespace Daldadex.Reporting
         public object SoChiTiet_TK_Mau1(DateTime startDate1, DateTime endDate1, string taiKhoan, Guid IDNhom, ArrayList AIDChiTiet, int trangthai, string pathTemp)
         {
             DateTime startDate = new DateTime(startDate1.Year, startDate1.Month, startDate1.Day, 0, 0, 0);
-            DateTime endDate = new DateTime(endDate1.Year, endDate1.Month, endDate1.Day, 0x17, 0x3b, 0x3b);
+            DateTime endDate = new DateTime(endDate1.Year, endDate1.Month, endDate1.Day, 23, 59, 59);
             string fileName = Guid.NewGuid().ToString();
             object result = null;
             using (FlexCelReport report = new FlexCelReport(true))
@@ -511,13 +511,12 @@ namespace Daldadex.Reporting
                             report.SetValue("Company", " ");
                             report.SetValue("PhienBan", " ");
                         }
-                        // 0x30 is 48, matching the decision number in the text. Any other QD value
-                        // leaves the line empty.
-                        if (DaldadexStatic.QD == 0x30)
+                        // Any other QD value leaves the line empty.
+                        if (DaldadexStatic.QD == QD.QD_48)
                         {
                             report.SetValue("QuyetDinh", "(Ban hành theo QĐ số 48/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                         }
-                        else if (DaldadexStatic.QD == 15)
+                        else if (DaldadexStatic.QD == QD.QD_15)
                         {
                             report.SetValue("QuyetDinh", "(Ban hành theo QĐ số 15/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                         }

@@ -157,12 +157,12 @@ namespace Daldadex.Reporting
                             flexCelReport.SetValue("Company", " ");
                             flexCelReport.SetValue("PhienBan", " ");
                         }
-                        if(DaldadexStatic.QD==48)
+                        if(DaldadexStatic.QD==QD.QD_48)
                         {
 
                              flexCelReport.SetValue("QuyetDinh", "(Ban hành theo QĐ số 48/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                         }
-                        else if (DaldadexStatic.QD==15)
+                        else if (DaldadexStatic.QD==QD.QD_15)
                         {
 
                             flexCelReport.SetValue("QuyetDinh", "(Ban hành theo QĐ số 15/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");

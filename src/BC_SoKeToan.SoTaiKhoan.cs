@@ -291,11 +291,11 @@ namespace Daldadex.Reporting
                     }
                     // QD selects the regulation line printed in the header; any value other than
                     // 48 or 15 leaves it blank.
-                    if (DaldadexStatic.QD == 48)
+                    if (DaldadexStatic.QD == QD.QD_48)
                     {
                         flxR.SetValue("QuyetDinh", "(Ban hành theo QĐ số 48/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                     }
-                    else if (DaldadexStatic.QD == 15)
+                    else if (DaldadexStatic.QD == QD.QD_15)
                     {
                         flxR.SetValue("QuyetDinh", "(Ban hành theo QĐ số 15/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                     }
@@ -441,13 +441,13 @@ namespace Daldadex.Reporting
                          flxR.SetValue("Company", " ");
                          flxR.SetValue("PhienBan", " ");
                      }
-                     if (DaldadexStatic.QD == 48)
+                     if (DaldadexStatic.QD == QD.QD_48)
                      {
                          flxR.SetValue("MauSo", "Mẫu số S03b-DNN");
 
                          flxR.SetValue("QuyetDinh", "(Ban hành theo QĐ số 48/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                      }
-                     else if (DaldadexStatic.QD == 15)
+                     else if (DaldadexStatic.QD == QD.QD_15)
                      {
                          flxR.SetValue("MauSo", "Mẫu số S03b-DN");
                          flxR.SetValue("QuyetDinh", "(Ban hành theo QĐ số 15/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
@@ -556,12 +556,12 @@ namespace Daldadex.Reporting
                         flxR.SetValue("Company", " ");
                         flxR.SetValue("PhienBan", " ");
                     }
-                    if (DaldadexStatic.QD == 48)
+                    if (DaldadexStatic.QD == QD.QD_48)
                     {
                         flxR.SetValue("MauSo", "Mẫu số S05a DNN");
                         flxR.SetValue("QuyetDinh", "(Ban hành theo QĐ số 48/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                     }
-                    else if (DaldadexStatic.QD == 15)
+                    else if (DaldadexStatic.QD == QD.QD_15)
                     {
                         flxR.SetValue("MauSo", "Mẫu số S07-DN");
                         flxR.SetValue("QuyetDinh", "(Ban hành theo QĐ số 15/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");

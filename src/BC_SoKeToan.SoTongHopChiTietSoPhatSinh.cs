@@ -160,9 +160,9 @@ namespace Daldadex.Reporting
                         fr_sokt.SetValue("DiaChi", DaldadexStatic.Company.DiaChi);
                         fr_sokt.SetValue("DonVi", DaldadexStatic.Company.TenCongTy);
 
-                        if (DaldadexStatic.QD == 48)
+                        if (DaldadexStatic.QD == QD.QD_48)
                             fr_sokt.SetValue("QuyetDinh", "(Ban hành theo QĐ số 48/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
-                        else if (DaldadexStatic.QD == 15)
+                        else if (DaldadexStatic.QD == QD.QD_15)
                             fr_sokt.SetValue("QuyetDinh", "(Ban hành theo QĐ số 15/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                         else
                             fr_sokt.SetValue("QuyetDinh", "");

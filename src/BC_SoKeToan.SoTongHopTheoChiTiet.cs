@@ -63,11 +63,11 @@ namespace Daldadex.Reporting
 
                 // Only the values 48 and 15 print a regulation line. Any other value leaves the
                 // field empty.
-                if (DaldadexStatic.QD == 48)
+                if (DaldadexStatic.QD == QD.QD_48)
                 {
                     fr.SetValue("QuyetDinh", "(Ban hành theo QĐ số 48/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                 }
-                else if (DaldadexStatic.QD == 15)
+                else if (DaldadexStatic.QD == QD.QD_15)
                 {
                     fr.SetValue("QuyetDinh", "(Ban hành theo QĐ số 15/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                 }
@@ -309,11 +309,11 @@ namespace Daldadex.Reporting
                 fr.SetValue("DonViTinh", DaldadexStatic.Company.DonViTien);
                 fr.SetValue("DiaChi", DaldadexStatic.Company.DiaChi);
                 fr.SetValue("DonVi", DaldadexStatic.Company.TenCongTy);
-                if (DaldadexStatic.QD == 48)
+                if (DaldadexStatic.QD == QD.QD_48)
                 {
                     fr.SetValue("QuyetDinh", "(Ban hành theo QĐ số 48/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                 }
-                else if (DaldadexStatic.QD == 15)
+                else if (DaldadexStatic.QD == QD.QD_15)
                 {
                     fr.SetValue("QuyetDinh", "(Ban hành theo QĐ số 15/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                 }

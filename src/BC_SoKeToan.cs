@@ -53,12 +53,12 @@ namespace Daldadex.Reporting
                     }
                     // The form number and regulation header depend on DaldadexStatic.QD. Any value
                     // other than 48 or 15 leaves both fields blank.
-                    if (DaldadexStatic.QD == 48)
+                    if (DaldadexStatic.QD == QD.QD_48)
                     {
                         flexCelReport.SetValue("MauSo", "Mẫu số S03a-DNN");
                         flexCelReport.SetValue("QuyetDinh", "(Ban hành theo QĐ số 48/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
                     }
-                    else if (DaldadexStatic.QD == 15)
+                    else if (DaldadexStatic.QD == QD.QD_15)
                     {
                         flexCelReport.SetValue("MauSo", "Mẫu số S03a-DN");
                         flexCelReport.SetValue("QuyetDinh", "(Ban hành theo QĐ số 15/2006/QĐ-BTC ngày 20/03/2006 của Bộ trưởng BTC)");
