@@ -92,8 +92,8 @@ namespace Daldadex.Reporting
 
                 // Data1 must be added before Run, because the template expects both tables.
                 fr.AddTable("Data1", dtLHThue);
-                decimal TongDoanhThu = new decimal(0);
-                decimal TongThue = new decimal(0);
+                decimal TongDoanhThu = 0;
+                decimal TongThue = 0;
                 //Tính TongDoanhThu Tong Thue
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
@@ -189,8 +189,8 @@ namespace Daldadex.Reporting
                     fr.SetValue("PhienBan", " ");
                 }
 
-                decimal TongMuaVao = new decimal(0);
-                decimal TongThue = new decimal(0);
+                decimal TongMuaVao = 0;
+                decimal TongThue = 0;
                 //Tính TongMuaVao Tong Thue
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
@@ -384,8 +384,8 @@ namespace Daldadex.Reporting
                 // The purchase totals are computed with the same MA "05" exclusion as the purchase
                 // list, so both figures agree.
                 dtChungTuMuaVao = sqlAssistant.storeTableParameterThueGTGT("REPORTS_BANGKEHOADONCTMUAVAO", "Data", startDate, endDate, "133", 0);
-                decimal TongThue = new decimal(0);
-                decimal TongMuaVao = new decimal(0);
+                decimal TongThue = 0;
+                decimal TongMuaVao = 0;
                 //Tính TongMuaVao Tong Thue
                 for (int i = 0; i < dtChungTuMuaVao.Rows.Count; i++)
                 {

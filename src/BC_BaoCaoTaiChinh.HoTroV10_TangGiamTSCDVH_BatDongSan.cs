@@ -164,7 +164,7 @@ namespace Daldadex.Reporting
                 tamsx = item.CONGMASO;
                 DataRow createRow = TSCDHuuHinh.NewRow();
                 List<string> congmaso = utility.List(tamsx);
-                decimal bk_qsdd = new decimal(0); decimal bk_qph = new decimal(0); decimal bk_bqsc = new decimal(0); decimal bk_tscd = new decimal(0);
+                decimal bk_qsdd = 0; decimal bk_qph = 0; decimal bk_bqsc = 0; decimal bk_tscd = 0;
                 foreach (var itemcongmaso in congmaso)
                 {
                     // A code containing '-' is subtracted, others are added. For example, "01,-02"

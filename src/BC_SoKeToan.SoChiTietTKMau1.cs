@@ -211,16 +211,16 @@ namespace Daldadex.Reporting
                         TEN=(myRow["TEN"].ToString() != "") ? myRow["TEN"].ToString() : "",
                         MAAO=myRow["MAAO"].ToString()
                      }).Distinct().ToList();
-                    decimal openingDebit = new decimal(0);
-                    decimal openingCredit = new decimal(0);
+                    decimal openingDebit = 0;
+                    decimal openingCredit = 0;
                     foreach (var item in codes)
                     {
                         // The procedure returns one signed balance at the start date. A positive
                         // value is the opening debit; otherwise the debit is 0.
-                        openingDebit = (Convert.ToDecimal(this.sqlAssistant.storeTableParameterSupportSoChiTietTKtai("REPORTS_SUPPORTSOCHITIETTKTAI", "Data", startDate, IDNhom, item.MAAO, taiKhoan).Rows[0][0].ToString()) > new decimal(0)) ? Convert.ToDecimal(this.sqlAssistant.storeTableParameterSupportSoChiTietTKtai("REPORTS_SUPPORTSOCHITIETTKTAI", "Data", startDate, IDNhom, item.MAAO, taiKhoan).Rows[0][0].ToString()) : new decimal(0);
+                        openingDebit = (Convert.ToDecimal(this.sqlAssistant.storeTableParameterSupportSoChiTietTKtai("REPORTS_SUPPORTSOCHITIETTKTAI", "Data", startDate, IDNhom, item.MAAO, taiKhoan).Rows[0][0].ToString()) > 0) ? Convert.ToDecimal(this.sqlAssistant.storeTableParameterSupportSoChiTietTKtai("REPORTS_SUPPORTSOCHITIETTKTAI", "Data", startDate, IDNhom, item.MAAO, taiKhoan).Rows[0][0].ToString()) : 0;
                         // A negative balance becomes the opening credit as its magnitude; -500
                         // gives credit 500 and debit 0.
-                        openingCredit = (Convert.ToDecimal(this.sqlAssistant.storeTableParameterSupportSoChiTietTKtai("REPORTS_SUPPORTSOCHITIETTKTAI", "Data", startDate, IDNhom, item.MAAO, taiKhoan).Rows[0][0].ToString()) < new decimal(0)) ? Math.Abs(Convert.ToDecimal(this.sqlAssistant.storeTableParameterSupportSoChiTietTKtai("REPORTS_SUPPORTSOCHITIETTKTAI", "Data", startDate, IDNhom, item.MAAO, taiKhoan).Rows[0][0].ToString())) : new decimal(0);
+                        openingCredit = (Convert.ToDecimal(this.sqlAssistant.storeTableParameterSupportSoChiTietTKtai("REPORTS_SUPPORTSOCHITIETTKTAI", "Data", startDate, IDNhom, item.MAAO, taiKhoan).Rows[0][0].ToString()) < 0) ? Math.Abs(Convert.ToDecimal(this.sqlAssistant.storeTableParameterSupportSoChiTietTKtai("REPORTS_SUPPORTSOCHITIETTKTAI", "Data", startDate, IDNhom, item.MAAO, taiKhoan).Rows[0][0].ToString())) : 0;
                         // Entries are matched on the suffixed MAAO; the line's ID keeps two equal
                         // lines apart under Distinct.
                         var entries = from c in (from myRow in detailTable.Rows.Cast<DataRow>() where myRow["MAAO"].ToString() == item.MAAO select new { 
@@ -240,7 +240,7 @@ namespace Daldadex.Reporting
                          }).Distinct().ToList() orderby Convert.ToDateTime(c.NGAYGHISO) select c;
                         // A sub-account block is written only if it has an opening balance on
                         // either side or at least one entry in the period.
-                        if (((openingDebit > new decimal(0)) || (openingCredit > new decimal(0))) || (entries.Count() > 0))
+                        if (((openingDebit > 0) || (openingCredit > 0)) || (entries.Count() > 0))
                         {
                             DataRow headerRow = resultTable.NewRow();
                             // Cells of a new row start as DBNull. Column 8 ("Diễn giải") carries
@@ -292,8 +292,8 @@ namespace Daldadex.Reporting
                                 }
                             }
                             resultTable.Rows.Add(openingRow);
-                            decimal totalDebit = new decimal(0);
-                            decimal totalCredit = new decimal(0);
+                            decimal totalDebit = 0;
+                            decimal totalCredit = 0;
                             foreach (var entry in entries)
                             {
                                 DataRow entryRow = resultTable.NewRow();
@@ -312,11 +312,11 @@ namespace Daldadex.Reporting
                                 // Running balance: net = debit balance + this debit − credit
                                 // balance − this credit. A positive net goes to the debit-balance
                                 // column.
-                                decimal balanceDebit = ((openingDebit + ((decimal)entry.SOTIENNO)) - openingCredit) - ((decimal)entry.SOTIENCO) > new decimal(0) ? ((openingDebit + ((decimal)entry.SOTIENNO)) - openingCredit) - ((decimal)entry.SOTIENCO) : new decimal(0);
+                                decimal balanceDebit = ((openingDebit + ((decimal)entry.SOTIENNO)) - openingCredit) - ((decimal)entry.SOTIENCO) > 0 ? ((openingDebit + ((decimal)entry.SOTIENNO)) - openingCredit) - ((decimal)entry.SOTIENCO) : 0;
                                 // A negative net goes to the credit-balance column as its
                                 // magnitude. With opening debit 1000 and an entry crediting 1500,
                                 // net is −500, so debit is 0 and credit is 500.
-                                decimal balanceCredit = ((openingDebit + ((decimal)entry.SOTIENNO)) - openingCredit) - ((decimal)entry.SOTIENCO) < new decimal(0) ? ((openingCredit + ((decimal)entry.SOTIENCO)) - openingDebit) - ((decimal)entry.SOTIENNO) : new decimal(0);
+                                decimal balanceCredit = ((openingDebit + ((decimal)entry.SOTIENNO)) - openingCredit) - ((decimal)entry.SOTIENCO) < 0 ? ((openingCredit + ((decimal)entry.SOTIENCO)) - openingDebit) - ((decimal)entry.SOTIENNO) : 0;
                                 entryRow[12] = balanceDebit;
                                 entryRow[13] = balanceCredit;
                                 entryRow[14] = 0;
@@ -331,7 +331,7 @@ namespace Daldadex.Reporting
                                 resultTable.Rows.Add(entryRow);
                             }
                             // The period-movement row is added only when at least one side moved.
-                            if ((totalDebit > new decimal(0)) || (totalCredit > new decimal(0)))
+                            if ((totalDebit > 0) || (totalCredit > 0))
                             {
                                 DataRow totalRow = resultTable.NewRow();
                                 for (int k = 0; k <= 14; k++)

@@ -83,8 +83,8 @@ namespace Daldadex.Reporting
                                 }).Distinct();
                     flexCelReport.AddTable("Data1", query.ToList());
 
-                    decimal Tienno = new decimal(0);
-                    decimal Tienco = new decimal(0);
+                    decimal Tienno = 0;
+                    decimal Tienco = 0;
                     // Totals cover every entry row, not the distinct vouchers. For example, rows
                     // with debit 100 and 50 give TONGTIENNO 150. A DBNull amount becomes an empty
                     // string, which Convert.ToDecimal rejects with a FormatException.
