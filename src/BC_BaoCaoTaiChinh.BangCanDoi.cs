@@ -37,9 +37,7 @@ namespace Daldadex.Reporting
                 // Year-to-date movements are measured from 1 January of the start date's year,
                 // even when the period spans into a later year.
                 DateTime startofyear = new DateTime(startDate.Year, 1, 1, 0, 0, 0);
-                DataTable dataTable = new DataTable();
-                    
-                dataTable = sqlAssistant.storeTableParameterBangCanDoi("REPORTS_NEWPROC", "Data", startDate,endDate , startofyear, txtluongtinh, caphienthi);
+                DataTable dataTable = sqlAssistant.storeTableParameterBangCanDoi("REPORTS_NEWPROC", "Data", startDate,endDate , startofyear, txtluongtinh, caphienthi);
                 if (dataTable.Rows.Count == 0)
                 {
                     path = string.Empty;
@@ -77,8 +75,8 @@ namespace Daldadex.Reporting
                     if (Daldadex.Common.Utils.DaldadexStatic.Company.TenCongTyFSC != "")
                     {
                         flexcelReport.SetValue("Company", "Phần mềm kế toán được thiết kế và phát triển bởi " + Daldadex.Common.Utils.DaldadexStatic.Company.TenCongTyFSC);
-                        string acc = "Daldadex " + System.Windows.Forms.Application.ProductVersion;
-                        flexcelReport.SetValue("PhienBan", acc);
+                        string PhienBan = "Daldadex " + System.Windows.Forms.Application.ProductVersion;
+                        flexcelReport.SetValue("PhienBan", PhienBan);
                     }
                     else
                     {
@@ -132,14 +130,13 @@ namespace Daldadex.Reporting
                 DateTime startDatePrev = startDate1.AddYears(-1);
                 DateTime endDatePrev = endDate1.AddYears(-1);
                 DateTime startofyear = new DateTime(startDate.Year, 1, 1, 0, 0, 0);
-                DateTime startofyearBeforCDPS = new DateTime(startDatePrev.Year, startDatePrev.Month, startDatePrev.Day, 0, 0, 0);
-                DateTime endofyearBeforCDPS = new DateTime(endDatePrev.Year, endDatePrev.Month, endDatePrev.Day, 23, 59, 59);
+                DateTime startofperiodLastYear = new DateTime(startDatePrev.Year, startDatePrev.Month, startDatePrev.Day, 0, 0, 0);
+                DateTime endofperiodLastYear = new DateTime(endDatePrev.Year, endDatePrev.Month, endDatePrev.Day, 23, 59, 59);
                 DateTime startofyearLastYear = new DateTime(startDatePrev.Year, 1, 1, 0, 0, 0);
                 // The previous year's closing point is 31 December, 23:59:59 of the year before
                 // the start date.
                 DateTime endofyearLastYear = new DateTime(startDatePrev.Year, 12, 31, 23, 59, 59);
-                DataTable dt = new DataTable();
-                dt = sqlAssistant.storeTableParameterBangCanDoiVaKetQuaKD("REPORTS_BANGCANDOIKETOANVAKQKD", "Data", startDate,endDate,startofyear,startofyearBeforCDPS,endofyearBeforCDPS,startofyearLastYear,endofyearLastYear, idReport);
+                DataTable dt = sqlAssistant.storeTableParameterBangCanDoiVaKetQuaKD("REPORTS_BANGCANDOIKETOANVAKQKD", "Data", startDate,endDate,startofyear,startofperiodLastYear,endofperiodLastYear,startofyearLastYear,endofyearLastYear, idReport);
                 if (dt.Rows.Count == 0)
                 {
                     path = string.Empty;
@@ -267,7 +264,6 @@ namespace Daldadex.Reporting
                     dtDoi1.Columns.Add("STT", System.Type.GetType("System.Int32"));
                     foreach (var item in dlist)
                     {
-                        mchild = "";
                         mchild = item.CONGMASO;
 
                         var list = utility.List(mchild);
@@ -321,7 +317,6 @@ namespace Daldadex.Reporting
                     // For example, a total of A and B where only A is present gets A's values.
                     foreach (var item in dlist1)
                     {
-                        mchild = "";
                         mchild = item.CONGMASO;
                         var getRow = dtTh.NewRow();
                         var list = utility.List(mchild);
@@ -365,8 +360,8 @@ namespace Daldadex.Reporting
                     if (Daldadex.Common.Utils.DaldadexStatic.Company.TenCongTyFSC != "")
                     {
                         flexcelReport.SetValue("Company", "Phần mềm kế toán được thiết kế và phát triển bởi " + Daldadex.Common.Utils.DaldadexStatic.Company.TenCongTyFSC);
-                        string acc = "Daldadex " + System.Windows.Forms.Application.ProductVersion;
-                        flexcelReport.SetValue("PhienBan", acc);
+                        string PhienBan = "Daldadex " + System.Windows.Forms.Application.ProductVersion;
+                        flexcelReport.SetValue("PhienBan", PhienBan);
                     }
                     else
                     {

@@ -33,16 +33,15 @@ namespace Daldadex.Reporting
                 DateTime endDateYear = endDate1.AddYears(-1);
 
                 // Year-to-date figures start on 1 January of the start date's year.
-                DateTime dateFromFirtOfYear = new DateTime(startDate.Year, 1, 1, 0, 0, 0);
+                DateTime dateFromFirstOfYear = new DateTime(startDate.Year, 1, 1, 0, 0, 0);
                 DateTime lastYearStartDate = new DateTime(startDateYear.Year, startDateYear.Month, startDateYear.Day, 0, 0, 0);
                 DateTime lastYearEndDate = new DateTime(endDateYear.Year, endDateYear.Month, endDateYear.Day, 23, 59, 59);
                 // The prior-year range runs from 1 January to 31 December of the previous year's
                 // dates.
-                DateTime lastYearEndFirtOfYear = new DateTime(startDateYear.Year, 1, 1, 0, 0, 0);
+                DateTime lastYearFirstOfYear = new DateTime(startDateYear.Year, 1, 1, 0, 0, 0);
                 DateTime lastYearEndLastYear = new DateTime(startDateYear.Year, 12, 31, 23, 59, 59);
                 
-                DataTable dt = new DataTable();
-                dt = sqlAssistant.storeTableParameterBangCanDoiVaKetQuaKD("REPORTS_BANGCANDOIKETOANVAKQKD", "Data", startDate, endDate, dateFromFirtOfYear, lastYearStartDate, lastYearEndDate, lastYearEndFirtOfYear, lastYearEndLastYear, idReport);
+                DataTable dt = sqlAssistant.storeTableParameterBangCanDoiVaKetQuaKD("REPORTS_BANGCANDOIKETOANVAKQKD", "Data", startDate, endDate, dateFromFirstOfYear, lastYearStartDate, lastYearEndDate, lastYearFirstOfYear, lastYearEndLastYear, idReport);
                 // If the procedure returns no rows, no file is written and the method returns an
                 // empty string.
                 if(dt.Rows.Count == 0)
@@ -164,9 +163,8 @@ namespace Daldadex.Reporting
                     var query3 = query2a.OrderBy(c => c.STT).ToList();
                     foreach (var item in query3)
                     {
-                        itemcongmaso = "";
                         itemcongmaso = item.CONGMASO;
-                        DataRow rrrr = dt0.NewRow();
+                        DataRow rcongmaso = dt0.NewRow();
                         List<string> lstArr = utility.List(itemcongmaso);
                         decimal sumSoDauNam = 0, sumSoCuoiKy = 0;
                         foreach (string itemcongmaso1 in lstArr)
@@ -201,14 +199,14 @@ namespace Daldadex.Reporting
                                 sumSoCuoiKy += query5.Sum(c => c.SOCUOIKY);
                             }
                         }
-                        rrrr["CHITIEU"] = item.CHITIEU;
-                        rrrr["MASO"] = item.MASO;
-                        rrrr["THUYETMINH"] = item.THUYETMINH;
-                        rrrr["SOCUOIKY"] = sumSoCuoiKy;
-                        rrrr["SODAUNAM"] = sumSoDauNam;
-                        rrrr["CONGMASO"] = item.CONGMASO != "" ? 1 : 0;
-                        rrrr["STT"] = item.STT;
-                        dt0.Rows.Add(rrrr);
+                        rcongmaso["CHITIEU"] = item.CHITIEU;
+                        rcongmaso["MASO"] = item.MASO;
+                        rcongmaso["THUYETMINH"] = item.THUYETMINH;
+                        rcongmaso["SOCUOIKY"] = sumSoCuoiKy;
+                        rcongmaso["SODAUNAM"] = sumSoDauNam;
+                        rcongmaso["CONGMASO"] = item.CONGMASO != "" ? 1 : 0;
+                        rcongmaso["STT"] = item.STT;
+                        dt0.Rows.Add(rcongmaso);
                     }
                     var query2b = from row in dt0.Rows.Cast<DataRow>()
                                   select new

@@ -40,7 +40,7 @@ namespace Daldadex.Reporting
                 DateTime BackwardDateend = new DateTime(endDatePrevyear.Year, endDatePrevyear.Month, endDatePrevyear.Day, 23, 59, 59);
                 DateTime BackwardfiscalDate = new DateTime(startDatePrevyear.Year, 1, 1, 0, 0, 0);
                 DateTime BackwardfiscalDateend = new DateTime(startDatePrevyear.Year, 12, 31, 23, 59, 59);
-                DataTable dBase = new DataTable();
+                DataTable dBase;
                 // V.02 and V.04 send different trailing numeric arguments to the stored procedure
                 // than every other note. Any new note that needs its own pair must get its own
                 // case here.
@@ -164,7 +164,6 @@ namespace Daldadex.Reporting
                 }).OrderBy(c => c.STT).ToList();
                 foreach (var item in itemLi)
                 {
-                    itemCONGMASO = "";
                     itemCONGMASO = item.CONGMASO;
                     DataRow newD = result.NewRow();
                     List<string> mylist = utility.List(itemCONGMASO);

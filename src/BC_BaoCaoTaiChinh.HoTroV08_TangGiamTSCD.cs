@@ -29,8 +29,7 @@ namespace Daldadex.Reporting
             // This is 31 December of the prior year, not the prior-year end date.
             DateTime endDatePrevOfYear = new DateTime(startDatePrev.Year, 12, 31, 23, 59, 59);
 
-            DataTable dt = new DataTable();
-            dt = sqlAssistant.storeTableParameterBangCanDoiVaKetQuaKD("REPORTS_THUYETMINH_TANGGIAMTSCD", "Data", startDate,
+            DataTable dt = sqlAssistant.storeTableParameterBangCanDoiVaKetQuaKD("REPORTS_THUYETMINH_TANGGIAMTSCD", "Data", startDate,
                                                                       endDate, startDateOfYear, startDatePrevOfYear,
                                                                       endDatePrevPrev, startDateOfYearPrev, endDatePrevOfYear, idReport);
 
@@ -59,7 +58,7 @@ namespace Daldadex.Reporting
             dt1.Columns.Add("CONGMASO", typeof(string));
             dt1.Columns.Add("STT", typeof(int));
 
-            string STR = "";
+            string congmaso = "";
             // The casts expect every amount column to be a non-null decimal and STT to be an int.
             // A DBNull in any of them throws InvalidCastException.
             var list = (from row in dt.Rows.Cast<DataRow>()
@@ -80,12 +79,12 @@ namespace Daldadex.Reporting
             // go first, so the short formulas that sum them find their rows already in dtReturn.
             foreach (var item in list)
             {
-                STR = item.CONGMASO.ToString();
+                congmaso = item.CONGMASO.ToString();
                 // A blank or single-space formula marks a detail line, and its stored figures are
                 // copied as they are.
-                if (STR != "" && STR != null && STR != " ")
+                if (congmaso != "" && congmaso != null && congmaso != " ")
                 {
-                    var strList = utility.List(STR);
+                    var strList = utility.List(congmaso);
                     var sum = (from myRow in dtReturn.Rows.Cast<DataRow>()
                                where strList.Contains(myRow["MASO"].ToString().Trim())
                                select new
@@ -109,7 +108,7 @@ namespace Daldadex.Reporting
                         newRow["PTVTTD"] = sum.Sum(c => c.PTVTTD);
                         newRow["TBDCQL"] = sum.Sum(c => c.TBDCQL);
                         newRow["TSCD"] = sum.Sum(c => c.TSCD);
-                        // Within this branch STR is never empty, so the flag is always 1 here.
+                        // Within this branch congmaso is never empty, so the flag is always 1 here.
                         newRow["CONGMASO"] = item.CONGMASO != "" ? 1 : 0;
                         newRow["STT"] = item.STT;
                         dtReturn.Rows.Add(newRow);
@@ -163,10 +162,9 @@ namespace Daldadex.Reporting
             // a higher STT sees no row for it, and that code adds zero.
             foreach (var item in list1)
             {
-                STR = "";
-                STR = item.CONGMASO;
+                congmaso = item.CONGMASO;
                 DataRow row1 = dtReturn.NewRow();
-                List<string> list_congmaso = utility.List(STR);
+                List<string> list_congmaso = utility.List(congmaso);
                 decimal NHACUA = 0;
                 decimal MAYMOC = 0;
                 decimal PTVTTD = 0;

@@ -30,29 +30,28 @@ namespace Daldadex.Reporting
             DateTime startDate33 = new DateTime(ngayTruocNam.Year, 01, 01, 00, 00, 00);//Năm trước
             // Full prior calendar year, 1 January to 31 December 23:59:59.
             DateTime endDate33 = new DateTime(ngayTruocNam.Year, 12, 31, 23, 59, 59);
-            DataTable dtData = new DataTable();
-            dtData = sqlAssistant.storeTableParameterBangCanDoiVaKetQuaKD("REPORTS_THUYETMINH_TSCDVOHINH", "Data", startdate2, enddate20, startDate30, startDate31, endDate30, startDate33, endDate33, idReport);
-            DataTable TSCDHuuHinh = new DataTable();
-            TSCDHuuHinh.Columns.Add("CHITIEU", typeof(string));
-            TSCDHuuHinh.Columns.Add("MASO", typeof(string));
-            TSCDHuuHinh.Columns.Add("QSDD", typeof(decimal));
-            TSCDHuuHinh.Columns.Add("QPH", typeof(decimal));
-            TSCDHuuHinh.Columns.Add("BQSC", typeof(decimal));
-            TSCDHuuHinh.Columns.Add("TSCD", typeof(decimal));
-            TSCDHuuHinh.Columns.Add("CONGMASO", typeof(int));
-            TSCDHuuHinh.Columns.Add("STT", typeof(int));
+            DataTable dtData = sqlAssistant.storeTableParameterBangCanDoiVaKetQuaKD("REPORTS_THUYETMINH_TSCDVOHINH", "Data", startdate2, enddate20, startDate30, startDate31, endDate30, startDate33, endDate33, idReport);
+            DataTable TSCDVoHinh = new DataTable();
+            TSCDVoHinh.Columns.Add("CHITIEU", typeof(string));
+            TSCDVoHinh.Columns.Add("MASO", typeof(string));
+            TSCDVoHinh.Columns.Add("QSDD", typeof(decimal));
+            TSCDVoHinh.Columns.Add("QPH", typeof(decimal));
+            TSCDVoHinh.Columns.Add("BQSC", typeof(decimal));
+            TSCDVoHinh.Columns.Add("TSCD", typeof(decimal));
+            TSCDVoHinh.Columns.Add("CONGMASO", typeof(int));
+            TSCDVoHinh.Columns.Add("STT", typeof(int));
 
             // Holding table for total lines whose source codes are not all computed yet. CONGMASO
             // stays a string here so the code list survives until the second pass.
-            DataTable TSCDHuuHinhBack = new DataTable();
-            TSCDHuuHinhBack.Columns.Add("CHITIEU", typeof(string));
-            TSCDHuuHinhBack.Columns.Add("MASO", typeof(string));
-            TSCDHuuHinhBack.Columns.Add("QSDD", typeof(decimal));
-            TSCDHuuHinhBack.Columns.Add("QPH", typeof(decimal));
-            TSCDHuuHinhBack.Columns.Add("BQSC", typeof(decimal));
-            TSCDHuuHinhBack.Columns.Add("TSCD", typeof(decimal));
-            TSCDHuuHinhBack.Columns.Add("CONGMASO", typeof(string));
-            TSCDHuuHinhBack.Columns.Add("STT", typeof(int));
+            DataTable TSCDVoHinhBack = new DataTable();
+            TSCDVoHinhBack.Columns.Add("CHITIEU", typeof(string));
+            TSCDVoHinhBack.Columns.Add("MASO", typeof(string));
+            TSCDVoHinhBack.Columns.Add("QSDD", typeof(decimal));
+            TSCDVoHinhBack.Columns.Add("QPH", typeof(decimal));
+            TSCDVoHinhBack.Columns.Add("BQSC", typeof(decimal));
+            TSCDVoHinhBack.Columns.Add("TSCD", typeof(decimal));
+            TSCDVoHinhBack.Columns.Add("CONGMASO", typeof(string));
+            TSCDVoHinhBack.Columns.Add("STT", typeof(int));
 
             var orderedData = from row in dtData.Rows.Cast<DataRow>()
                               select new
@@ -75,18 +74,17 @@ namespace Daldadex.Reporting
 
             foreach (var item in orderedData1)
             {
-                string congmaso = "";
-                congmaso = item.CONGMASO.ToString();
+                string congmaso = item.CONGMASO.ToString();
                 // A blank, null or single-space CONGMASO marks a plain line that is copied through
                 // unchanged.
                 if (congmaso != "" && congmaso != null && congmaso != " ")
                 {
 
-                    // Collects the rows already in TSCDHuuHinh whose MASO is one of the listed
+                    // Collects the rows already in TSCDVoHinh whose MASO is one of the listed
                     // codes. Sign markers are not looked at here.
-                    List<string> cungbiet = utility.List(congmaso);
-                    var cungbietno = (from myRow in TSCDHuuHinh.Rows.Cast<DataRow>()
-                                      where cungbiet.Contains(myRow["MASO"].ToString().Trim())
+                    List<string> lstmaso = utility.List(congmaso);
+                    var matchedRows = (from myRow in TSCDVoHinh.Rows.Cast<DataRow>()
+                                      where lstmaso.Contains(myRow["MASO"].ToString().Trim())
                                       select new
                                       {
                                           QSDD = (decimal)myRow["QSDD"],
@@ -96,25 +94,25 @@ namespace Daldadex.Reporting
                                       }).ToList();
                     // Sums on the first pass only when every listed code is already present.
                     // Otherwise the line is deferred.
-                    if (cungbietno.Count() >= cungbiet.Count && CoDuMaSo(TSCDHuuHinh, cungbiet))
+                    if (matchedRows.Count() >= lstmaso.Count && CoDuMaSo(TSCDVoHinh, lstmaso))
                     {
-                        DataRow createRow = TSCDHuuHinh.NewRow();
+                        DataRow createRow = TSCDVoHinh.NewRow();
                         createRow["CHITIEU"] = item.CHITIEU;
                         createRow["MASO"] = item.MASO;
-                        createRow["QSDD"] = cungbietno.Sum(c => c.QSDD);
-                        createRow["QPH"] = cungbietno.Sum(c => c.QPH);
-                        createRow["BQSC"] = cungbietno.Sum(c => c.BQSC);
-                        createRow["TSCD"] = cungbietno.Sum(c => c.TSCD);
+                        createRow["QSDD"] = matchedRows.Sum(c => c.QSDD);
+                        createRow["QPH"] = matchedRows.Sum(c => c.QPH);
+                        createRow["BQSC"] = matchedRows.Sum(c => c.BQSC);
+                        createRow["TSCD"] = matchedRows.Sum(c => c.TSCD);
                         // From here on CONGMASO is only a flag: 1 for a total line, 0 otherwise.
                         createRow["CONGMASO"] = (item.CONGMASO != "" ? 1 : 0);
                         createRow["STT"] = item.STT;
-                        TSCDHuuHinh.Rows.Add(createRow);
+                        TSCDVoHinh.Rows.Add(createRow);
                     }
                     else
                     {
                         // Deferred line. Its fetched values are kept only until the second pass
                         // replaces them.
-                        DataRow createRow = TSCDHuuHinhBack.NewRow();
+                        DataRow createRow = TSCDVoHinhBack.NewRow();
                         createRow["CHITIEU"] = item.CHITIEU;
                         createRow["MASO"] = item.MASO;
                         createRow["QSDD"] = item.QSDD;
@@ -123,12 +121,12 @@ namespace Daldadex.Reporting
                         createRow["TSCD"] = item.TSCD;
                         createRow["CONGMASO"] = item.CONGMASO;
                         createRow["STT"] = item.STT;
-                        TSCDHuuHinhBack.Rows.Add(createRow);
+                        TSCDVoHinhBack.Rows.Add(createRow);
                     }
                 }
                 else
                 {
-                    DataRow createRow = TSCDHuuHinh.NewRow();
+                    DataRow createRow = TSCDVoHinh.NewRow();
                     createRow["CHITIEU"] = item.CHITIEU;
                     createRow["MASO"] = item.MASO;
                     createRow["QSDD"] = item.QSDD;
@@ -137,10 +135,10 @@ namespace Daldadex.Reporting
                     createRow["TSCD"] = item.TSCD;
                     createRow["CONGMASO"] = (item.CONGMASO.Trim() != "" ? 1 : 0);
                     createRow["STT"] = item.STT;
-                    TSCDHuuHinh.Rows.Add(createRow);
+                    TSCDVoHinh.Rows.Add(createRow);
                 }
             }
-            orderedData = from row in TSCDHuuHinhBack.Rows.Cast<DataRow>()
+            orderedData = from row in TSCDVoHinhBack.Rows.Cast<DataRow>()
                           select new
                           {
                               CHITIEU = row["CHITIEU"].ToString(),
@@ -154,25 +152,24 @@ namespace Daldadex.Reporting
                           };
 
             // The second pass runs in STT order. A deferred total can see only lines already in
-            // TSCDHuuHinh, which includes earlier deferred totals.
+            // TSCDVoHinh, which includes earlier deferred totals.
             orderedData1 = from c in orderedData
                            orderby c.STT
                            select c;
             foreach (var item in orderedData1)
             {
-                string tamsx = "";
-                tamsx = item.CONGMASO;
-                DataRow createRow = TSCDHuuHinh.NewRow();
-                List<string> congmaso = utility.List(tamsx);
+                string congmaso = item.CONGMASO;
+                DataRow createRow = TSCDVoHinh.NewRow();
+                List<string> lstmaso = utility.List(congmaso);
                 decimal bk_qsdd = 0; decimal bk_qph = 0; decimal bk_bqsc = 0; decimal bk_tscd = 0;
-                foreach (var itemcongmaso in congmaso)
+                foreach (var itemcongmaso in lstmaso)
                 {
                     // A code containing '-' is subtracted, others are added. For example, "01,-02"
                     // with 01 = 500 and 02 = 120 gives 380. The list format depends on
                     // utility.List.
                     if (itemcongmaso.Trim().Contains('-'))
                     {
-                        var cungbiet = (from myRow in TSCDHuuHinh.Rows.Cast<DataRow>()
+                        var matchedRows = (from myRow in TSCDVoHinh.Rows.Cast<DataRow>()
                                         where myRow["MASO"].ToString().Trim() == itemcongmaso.Replace('-', ' ').Trim()
                                         select new
                                         {
@@ -183,14 +180,14 @@ namespace Daldadex.Reporting
                                         }).ToList();
                         // A code with no matching row adds nothing. Several rows with the same
                         // MASO are all counted.
-                        bk_qsdd = bk_qsdd - cungbiet.Sum(c => c.QSDD);
-                        bk_qph = bk_qph - cungbiet.Sum(c => c.QPH);
-                        bk_bqsc = bk_bqsc - cungbiet.Sum(c => c.BQSC);
-                        bk_tscd = bk_tscd - cungbiet.Sum(c => c.TSCD);
+                        bk_qsdd = bk_qsdd - matchedRows.Sum(c => c.QSDD);
+                        bk_qph = bk_qph - matchedRows.Sum(c => c.QPH);
+                        bk_bqsc = bk_bqsc - matchedRows.Sum(c => c.BQSC);
+                        bk_tscd = bk_tscd - matchedRows.Sum(c => c.TSCD);
                     }
                     else
                     {
-                        var cungbiet = (from myRow in TSCDHuuHinh.Rows.Cast<DataRow>()
+                        var matchedRows = (from myRow in TSCDVoHinh.Rows.Cast<DataRow>()
                                         where myRow["MASO"].ToString().Trim() == itemcongmaso.Trim()
                                         select new
                                         {
@@ -199,10 +196,10 @@ namespace Daldadex.Reporting
                                             BQSC = (decimal)myRow["BQSC"],
                                             TSCD = (decimal)myRow["TSCD"]
                                         }).ToList();
-                        bk_qsdd = bk_qsdd + cungbiet.Sum(c => c.QSDD);
-                        bk_qph = bk_qph + cungbiet.Sum(c => c.QPH);
-                        bk_bqsc = bk_bqsc + cungbiet.Sum(c => c.BQSC);
-                        bk_tscd = bk_tscd + cungbiet.Sum(c => c.TSCD);
+                        bk_qsdd = bk_qsdd + matchedRows.Sum(c => c.QSDD);
+                        bk_qph = bk_qph + matchedRows.Sum(c => c.QPH);
+                        bk_bqsc = bk_bqsc + matchedRows.Sum(c => c.BQSC);
+                        bk_tscd = bk_tscd + matchedRows.Sum(c => c.TSCD);
                     }
                 }
                 createRow["CHITIEU"] = item.CHITIEU;
@@ -215,10 +212,10 @@ namespace Daldadex.Reporting
                 // empty.
                 createRow["CONGMASO"] = (item.CONGMASO != "" ? 1 : 0);
                 createRow["STT"] = item.STT;
-                TSCDHuuHinh.Rows.Add(createRow);
+                TSCDVoHinh.Rows.Add(createRow);
             }
 
-            var dta = from row in TSCDHuuHinh.Rows.Cast<DataRow>()
+            var dta = from row in TSCDVoHinh.Rows.Cast<DataRow>()
                       select new
                       {
                           CHITIEU = row["CHITIEU"],

@@ -28,33 +28,32 @@ namespace Daldadex.Reporting
         public DataTable HoTroV22a_BangDoiChieuBienDong(DateTime startDate1, DateTime endDate1, string idReport)
         {
             //Năm nay
-            DateTime ngaybatdaukykk = new DateTime(startDate1.Year, startDate1.Month,startDate1.Day, 0, 0, 0); // ngày bắt đầu
+            DateTime ngaybatdauky = new DateTime(startDate1.Year, startDate1.Month,startDate1.Day, 0, 0, 0); // ngày bắt đầu
             // The end date runs to 23:59:59 so rows stamped any time on the last day fall inside
             // the range.
-            DateTime ngaykthuckykk = new DateTime(endDate1.Year, endDate1.Month, endDate1.Day, 23, 59, 59); // ngày kết thúc
+            DateTime ngaykthucky = new DateTime(endDate1.Year, endDate1.Month, endDate1.Day, 23, 59, 59); // ngày kết thúc
             //Năm trước
-            DateTime ngaybatdauysltydauky = startDate1.AddYears(-1);
+            DateTime daukytruoc = startDate1.AddYears(-1);
             // The prior period is the same dates one year back. For a leap-day input, AddYears
             // moves 29 Feb to 28 Feb.
-            DateTime ngaykthucysltycuoiky = endDate1.AddYears(-1);
-            DateTime ngaybatdaunamay = new DateTime(ngaybatdaukykk.Year, 1, 1, 0, 0, 0);
-            DateTime ngaybatdauysltydaukynamay = new DateTime(ngaybatdauysltydauky.Year, ngaybatdauysltydauky.Month, ngaybatdauysltydauky.Day, 0, 0, 0);
-            DateTime ngaykthucysltycuoikynamay = new DateTime(ngaykthucysltycuoiky.Year, ngaykthucysltycuoiky.Month, ngaykthucysltycuoiky.Day, 23, 59, 59);
+            DateTime cuoikytruoc = endDate1.AddYears(-1);
+            DateTime ngaybatdaunamnay = new DateTime(ngaybatdauky.Year, 1, 1, 0, 0, 0);
+            DateTime ngaybatdaukytruoc = new DateTime(daukytruoc.Year, daukytruoc.Month, daukytruoc.Day, 0, 0, 0);
+            DateTime ngaykthuckytruoc = new DateTime(cuoikytruoc.Year, cuoikytruoc.Month, cuoikytruoc.Day, 23, 59, 59);
             // These two values span the whole prior calendar year, 1 Jan to 31 Dec, whatever the
             // selected dates are.
-            DateTime ngaybatdauysltydaukynamnay = new DateTime(ngaybatdauysltydauky.Year, 1, 1, 0, 0, 0);
-            DateTime ngaykthucysltycuoikynamnay = new DateTime(ngaybatdauysltydauky.Year, 12, 31, 23, 59, 59);
+            DateTime ngaybatdaunamtruoc = new DateTime(daukytruoc.Year, 1, 1, 0, 0, 0);
+            DateTime ngaykthucnamtruoc = new DateTime(daukytruoc.Year, 12, 31, 23, 59, 59);
 
-            DataTable data = new DataTable();
-            data = sqlAssistant.storeTableParameterBangCanDoiVaKetQuaKD("REPORTS_THUYETMINH_V22A"
+            DataTable data = sqlAssistant.storeTableParameterBangCanDoiVaKetQuaKD("REPORTS_THUYETMINH_V22A"
                     , "Data"
-                    , ngaybatdaukykk
-                    , ngaykthuckykk
-                    , ngaybatdaunamay
-                    , ngaybatdauysltydaukynamay
-                    , ngaykthucysltycuoikynamay
-                    , ngaybatdauysltydaukynamnay
-                    , ngaykthucysltycuoikynamnay
+                    , ngaybatdauky
+                    , ngaykthucky
+                    , ngaybatdaunamnay
+                    , ngaybatdaukytruoc
+                    , ngaykthuckytruoc
+                    , ngaybatdaunamtruoc
+                    , ngaykthucnamtruoc
                     , idReport);
             
             DataTable dt = new DataTable();
@@ -114,7 +113,7 @@ namespace Daldadex.Reporting
                 {
                     var listcongmaso = utility.List(itemcongmaso);
                     // This first pass adds the codes only. It never subtracts.
-                    var Denominator = dt.Rows.Cast<DataRow>().Where(myRow => listcongmaso.Contains(myRow["MASO"].ToString().Trim())).Select(myRow => new
+                    var matchedRows = dt.Rows.Cast<DataRow>().Where(myRow => listcongmaso.Contains(myRow["MASO"].ToString().Trim())).Select(myRow => new
                     {
                         VDTCSH = (decimal)myRow["VDTCSH"],
                         TDVCP = (decimal)myRow["TDVCP"],
@@ -128,18 +127,18 @@ namespace Daldadex.Reporting
                     // dt. For example, with "10,20" both 10 and 20 must be present. If a code is
                     // missing, or the formula has a minus term that does not match any MASO as it
                     // stands, the line is deferred to dtkhong for the second pass.
-                    if (Denominator.Count() >= listcongmaso.Count && CoDuMaSo(dt, listcongmaso))
+                    if (matchedRows.Count() >= listcongmaso.Count && CoDuMaSo(dt, listcongmaso))
                     {
                         DataRow dtr = dt.NewRow();
                         dtr["CHITIEU"] = row.CHITIEU;
                         dtr["MASO"] = row.MASO;
-                        dtr["VDTCSH"] = Denominator.Sum(c => c.VDTCSH);
-                        dtr["TDVCP"] = Denominator.Sum(c => c.TDVCP);
-                        dtr["VKCSH"] = Denominator.Sum(c => c.VKCSH);
-                        dtr["CP"] = Denominator.Sum(c => c.CP);
-                        dtr["CLDGLSP"] = Denominator.Sum(c => c.CLDGLSP);
-                        dtr["CLTGHD"] = Denominator.Sum(c => c.CLTGHD);
-                        dtr["NVDTXDCB"] = Denominator.Sum(c => c.NVDTXDCB);
+                        dtr["VDTCSH"] = matchedRows.Sum(c => c.VDTCSH);
+                        dtr["TDVCP"] = matchedRows.Sum(c => c.TDVCP);
+                        dtr["VKCSH"] = matchedRows.Sum(c => c.VKCSH);
+                        dtr["CP"] = matchedRows.Sum(c => c.CP);
+                        dtr["CLDGLSP"] = matchedRows.Sum(c => c.CLDGLSP);
+                        dtr["CLTGHD"] = matchedRows.Sum(c => c.CLTGHD);
+                        dtr["NVDTXDCB"] = matchedRows.Sum(c => c.NVDTXDCB);
                         // row.CONGMASO is non-empty in this branch, so the flag is always 1 here.
                         dtr["CONGMASO"] = row.CONGMASO != "" ? 1 : 0;
                         dtr["STT"] = row.STT;
@@ -203,7 +202,6 @@ namespace Daldadex.Reporting
             // after it. Codes that match no row add nothing, so they count as zero.
             foreach (var row in datarows2)
             {
-                itemcongmaso = "";
                 itemcongmaso = row.CONGMASO;
                 DataRow dtr = dt.NewRow();
 
@@ -218,7 +216,7 @@ namespace Daldadex.Reporting
 
                         // Where several rows share the same MASO, all of them are summed into the
                         // term.
-                        var Denominator = dt.Rows.Cast<DataRow>().Where(myRow => myRow["MASO"].ToString().Trim() == itemcongmaso2.Replace('-', ' ').Trim()).Select(myRow => new
+                        var matchedRows = dt.Rows.Cast<DataRow>().Where(myRow => myRow["MASO"].ToString().Trim() == itemcongmaso2.Replace('-', ' ').Trim()).Select(myRow => new
                         {
                             VDTCSH = (decimal)myRow["VDTCSH"],
                             TDVCP = (decimal)myRow["TDVCP"],
@@ -228,18 +226,18 @@ namespace Daldadex.Reporting
                             CLTGHD = (decimal)myRow["CLTGHD"],
                             NVDTXDCB = (decimal)myRow["NVDTXDCB"],
                         }).ToList();
-                        vdtcsh -= Denominator.Sum(c => c.VDTCSH);
-                        tdvcp -= Denominator.Sum(c => c.TDVCP);
-                        vkcsh -= Denominator.Sum(c => c.VKCSH);
-                        cp -= Denominator.Sum(c => c.CP);
-                        cldglsp -= Denominator.Sum(c => c.CLDGLSP);
-                        cltghd -= Denominator.Sum(c => c.CLTGHD);
-                        nvdtxdcb -= Denominator.Sum(c => c.NVDTXDCB);
+                        vdtcsh -= matchedRows.Sum(c => c.VDTCSH);
+                        tdvcp -= matchedRows.Sum(c => c.TDVCP);
+                        vkcsh -= matchedRows.Sum(c => c.VKCSH);
+                        cp -= matchedRows.Sum(c => c.CP);
+                        cldglsp -= matchedRows.Sum(c => c.CLDGLSP);
+                        cltghd -= matchedRows.Sum(c => c.CLTGHD);
+                        nvdtxdcb -= matchedRows.Sum(c => c.NVDTXDCB);
                     }
                     else
                     {
 
-                        var Denominator = dt.Rows.Cast<DataRow>().Where(myRow => myRow["MASO"].ToString().Trim() == itemcongmaso2.Trim()).Select(myRow => new
+                        var matchedRows = dt.Rows.Cast<DataRow>().Where(myRow => myRow["MASO"].ToString().Trim() == itemcongmaso2.Trim()).Select(myRow => new
                         {
                             VDTCSH = (decimal)myRow["VDTCSH"],
                             TDVCP = (decimal)myRow["TDVCP"],
@@ -249,13 +247,13 @@ namespace Daldadex.Reporting
                             CLTGHD = (decimal)myRow["CLTGHD"],
                             NVDTXDCB = (decimal)myRow["NVDTXDCB"],
                         }).ToList();
-                        vdtcsh += Denominator.Sum(c => c.VDTCSH);
-                        tdvcp += Denominator.Sum(c => c.TDVCP);
-                        vkcsh += Denominator.Sum(c => c.VKCSH);
-                        cp += Denominator.Sum(c => c.CP);
-                        cldglsp += Denominator.Sum(c => c.CLDGLSP);
-                        cltghd += Denominator.Sum(c => c.CLTGHD);
-                        nvdtxdcb += Denominator.Sum(c => c.NVDTXDCB);
+                        vdtcsh += matchedRows.Sum(c => c.VDTCSH);
+                        tdvcp += matchedRows.Sum(c => c.TDVCP);
+                        vkcsh += matchedRows.Sum(c => c.VKCSH);
+                        cp += matchedRows.Sum(c => c.CP);
+                        cldglsp += matchedRows.Sum(c => c.CLDGLSP);
+                        cltghd += matchedRows.Sum(c => c.CLTGHD);
+                        nvdtxdcb += matchedRows.Sum(c => c.NVDTXDCB);
                     }
                 }
                 dtr["CHITIEU"] = row.CHITIEU;
@@ -269,7 +267,7 @@ namespace Daldadex.Reporting
                 dtr["NVDTXDCB"] = nvdtxdcb;
                 // The value is always 1 here, because deferred rows came only from the non-empty
                 // formula branch.
-                dtr["CONGMASO"] = row.CONGMASO != "" ? 1 : 0; ;
+                dtr["CONGMASO"] = row.CONGMASO != "" ? 1 : 0;
                 dtr["STT"] = row.STT;
                 dt.Rows.Add(dtr);
             }
@@ -292,9 +290,9 @@ namespace Daldadex.Reporting
 
             // The anonymous rows are copied into a new DataTable whose columns follow the
             // projected properties.
-            DataTable A = DataSetLinqOperators.CopyToDataTable2(temp2);
+            DataTable ketqua = DataSetLinqOperators.CopyToDataTable2(temp2);
 
-            return A;
+            return ketqua;
 
         }
     

@@ -20,19 +20,15 @@ namespace Daldadex.Reporting
         {
             // A new GUID names the output file, so repeated runs in the same folder never
             // overwrite each other.
-            string reportSessionTemporaryFolder = Guid.NewGuid().ToString();
+            string outFileName = Guid.NewGuid().ToString();
             string fileName = string.Empty;
 
             using (FlexCelReport fr = new FlexCelReport(true))
             {
                 
-                DataTable dtHTSHV;
-
-
-                dtHTSHV = new DataTable();
                 // Only the first row of TB_TMBCTC is read. With no row, every field falls back to
                 // an empty string.
-                dtHTSHV = sqlAssistant.GetDataTable("select HTSHV,LVKD,NNKD,DDHDCDNTNTC from TB_TMBCTC rows 1");
+                DataTable dtHTSHV = sqlAssistant.GetDataTable("select HTSHV,LVKD,NNKD,DDHDCDNTNTC from TB_TMBCTC rows 1");
                 if (dtHTSHV.Rows.Count == 1)
                 {
                     fr.SetValue("HTSHV", dtHTSHV.Rows[0][0].ToString());
@@ -118,9 +114,9 @@ namespace Daldadex.Reporting
                 }
                 // The template is .xlsx but the output is written with an .xls extension. The
                 // returned path must match this exact name.
-                fr.Run(DaldadexStatic.pathTemplate + "Reports_ThuyetMinhBaoCaoTaiChinh.xlsx", pathTemp + "\\" + reportSessionTemporaryFolder + ".xls");
+                fr.Run(DaldadexStatic.pathTemplate + "Reports_ThuyetMinhBaoCaoTaiChinh.xlsx", pathTemp + "\\" + outFileName + ".xls");
 
-                fileName = pathTemp + "\\" + reportSessionTemporaryFolder + ".xls";
+                fileName = pathTemp + "\\" + outFileName + ".xls";
             }
             return fileName;
         }
@@ -147,7 +143,7 @@ namespace Daldadex.Reporting
             DateTime FinancialEndDate2 = new DateTime(StartDate1.Year, 12, 31, 23, 59, 59);
 
 
-            DataTable dtCHITIEUTHUYETMINH = new DataTable();
+            DataTable dtCHITIEUTHUYETMINH;
 
 
             // Only the last two numeric arguments differ per note. V.02 uses 7,6, V.04 uses 4,3,
@@ -305,11 +301,6 @@ namespace Daldadex.Reporting
             {
 
 
-                // This reset is overwritten on the next line. The value comes only from
-                // item1.CONGMASO.
-                itemCONGMASO = "";
-
-
                 itemCONGMASO = item1.CONGMASO;
 
 
@@ -326,7 +317,7 @@ namespace Daldadex.Reporting
                     {
                         // A code that matches no row adds nothing, so a missing term counts as
                         // zero. If a code matches several rows, all of them are summed.
-                        var abc = dtToTalMaSo.Rows.Cast<DataRow>().
+                        var result2 = dtToTalMaSo.Rows.Cast<DataRow>().
                      Where(myRow => myRow["MASO"].ToString().Trim() == itemcongmaso.Replace('-', ' ').Trim()).
                       Select(myRow => new
                       {
@@ -337,12 +328,12 @@ namespace Daldadex.Reporting
 
                         // The sign is applied to both columns, opening and closing balance, in the
                         // same way.
-                        SODAUNAM -= abc.Sum((c) => c.SODAUNAM);
-                        SOCUOIKY -= abc.Sum((c) => c.SOCUOIKY);
+                        SODAUNAM -= result2.Sum((c) => c.SODAUNAM);
+                        SOCUOIKY -= result2.Sum((c) => c.SOCUOIKY);
                     }
                     else
                     {
-                        var abc = dtToTalMaSo.Rows.Cast<DataRow>().
+                        var result2 = dtToTalMaSo.Rows.Cast<DataRow>().
                     Where(myRow => myRow["MASO"].ToString().Trim() == itemcongmaso.Trim()).
                      Select(myRow => new
                      {
@@ -351,8 +342,8 @@ namespace Daldadex.Reporting
 
                      }).ToList();
 
-                        SODAUNAM += abc.Sum((c) => c.SODAUNAM);
-                        SOCUOIKY += abc.Sum((c) => c.SOCUOIKY);
+                        SODAUNAM += result2.Sum((c) => c.SODAUNAM);
+                        SOCUOIKY += result2.Sum((c) => c.SOCUOIKY);
                     }
                 }
 
@@ -369,7 +360,7 @@ namespace Daldadex.Reporting
 
             // Final output is ordered by STT. An empty STT becomes 0 and sorts to the top. The
             // order in which the rows were built is lost here.
-            var rereustFFFF = dtToTalMaSo.Rows.Cast<DataRow>().Select(row => new
+            var ketqua = dtToTalMaSo.Rows.Cast<DataRow>().Select(row => new
             {
                 CHITIEU = row["CHITIEU"],
                 MASO = row["MASO"],
@@ -383,7 +374,7 @@ namespace Daldadex.Reporting
 
             
 
-            return DataSetLinqOperators.CopyToDataTable2(rereustFFFF);
+            return DataSetLinqOperators.CopyToDataTable2(ketqua);
         }
 
     }

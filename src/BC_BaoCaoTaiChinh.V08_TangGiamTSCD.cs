@@ -35,9 +35,7 @@ namespace Daldadex.Reporting
                 DateTime startDateNamPrevYear = new DateTime(startDateNam.Year, 1, 1, 00, 00, 00);
                 DateTime endDateNamPrevious = new DateTime(startDateNam.Year, 12, 31, 23, 59, 59);
 
-                DataTable dt = new DataTable();
-
-                dt = sqlAssistant.storeTableParameterBangCanDoiVaKetQuaKD("REPORTS_THUYETMINH_TANGGIAMTSCD", "Data", startDate, endDate, startDateYear, startDateNamYear, endDateNamYear, startDateNamPrevYear, endDateNamPrevious, idReport);
+                DataTable dt = sqlAssistant.storeTableParameterBangCanDoiVaKetQuaKD("REPORTS_THUYETMINH_TANGGIAMTSCD", "Data", startDate, endDate, startDateYear, startDateNamYear, endDateNamYear, startDateNamPrevYear, endDateNamPrevious, idReport);
 
                 // With no source rows, no file is written and an empty path is returned; callers
                 // must treat an empty string as "nothing to show".
@@ -183,8 +181,6 @@ namespace Daldadex.Reporting
                                   }).OrderBy(c => c.STT);
                 foreach (var add in dataReport)
                 {
-                    congmaso = "";
-
                     congmaso = add.CONGMASO;
                     DataRow row = dt1.NewRow();
                     List<string> lstmaso = utility.List(congmaso);

@@ -47,8 +47,7 @@ namespace Daldadex.Reporting
                 DateTime startPs = new DateTime(Starty0.Year, 1, 1, 0, 0, 0);
                 DateTime endPs = new DateTime(Starty0.Year, 12, 31, 23, 59, 59);
 
-                DataTable Data = new DataTable();
-                Data = sqlAssistant.storeTableParameterBangCanDoiVaKetQuaKD("REPORTS_THUYETMINH_TSCDVOHINH", "Data", From, To, start, starty0, endy0, startPs, endPs, idReport);
+                DataTable Data = sqlAssistant.storeTableParameterBangCanDoiVaKetQuaKD("REPORTS_THUYETMINH_TSCDVOHINH", "Data", From, To, start, starty0, endy0, startPs, endPs, idReport);
                 // nếu khong có dữ liệu
                 if (Data.Rows.Count == 0)
                 {
@@ -108,9 +107,9 @@ namespace Daldadex.Reporting
                         // already in temp; otherwise it is deferred to tempCongMaSo.
                         if (macongmaso != "" && macongmaso != null && macongmaso != " ")
                         {
-                            List<string> lac = utility.List(macongmaso);
+                            List<string> lstmaso = utility.List(macongmaso);
                             var myMatchingRows = from myRow in temp.Rows.Cast<DataRow>()
-                                                 where lac.Contains(myRow["MASO"].ToString().Trim())
+                                                 where lstmaso.Contains(myRow["MASO"].ToString().Trim())
                                                  select new
                                                  {
                                                      QSDD = (decimal)myRow["QSDD"],
@@ -118,19 +117,19 @@ namespace Daldadex.Reporting
                                                      BQSC = (decimal)myRow["BQSC"],
                                                      TSCD = (decimal)myRow["TSCD"]
                                                  };
-                            var myTest = myMatchingRows.ToList();
+                            var myMatchingList = myMatchingRows.ToList();
                             // Every listed code must have a row in temp. This first pass only
                             // adds, so a formula with a '-' code never finds that code and is
                             // always deferred.
-                            if (myTest.Count() >= lac.Count && CoDuMaSo(temp, lac))
+                            if (myMatchingList.Count() >= lstmaso.Count && CoDuMaSo(temp, lstmaso))
                             {
                                 DataRow moi = temp.NewRow();
                                 moi["CHITIEU"] = add.CHITIEU;
                                 moi["MASO"] = add.MASO;
-                                moi["QSDD"] = myTest.Sum(c => c.QSDD);
-                                moi["QPH"] = myTest.Sum(c => c.QPH);
-                                moi["BQSC"] = myTest.Sum(c => c.BQSC);
-                                moi["TSCD"] = myTest.Sum(c => c.TSCD);
+                                moi["QSDD"] = myMatchingList.Sum(c => c.QSDD);
+                                moi["QPH"] = myMatchingList.Sum(c => c.QPH);
+                                moi["BQSC"] = myMatchingList.Sum(c => c.BQSC);
+                                moi["TSCD"] = myMatchingList.Sum(c => c.TSCD);
                                 // Stored as a flag, 1 for a total line and 0 for a plain line; the
                                 // template receives the flag rather than the formula text.
                                 moi["CONGMASO"] = add.CONGMASO != "" ? 1 : 0;
@@ -182,15 +181,14 @@ namespace Daldadex.Reporting
                                   }).OrderBy(c => c.STT).ToList();
                     foreach (var item in Query3)
                     {
-                        macongmaso = "";
                         macongmaso = item.CONGMASO;
                         DataRow row2 = temp.NewRow();
-                        List<string> lm = utility.List(macongmaso);
+                        List<string> lstmaso = utility.List(macongmaso);
                         decimal sumQSDDCong = 0;
                         decimal sumQPHCong = 0;
                         decimal sumBQSCCong = 0;
                         decimal sumTSCDCong = 0;
-                        foreach (string itemcongmaso in lm)
+                        foreach (string itemcongmaso in lstmaso)
                         {
                             // A leading '-' marks a subtracted code: with formula "10,-20" the
                             // result is row 10 minus row 20, e.g. 500 - 120 = 380. Codes not found
@@ -206,11 +204,11 @@ namespace Daldadex.Reporting
                                                          BQSC = (decimal)myRow["BQSC"],
                                                          TSCD = (decimal)myRow["TSCD"]
                                                      };
-                                var myTest = myMatchingRows.ToList();
-                                sumQSDDCong = sumQSDDCong - myTest.Sum(c => c.QSDD);
-                                sumQPHCong = sumQPHCong - myTest.Sum(c => c.QPH);
-                                sumBQSCCong = sumBQSCCong - myTest.Sum(c => c.BQSC);
-                                sumTSCDCong = sumTSCDCong - myTest.Sum(c => c.TSCD);
+                                var myMatchingList = myMatchingRows.ToList();
+                                sumQSDDCong = sumQSDDCong - myMatchingList.Sum(c => c.QSDD);
+                                sumQPHCong = sumQPHCong - myMatchingList.Sum(c => c.QPH);
+                                sumBQSCCong = sumBQSCCong - myMatchingList.Sum(c => c.BQSC);
+                                sumTSCDCong = sumTSCDCong - myMatchingList.Sum(c => c.TSCD);
                             }
                             else
                             {
@@ -223,11 +221,11 @@ namespace Daldadex.Reporting
                                                          BQSC = (decimal)myRow["BQSC"],
                                                          TSCD = (decimal)myRow["TSCD"]
                                                      };
-                                var myTest = myMatchingRows.ToList();
-                                sumQSDDCong = sumQSDDCong + myTest.Sum(c => c.QSDD);
-                                sumQPHCong = sumQPHCong + myTest.Sum(c => c.QPH);
-                                sumBQSCCong = sumBQSCCong + myTest.Sum(c => c.BQSC);
-                                sumTSCDCong = sumTSCDCong + myTest.Sum(c => c.TSCD);
+                                var myMatchingList = myMatchingRows.ToList();
+                                sumQSDDCong = sumQSDDCong + myMatchingList.Sum(c => c.QSDD);
+                                sumQPHCong = sumQPHCong + myMatchingList.Sum(c => c.QPH);
+                                sumBQSCCong = sumBQSCCong + myMatchingList.Sum(c => c.BQSC);
+                                sumTSCDCong = sumTSCDCong + myMatchingList.Sum(c => c.TSCD);
                             }
                         }
                         row2["CHITIEU"] = item.CHITIEU;
@@ -245,13 +243,13 @@ namespace Daldadex.Reporting
                     var finaldt = (from row in temp.Rows.Cast<DataRow>()
                                    select new
                                    {
-                                       CHITIEU = (object)row["CHITIEU"],
-                                       MASO = (object)row["MASO"],
+                                       CHITIEU = row["CHITIEU"],
+                                       MASO = row["MASO"],
                                        QSDD = (decimal)row["QSDD"],
                                        QPH = (decimal)row["QPH"],
                                        BQSC = (decimal)row["BQSC"],
                                        TSCD = (decimal)row["TSCD"],
-                                       CONGMASO = (object)row["CONGMASO"],
+                                       CONGMASO = row["CONGMASO"],
                                        STT = row["STT"].ToString() != "" ? Convert.ToInt32(row["STT"].ToString()) : 0
                                    }).OrderBy(c => c.STT).ToList();
 

@@ -34,15 +34,14 @@ namespace Daldadex.Reporting
                 // on 28 Feb.
                 DateTime lastStartDate = startDate1.AddYears(-1);
                 DateTime lastEndDate = endDate1.AddYears(-1);
-                // FromDateOf is 1 Jan of the start year. ToDatenhw and LastToDate bound the whole
-                // prior calendar year, 1 Jan to 31 Dec 23:59:59.
+                // FromDateOf is 1 Jan of the start year. LastFromDateOf and LastToDate bound the
+                // whole prior calendar year, 1 Jan to 31 Dec 23:59:59.
                 DateTime FromDateOf = new DateTime(startDate.Year, 1, 1, 0, 0, 0);
                 DateTime LastStartDate = new DateTime(lastStartDate.Year, lastStartDate.Month, lastStartDate.Day, 0, 0, 0);
                 DateTime LastEndDate = new DateTime(lastEndDate.Year, lastEndDate.Month, lastEndDate.Day, 23, 59, 59);
-                DateTime ToDatenhw = new DateTime(lastStartDate.Year, 1, 1, 0, 0, 0);
+                DateTime LastFromDateOf = new DateTime(lastStartDate.Year, 1, 1, 0, 0, 0);
                 DateTime LastToDate = new DateTime(lastStartDate.Year, 12, 31, 23, 59, 59);
-                DataTable dtData = new DataTable();
-                dtData = sqlAssistant.storeTableParameterBangCanDoiVaKetQuaKD("REPORTS_THUYETMINH_V22A", "Data", startDate, endDate, FromDateOf, LastStartDate, LastEndDate, ToDatenhw, LastToDate, idReport);
+                DataTable dtData = sqlAssistant.storeTableParameterBangCanDoiVaKetQuaKD("REPORTS_THUYETMINH_V22A", "Data", startDate, endDate, FromDateOf, LastStartDate, LastEndDate, LastFromDateOf, LastToDate, idReport);
                 
                 if (dtData.Rows.Count == 0)
                 {
@@ -50,21 +49,21 @@ namespace Daldadex.Reporting
                 }
                 else
                 {
-                DataTable dtTest1 = new DataTable();
-                dtTest1.Columns.Add("CHITIEU", typeof(string));
-                dtTest1.Columns.Add("MASO", typeof(string));
-                dtTest1.Columns.Add("VDTCSH", typeof(decimal));
-                dtTest1.Columns.Add("TDVCP", typeof(decimal));
-                dtTest1.Columns.Add("VKCSH", typeof(decimal));
-                dtTest1.Columns.Add("CP", typeof(decimal));
-                dtTest1.Columns.Add("CLDGLSP", typeof(decimal));
-                dtTest1.Columns.Add("CLTGHD", typeof(decimal));
-                dtTest1.Columns.Add("NVDTXDCB", typeof(decimal));
-                // In dtTest1, CONGMASO holds the int 1 or 0, marking a total line or a plain line,
+                DataTable dtKetQua = new DataTable();
+                dtKetQua.Columns.Add("CHITIEU", typeof(string));
+                dtKetQua.Columns.Add("MASO", typeof(string));
+                dtKetQua.Columns.Add("VDTCSH", typeof(decimal));
+                dtKetQua.Columns.Add("TDVCP", typeof(decimal));
+                dtKetQua.Columns.Add("VKCSH", typeof(decimal));
+                dtKetQua.Columns.Add("CP", typeof(decimal));
+                dtKetQua.Columns.Add("CLDGLSP", typeof(decimal));
+                dtKetQua.Columns.Add("CLTGHD", typeof(decimal));
+                dtKetQua.Columns.Add("NVDTXDCB", typeof(decimal));
+                // In dtKetQua, CONGMASO holds the int 1 or 0, marking a total line or a plain line,
                 // for the template. dtPhaiTinh keeps the formula string, because the second pass
                 // needs it.
-                dtTest1.Columns.Add("CONGMASO", typeof(int));
-                dtTest1.Columns.Add("STT", typeof(int));
+                dtKetQua.Columns.Add("CONGMASO", typeof(int));
+                dtKetQua.Columns.Add("STT", typeof(int));
 
                 DataTable dtPhaiTinh = new DataTable();
                 dtPhaiTinh.Columns.Add("CHITIEU", typeof(string));
@@ -82,7 +81,7 @@ namespace Daldadex.Reporting
                 string CONGMASO = "";
                 // The casts need VDTCSH…NVDTXDCB to be non-null decimals and STT a non-null int. A
                 // DBNull in any of these throws InvalidCastException.
-                var whatever = dtData.Rows.Cast<DataRow>().Select(row => new
+                var listData = dtData.Rows.Cast<DataRow>().Select(row => new
                     {
                         CHITIEU = row["CHITIEU"].ToString(),
                         MASO = row["MASO"].ToString(),
@@ -99,17 +98,17 @@ namespace Daldadex.Reporting
                 
                 // Rows come ordered by CONGMASO length, then STT, so plain rows (empty CONGMASO)
                 // are copied first and short formulas are tried before longer ones. A total whose
-                // codes are all already in dtTest1 is summed at once; any other is deferred to
+                // codes are all already in dtKetQua is summed at once; any other is deferred to
                 // dtPhaiTinh.
-                foreach (var ab in whatever)
+                foreach (var item in listData)
                 {
-                    CONGMASO = ab.CONGMASO.ToString();
+                    CONGMASO = item.CONGMASO.ToString();
                     // Null, empty or single-space CONGMASO marks a plain line, copied as read.
                     // Values padded with other whitespace go down the formula path instead.
                     if (CONGMASO != "" && CONGMASO != null && CONGMASO != " ")
                     {
                         List<string> list = utility.List(CONGMASO);
-                        var huhu = dtTest1.Rows.Cast<DataRow>().Where(myRow => list.Contains(myRow["MASO"].ToString().Trim())).Select(myRow =>
+                        var matchedRows = dtKetQua.Rows.Cast<DataRow>().Where(myRow => list.Contains(myRow["MASO"].ToString().Trim())).Select(myRow =>
                                 new
                                 {
                                 VDTCSH = (decimal)myRow["VDTCSH"],
@@ -121,64 +120,64 @@ namespace Daldadex.Reporting
                                 NVDTXDCB = (decimal)myRow["NVDTXDCB"]
                                 }).ToList();
                         // The total is built here only when every listed code already has a row in
-                        // dtTest1. If a code is missing, or a listed code carries a minus sign and
+                        // dtKetQua. If a code is missing, or a listed code carries a minus sign and
                         // so does not match a trimmed MASO, the line is deferred.
-                        if (huhu.Count() >= list.Count && CoDuMaSo(dtTest1, list))
+                        if (matchedRows.Count() >= list.Count && CoDuMaSo(dtKetQua, list))
                         {
-                            DataRow dr = dtTest1.NewRow();
-                            dr["CHITIEU"] = ab.CHITIEU;
-                            dr["MASO"] = ab.MASO;
+                            DataRow dr = dtKetQua.NewRow();
+                            dr["CHITIEU"] = item.CHITIEU;
+                            dr["MASO"] = item.MASO;
                             // This pass adds every matched code; signs are not applied here. Codes
                             // marked with '-' are handled only in the deferred pass.
-                            dr["VDTCSH"] = huhu.Sum(c => c.VDTCSH);
-                            dr["TDVCP"] = huhu.Sum(c => c.TDVCP);
-                            dr["VKCSH"] = huhu.Sum(c => c.VKCSH);
-                            dr["CP"] = huhu.Sum(c => c.CP);
-                            dr["CLDGLSP"] = huhu.Sum(c => c.CLDGLSP);
-                            dr["CLTGHD"] = huhu.Sum(c => c.CLTGHD);
-                            dr["NVDTXDCB"] = huhu.Sum(c => c.NVDTXDCB);
+                            dr["VDTCSH"] = matchedRows.Sum(c => c.VDTCSH);
+                            dr["TDVCP"] = matchedRows.Sum(c => c.TDVCP);
+                            dr["VKCSH"] = matchedRows.Sum(c => c.VKCSH);
+                            dr["CP"] = matchedRows.Sum(c => c.CP);
+                            dr["CLDGLSP"] = matchedRows.Sum(c => c.CLDGLSP);
+                            dr["CLTGHD"] = matchedRows.Sum(c => c.CLTGHD);
+                            dr["NVDTXDCB"] = matchedRows.Sum(c => c.NVDTXDCB);
                             // This row can only have a non-empty CONGMASO, so the flag is always
                             // 1.
-                            dr["CONGMASO"] = ab.CONGMASO != "" ? 1 : 0;
-                            dr["STT"] = ab.STT;
-                            dtTest1.Rows.Add(dr);
+                            dr["CONGMASO"] = item.CONGMASO != "" ? 1 : 0;
+                            dr["STT"] = item.STT;
+                            dtKetQua.Rows.Add(dr);
                         }
                         else
                         {
                             DataRow dr = dtPhaiTinh.NewRow();
-                            dr["CHITIEU"] = ab.CHITIEU;
-                            dr["MASO"] = ab.MASO;
-                            dr["VDTCSH"] = ab.VDTCSH;
-                            dr["TDVCP"] = ab.TDVCP;
-                            dr["VKCSH"] = ab.VKCSH;
-                            dr["CP"] = ab.CP;
-                            dr["CLDGLSP"] = ab.CLDGLSP;
-                            dr["CLTGHD"] = ab.CLTGHD;
-                            dr["NVDTXDCB"] = ab.NVDTXDCB;
-                            dr["CONGMASO"] = ab.CONGMASO;
-                            dr["STT"] = ab.STT;
+                            dr["CHITIEU"] = item.CHITIEU;
+                            dr["MASO"] = item.MASO;
+                            dr["VDTCSH"] = item.VDTCSH;
+                            dr["TDVCP"] = item.TDVCP;
+                            dr["VKCSH"] = item.VKCSH;
+                            dr["CP"] = item.CP;
+                            dr["CLDGLSP"] = item.CLDGLSP;
+                            dr["CLTGHD"] = item.CLTGHD;
+                            dr["NVDTXDCB"] = item.NVDTXDCB;
+                            dr["CONGMASO"] = item.CONGMASO;
+                            dr["STT"] = item.STT;
                             dtPhaiTinh.Rows.Add(dr);
                         }
                     }
                     else
                     {
-                        DataRow dr = dtTest1.NewRow();
-                        dr["CHITIEU"] = ab.CHITIEU;
-                        dr["MASO"] = ab.MASO;
-                        dr["VDTCSH"] = ab.VDTCSH;
-                        dr["TDVCP"] = ab.TDVCP;
-                        dr["VKCSH"] = ab.VKCSH;
-                        dr["CP"] = ab.CP;
-                        dr["CLDGLSP"] = ab.CLDGLSP;
-                        dr["CLTGHD"] = ab.CLTGHD;
-                        dr["NVDTXDCB"] = ab.NVDTXDCB;
+                        DataRow dr = dtKetQua.NewRow();
+                        dr["CHITIEU"] = item.CHITIEU;
+                        dr["MASO"] = item.MASO;
+                        dr["VDTCSH"] = item.VDTCSH;
+                        dr["TDVCP"] = item.TDVCP;
+                        dr["VKCSH"] = item.VKCSH;
+                        dr["CP"] = item.CP;
+                        dr["CLDGLSP"] = item.CLDGLSP;
+                        dr["CLTGHD"] = item.CLTGHD;
+                        dr["NVDTXDCB"] = item.NVDTXDCB;
                         // Here CONGMASO is empty, null or " ". Only " " yields 1.
-                        dr["CONGMASO"] = ab.CONGMASO.Trim() != "" ? 1 : 0;
-                        dr["STT"] = ab.STT;
-                        dtTest1.Rows.Add(dr);
+                        dr["CONGMASO"] = item.CONGMASO.Trim() != "" ? 1 : 0;
+                        dr["STT"] = item.STT;
+                        dtKetQua.Rows.Add(dr);
                     }
                 }
-                var listINSOMECI = dtPhaiTinh.Rows.Cast<DataRow>().Select(row =>
+                var listPhaiTinh = dtPhaiTinh.Rows.Cast<DataRow>().Select(row =>
                     new
                     {
                                 CHITIEU = row["CHITIEU"].ToString(),
@@ -195,29 +194,28 @@ namespace Daldadex.Reporting
                     }).OrderBy(c => c.STT).ToList();
                 // Deferred totals are worked out in STT order, so a total can use another deferred
                 // total only if that one has a smaller STT. Otherwise its code is not yet in
-                // dtTest1 and adds 0.
-                foreach (var item in listINSOMECI)
+                // dtKetQua and adds 0.
+                foreach (var item in listPhaiTinh)
                 {
-                    CONGMASO = "";
                     CONGMASO = item.CONGMASO;
-                    DataRow dr = dtTest1.NewRow();
+                    DataRow dr = dtKetQua.NewRow();
                     
-                    List<string> Chi1 = utility.List(CONGMASO);
-                    decimal x1 = 0;
-                    decimal x2 = 0;
-                    decimal x3 = 0;
-                    decimal x4 = 0;
-                    decimal x5 = 0;
-                    decimal x6 = 0;
-                    decimal x7 = 0;
-                    foreach (var itemcongmaso in Chi1)
+                    List<string> list = utility.List(CONGMASO);
+                    decimal vdtcsh = 0;
+                    decimal tdvcp = 0;
+                    decimal vkcsh = 0;
+                    decimal cp = 0;
+                    decimal cldglsp = 0;
+                    decimal cltghd = 0;
+                    decimal nvdtxdcb = 0;
+                    foreach (var itemcongmaso in list)
                     {
                         // A code containing '-' is subtracted. The dash is turned into a space and
                         // trimmed away before matching MASO. Example: if codes "10" and "-20" hold
                         // 500 and 120, the total is 500 - 120 = 380.
                         if (itemcongmaso.Trim().Contains('-'))
                         {
-                            var tset = dtTest1.Rows.Cast<DataRow>().Where(myRow => myRow["MASO"].ToString().Trim() == itemcongmaso.Replace('-',' ').Trim()).Select(myRow => new
+                            var matchedRows = dtKetQua.Rows.Cast<DataRow>().Where(myRow => myRow["MASO"].ToString().Trim() == itemcongmaso.Replace('-',' ').Trim()).Select(myRow => new
                         {
                             VDTCSH = (decimal)myRow["VDTCSH"],
                             TDVCP = (decimal)myRow["TDVCP"],
@@ -227,20 +225,20 @@ namespace Daldadex.Reporting
                             CLTGHD = (decimal)myRow["CLTGHD"],
                             NVDTXDCB = (decimal)myRow["NVDTXDCB"]
                         }).ToList();
-                            x1 = x1 - tset.Sum(c => c.VDTCSH);
-                            x2 = x2 - tset.Sum(c => c.TDVCP);
-                            x3 = x3 - tset.Sum(c => c.VKCSH);
-                            x4 = x4 - tset.Sum(c => c.CP);
-                            x5 = x5 - tset.Sum(c => c.CLDGLSP);
-                            x6 = x6 - tset.Sum(c => c.CLTGHD);
-                            x7 = x7 - tset.Sum(c => c.NVDTXDCB);
+                            vdtcsh = vdtcsh - matchedRows.Sum(c => c.VDTCSH);
+                            tdvcp = tdvcp - matchedRows.Sum(c => c.TDVCP);
+                            vkcsh = vkcsh - matchedRows.Sum(c => c.VKCSH);
+                            cp = cp - matchedRows.Sum(c => c.CP);
+                            cldglsp = cldglsp - matchedRows.Sum(c => c.CLDGLSP);
+                            cltghd = cltghd - matchedRows.Sum(c => c.CLTGHD);
+                            nvdtxdcb = nvdtxdcb - matchedRows.Sum(c => c.NVDTXDCB);
 
                         }
                         else
                         {
-                            // A code with no row in dtTest1 adds nothing, so a missing code counts
+                            // A code with no row in dtKetQua adds nothing, so a missing code counts
                             // as zero rather than failing.
-                            var tset = dtTest1.Rows.Cast<DataRow>().Where(myRow => myRow["MASO"].ToString().Trim() == itemcongmaso.Trim()).Select(myRow => new
+                            var matchedRows = dtKetQua.Rows.Cast<DataRow>().Where(myRow => myRow["MASO"].ToString().Trim() == itemcongmaso.Trim()).Select(myRow => new
                         {
                             VDTCSH = (decimal)myRow["VDTCSH"],
                             TDVCP = (decimal)myRow["TDVCP"],
@@ -250,31 +248,31 @@ namespace Daldadex.Reporting
                             CLTGHD = (decimal)myRow["CLTGHD"],
                             NVDTXDCB = (decimal)myRow["NVDTXDCB"]
                         }).ToList();
-                            x1 = x1 + tset.Sum(c => c.VDTCSH);
-                            x2 = x2 + tset.Sum(c => c.TDVCP);
-                            x3 = x3 + tset.Sum(c => c.VKCSH);
-                            x4 = x4 + tset.Sum(c => c.CP);
-                            x5 = x5 + tset.Sum(c => c.CLDGLSP);
-                            x6 = x6 + tset.Sum(c => c.CLTGHD);
-                            x7 = x7 + tset.Sum(c => c.NVDTXDCB);
+                            vdtcsh = vdtcsh + matchedRows.Sum(c => c.VDTCSH);
+                            tdvcp = tdvcp + matchedRows.Sum(c => c.TDVCP);
+                            vkcsh = vkcsh + matchedRows.Sum(c => c.VKCSH);
+                            cp = cp + matchedRows.Sum(c => c.CP);
+                            cldglsp = cldglsp + matchedRows.Sum(c => c.CLDGLSP);
+                            cltghd = cltghd + matchedRows.Sum(c => c.CLTGHD);
+                            nvdtxdcb = nvdtxdcb + matchedRows.Sum(c => c.NVDTXDCB);
                         }
                     }
                     dr["CHITIEU"] = item.CHITIEU;
                     dr["MASO"] = item.MASO;
-                    dr["VDTCSH"] = x1;
-                    dr["TDVCP"] = x2;
-                    dr["VKCSH"] = x3;
-                    dr["CP"] = x4;
-                    dr["CLDGLSP"] = x5;
-                    dr["CLTGHD"] = x6;
-                    dr["NVDTXDCB"] = x7;
+                    dr["VDTCSH"] = vdtcsh;
+                    dr["TDVCP"] = tdvcp;
+                    dr["VKCSH"] = vkcsh;
+                    dr["CP"] = cp;
+                    dr["CLDGLSP"] = cldglsp;
+                    dr["CLTGHD"] = cltghd;
+                    dr["NVDTXDCB"] = nvdtxdcb;
                     dr["CONGMASO"] = item.CONGMASO != "" ? 1 : 0;
                     dr["STT"] = item.STT;
-                    dtTest1.Rows.Add(dr);
+                    dtKetQua.Rows.Add(dr);
                 }
                 // Final rows are sorted by STT so the output follows report order, whatever order
                 // they were added in. A blank STT sorts as 0.
-                var vx = dtTest1.Rows.Cast<DataRow>().Select(row => new
+                var ketqua = dtKetQua.Rows.Cast<DataRow>().Select(row => new
                     {
                                 CHITIEU = row["CHITIEU"],
                                 MASO = row["MASO"],
@@ -288,7 +286,7 @@ namespace Daldadex.Reporting
                                 CONGMASO = row["CONGMASO"],
                                 STT = row["STT"].ToString() != "" ? Convert.ToInt32(row["STT"].ToString()) : 0
                     }).OrderBy(c => c.STT).ToList();
-                fr.AddTable("Data", vx);
+                fr.AddTable("Data", ketqua);
                    fr.SetValue("FromDate", startDate.ToShortDateString());
                     fr.SetValue("ToDate", endDate.ToShortDateString());
                     fr.SetValue("DonViTinh", DaldadexStatic.Company.DonViTien);
