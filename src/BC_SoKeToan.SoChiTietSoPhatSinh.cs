@@ -82,12 +82,12 @@ namespace Daldadex.Reporting
                         // The procedure runs once per selected item. Its rows are merged into
                         // table and tableTK, so an empty AIDChiTiet leaves both empty and the
                         // method returns null.
-                        var pra =
+                        var tableChiTiet =
                             sqlAssistant.storeTableParameterGroupSoChiTietSoPhatSinh("REPORTS_SOCHITIETSOPHATSINHNEW",
                                                                                      "Data", startDate, endDate,
                                                                                      taiKhoanno, taikhoanco, IDNhom, ma);
 
-                        var linqTK = (from myRow in pra.Rows.Cast<DataRow>()
+                        var linqTK = (from myRow in tableChiTiet.Rows.Cast<DataRow>()
 
                                       select new
                                                  {
@@ -97,7 +97,7 @@ namespace Daldadex.Reporting
                                                  }).ToList();
 
                         var linqSoLieu =
-                            (from myRow in pra.Rows.Cast<DataRow>()
+                            (from myRow in tableChiTiet.Rows.Cast<DataRow>()
                              select new
                                         {
                                             ID=myRow["ID"].ToString(),
@@ -222,10 +222,8 @@ namespace Daldadex.Reporting
                             dtAllChuan.Rows.Add(rowITem);
                             // These running totals cover only this item's postings and are reset
                             // for every item.
-                            decimal tongSoTienNo;
-                            decimal tongSoTienCo;
-                            tongSoTienNo = 0;
-                            tongSoTienCo = 0;
+                            decimal tongSoTienNo = 0;
+                            decimal tongSoTienCo = 0;
                             foreach (var row in linqSoLieu)
                             {
                                 var rowITemNew = dtAllChuan.NewRow();
@@ -351,15 +349,14 @@ namespace Daldadex.Reporting
                                                 SOTIENNO = myRow["SOTIENNO"],
                                                 SOTIENCO = myRow["SOTIENCO"]
                                             }).Distinct().ToList().OrderBy(c => c.NGAYGHISO);
-                            var tableDataChiTietSoLieu = new DataTable();
-                            tableDataChiTietSoLieu = DataSetLinqOperators.CopyToDataTable2(linqSoLieu);
+                            var tableDataChiTietSoLieu = DataSetLinqOperators.CopyToDataTable2(linqSoLieu);
                             dtAllChuan.Merge(tableDataChiTietSoLieu);
                         }
 
                         // A posting that matches several items is gathered once per item. The
                         // Distinct here collapses those copies into one detail row before the rows
                         // are sorted by posting date.
-                        var dtterm = (from myRow in dtAllChuan.Rows.Cast<DataRow>()
+                        var linqChiTiet = (from myRow in dtAllChuan.Rows.Cast<DataRow>()
 
                                       select new
                                                  {
@@ -409,7 +406,7 @@ namespace Daldadex.Reporting
                                                  }).Distinct().ToList().OrderBy(c=>c.MAAO);
 
 
-                        fr.AddTable("Data", dtterm);
+                        fr.AddTable("Data", linqChiTiet);
                         fr.AddTable("Data1", listTKall);
                         // The dates are formatted using the current culture's short date pattern.
                         fr.SetValue("FromDate", startDate.ToShortDateString());
@@ -447,16 +444,16 @@ namespace Daldadex.Reporting
                         }
                         //Lấy Tên
                         var sql = "select DM.TEN from DM_TAIKHOAN as DM where DM.MA='" + (taikhoan ?? "").Replace("'", "''") + "'";
-                        var dtteem = sqlAssistant.GetDataTable(sql);
+                        var dtTenTK = sqlAssistant.GetDataTable(sql);
                         fr.SetValue("TheoTaiKhoan", taikhoan);
                         // When the account is not found in DM_TAIKHOAN, only the code is shown.
-                        if (dtteem.Rows.Count == 0)
+                        if (dtTenTK.Rows.Count == 0)
                         {
                             fr.SetValue("TaiKhoan", taikhoan);
                         }
                         else
                         {
-                            fr.SetValue("TAIKHOAN", taikhoan + " - " + dtteem.Rows[0][0]);
+                            fr.SetValue("TAIKHOAN", taikhoan + " - " + dtTenTK.Rows[0][0]);
                         }
                         // A new Guid names each output file, so repeated runs never overwrite an
                         // earlier report. The result is the full path of the written .xls file.
@@ -487,13 +484,12 @@ namespace Daldadex.Reporting
             // The procedure is also given January 1 of the start year. Rows dated before startDate
             // come back too, and they make up the opening balance below.
             var namHienTai = new DateTime(startDate.Year, 1, 1, 0, 0, 0);
-            var message = string.Empty;
+            var result = string.Empty;
             using (var fr = new FlexCelReport(true))
             {
                 //Get Data
                 var dtTT = new DataTable();
-                var tableData = new DataTable();
-                tableData = sqlAssistant.storeTableParameterSoTHCTTaiKhoan("REPORTS_SOTHCHITIETTAIKHOANXOA", "Data",
+                var tableData = sqlAssistant.storeTableParameterSoTHCTTaiKhoan("REPORTS_SOTHCHITIETTAIKHOANXOA", "Data",
                                                                            startDate, endDate, namHienTai, taiKhoan, IDNhom);
 
                 // Every item code of the group is loaded here, not only the selected ones. Each
@@ -528,18 +524,18 @@ namespace Daldadex.Reporting
                                                          SOTIENNO = Convert.ToDecimal(myRow["SOTIENNO"].ToString()),
                                                          SOTIENCO = Convert.ToDecimal(myRow["SOTIENCO"].ToString())
                                                      }).ToList();
-                        var tableMaIaoChuan = DataSetLinqOperators.CopyToDataTable2(tableMaAoChuan);
-                        dtTT.Merge(tableMaIaoChuan);
+                        var dtMaAoChuan = DataSetLinqOperators.CopyToDataTable2(tableMaAoChuan);
+                        dtTT.Merge(dtMaAoChuan);
                     }
                 // When no posting matches any item, no file is written and an empty string is
                 // returned.
                 if (dtTT.Rows.Count == 0)
                 {
-                    message = string.Empty;
+                    result = string.Empty;
                 }
                 else
                 {
-                    var dtSorted = (from myRow in dtTT.Rows.Cast<DataRow>()
+                    var linqSoLieu = (from myRow in dtTT.Rows.Cast<DataRow>()
                                     select new
                                     {
                                         MA = myRow["MA"].ToString(),
@@ -556,7 +552,7 @@ namespace Daldadex.Reporting
                     // the period movement. SOTIENNO and SOTIENCO repeat the movement sums. For
                     // example, with startDate 1 March, a 500 debit on 20 February and a 300 debit
                     // on 5 March give DUNODAUKY 500 and TONGPHATSINHNO 300.
-                    var query = (from dd in dtSorted
+                    var query = (from dd in linqSoLieu
                                 group dd by new { dd.MA, dd.TEN, dd.MAAO } into g
                                 select
                                     new
@@ -595,25 +591,25 @@ namespace Daldadex.Reporting
                     fr.SetValue("TheoTaiKhoan", taiKhoan);
                     //Lấy Tên
                     var sql = "select DM.TEN from DM_TAIKHOAN as DM where DM.MA='" + (taiKhoan ?? "").Replace("'", "''") + "'";
-                    var dtteem = sqlAssistant.GetDataTable(sql);
-                    if (dtteem.Rows.Count == 0)
+                    var dtTenTK = sqlAssistant.GetDataTable(sql);
+                    if (dtTenTK.Rows.Count == 0)
                     {
                         fr.SetValue("TaiKhoan", taiKhoan);
                     }
                     else
                     {
-                        fr.SetValue("TaiKhoan", taiKhoan + " - " + dtteem.Rows[0][0]);
+                        fr.SetValue("TaiKhoan", taiKhoan + " - " + dtTenTK.Rows[0][0]);
                     }
 
                     // A new Guid names the output file, so concurrent or repeated runs write
                     // separate files under pathTemp.
                     fr.Run(DaldadexStatic.pathTemplate + "Reports_SoTongHopChiTietTaiKhoanTheoChiTiet.xlsx", pathTemp + "\\" + reportName + ".xls");
-                    message = pathTemp + "\\" + reportName + ".xls";
+                    result = pathTemp + "\\" + reportName + ".xls";
                 }
             }
 
 
-            return message;
+            return result;
         }
     }
 }

@@ -452,8 +452,7 @@ namespace Daldadex.Reporting
                             SOTIENNO=myRow["SOTIENNO"],
                             SOTIENCO=myRow["SOTIENCO"]
                          }).ToList();
-                        DataTable itemTable = new DataTable();
-                        itemTable = DataSetLinqOperators.CopyToDataTable2(itemEntries);
+                        DataTable itemTable = DataSetLinqOperators.CopyToDataTable2(itemEntries);
                         filteredTable.Merge(itemTable);
                     }
                     // Data is the merged entries deduplicated and ordered by posting date for the

@@ -91,16 +91,15 @@ namespace Daldadex.Reporting
                     foreach (var item in data)
                     {
 
-                        DataTable dtDauKy = new DataTable();
-                        IEnumerable<DataRow> StudAbove = from myRow in dt.Rows.Cast<DataRow>()
+                        IEnumerable<DataRow> rowsChiTiet = from myRow in dt.Rows.Cast<DataRow>()
                                                          where myRow.Field<string>("MAAO") == item.MAAO                                                        
                                                          select myRow;
                         // Each sub-account's entries are de-duplicated and sorted by posting date
                         // before being appended. Their grouped order in dtKetQua follows the order
                         // of data.
-                        var dataDK = (from myRow in StudAbove select new { ID = myRow["ID"].ToString(), IDCHUNGTU = myRow["IDCHUNGTU"].ToString(), CHA = myRow["CHA"].ToString(), MA = myRow["MA"].ToString(), MAAO = myRow["MAAO"].ToString(), TEN = myRow["TEN"].ToString() != "" ? myRow["TEN"].ToString() : "", NGAYGHISO = myRow["NGAYGHISO"], NGAYCHUNGTU = myRow["NGAYCHUNGTU"], SOCHUNGTU = myRow["SOCHUNGTU"].ToString(), HOTEN = myRow["HOTEN"].ToString(), DIENGIAI = myRow["DIENGIAI"].ToString(), TENTK = myRow["TENTK"].ToString(), SOTIENNO = myRow["SOTIENNO"], SOTIENCO = myRow["SOTIENCO"] }).Distinct().ToList().OrderBy(c => c.NGAYGHISO);
-                        dtDauKy = DataSetLinqOperators.CopyToDataTable2(dataDK);
-                        dtKetQua.Merge(dtDauKy);                                             
+                        var dataChiTietMaAo = (from myRow in rowsChiTiet select new { ID = myRow["ID"].ToString(), IDCHUNGTU = myRow["IDCHUNGTU"].ToString(), CHA = myRow["CHA"].ToString(), MA = myRow["MA"].ToString(), MAAO = myRow["MAAO"].ToString(), TEN = myRow["TEN"].ToString() != "" ? myRow["TEN"].ToString() : "", NGAYGHISO = myRow["NGAYGHISO"], NGAYCHUNGTU = myRow["NGAYCHUNGTU"], SOCHUNGTU = myRow["SOCHUNGTU"].ToString(), HOTEN = myRow["HOTEN"].ToString(), DIENGIAI = myRow["DIENGIAI"].ToString(), TENTK = myRow["TENTK"].ToString(), SOTIENNO = myRow["SOTIENNO"], SOTIENCO = myRow["SOTIENCO"] }).Distinct().ToList().OrderBy(c => c.NGAYGHISO);
+                        DataTable dtChiTietMaAo = DataSetLinqOperators.CopyToDataTable2(dataChiTietMaAo);
+                        dtKetQua.Merge(dtChiTietMaAo);                                             
 
                     }
                     #endregion
@@ -190,14 +189,14 @@ namespace Daldadex.Reporting
                         // decimals. A DBNull or another numeric type throws here. MAAO is left out
                         // of the Distinct key, unlike in dataChiTiet, so identical entries under
                         // different keys count only once in these totals.
-                        var TongTienNo = (from myRow in dtKetQua.Rows.Cast<DataRow>() select new { ID = myRow["ID"].ToString(), IDCHUNGTU = myRow["IDCHUNGTU"].ToString(), CHA = myRow["CHA"].ToString(), MA = myRow["MA"].ToString(), TEN = myRow["TEN"].ToString() != "" ? myRow["TEN"].ToString() : "", NGAYGHISO = myRow["NGAYGHISO"], NGAYCHUNGTU = myRow["NGAYCHUNGTU"], SOCHUNGTU = myRow["SOCHUNGTU"].ToString(), HOTEN = myRow["HOTEN"].ToString(), DIENGIAI = myRow["DIENGIAI"].ToString(), TENTK = myRow["TENTK"].ToString(), SOTIENNO = (decimal)myRow["SOTIENNO"], SOTIENCO = (decimal)myRow["SOTIENCO"] }).Distinct().ToList();
+                        var dataTinhTong = (from myRow in dtKetQua.Rows.Cast<DataRow>() select new { ID = myRow["ID"].ToString(), IDCHUNGTU = myRow["IDCHUNGTU"].ToString(), CHA = myRow["CHA"].ToString(), MA = myRow["MA"].ToString(), TEN = myRow["TEN"].ToString() != "" ? myRow["TEN"].ToString() : "", NGAYGHISO = myRow["NGAYGHISO"], NGAYCHUNGTU = myRow["NGAYCHUNGTU"], SOCHUNGTU = myRow["SOCHUNGTU"].ToString(), HOTEN = myRow["HOTEN"].ToString(), DIENGIAI = myRow["DIENGIAI"].ToString(), TENTK = myRow["TENTK"].ToString(), SOTIENNO = (decimal)myRow["SOTIENNO"], SOTIENCO = (decimal)myRow["SOTIENCO"] }).Distinct().ToList();
 
-                        decimal TongNO = TongTienNo.Sum(c => c.SOTIENNO) ;
-                        decimal TongCO = TongTienNo.Sum(c => c.SOTIENCO);
+                        decimal TongNO = dataTinhTong.Sum(c => c.SOTIENNO) ;
+                        decimal TongCO = dataTinhTong.Sum(c => c.SOTIENCO);
 
                         decimal SoDuTongNO = TongNO - TongCO;
 
-                        decimal SoDuCO = dataSoDu.Sum(c => c.SODUCONG);
+                        decimal TongSoDuDauKy = dataSoDu.Sum(c => c.SODUCONG);
                         
                         flexCelReport.SetValue("TONGTIENCO", TongCO);
                         flexCelReport.SetValue("TONGTIENNO", TongNO);
@@ -207,8 +206,8 @@ namespace Daldadex.Reporting
                         // opening balances, shown on one side only. For example, a net movement of
                         // -700 with an opening total of 300 gives -400, so SODUTONGCO is 400 and
                         // SODUTONGNO is 0.
-                        flexCelReport.SetValue("SODUTONGNO", (SoDuTongNO + SoDuCO) > 0 ? (SoDuTongNO + SoDuCO) : 0);
-                        flexCelReport.SetValue("SODUTONGCO", (SoDuTongNO + SoDuCO) < 0 ? Math.Abs(SoDuTongNO + SoDuCO) : 0);
+                        flexCelReport.SetValue("SODUTONGNO", (SoDuTongNO + TongSoDuDauKy) > 0 ? (SoDuTongNO + TongSoDuDauKy) : 0);
+                        flexCelReport.SetValue("SODUTONGCO", (SoDuTongNO + TongSoDuDauKy) < 0 ? Math.Abs(SoDuTongNO + TongSoDuDauKy) : 0);
                         // The template is .xlsx but the output is named .xls. The returned path
                         // must match this name.
                         flexCelReport.Run(DaldadexStatic.pathTemplate + "Reports_SoChiTietTaiKhoan.xlsx", pathTemp + "\\" + fileName + ".xls");

@@ -35,19 +35,19 @@ namespace Daldadex.Reporting
             object kq = null;
             string danhsach = "";
            
-            bool daicosql = false;
+            bool loiSql = false;
             // taiKhoanDU is expanded by the database into a list of account codes, joined with
             // commas into danhsach. An empty or null taiKhoanDU still runs the query, and
             // EscapeSql passes null through unchanged.
-            string cmsTest = "select * from GETLISTMATAIKHOAN('" + EscapeSql(taiKhoanDU) + "')";
-            // A failure of GETLISTMATAIKHOAN is recorded in daicosql. With a contra account given,
+            string sqlDanhSach = "select * from GETLISTMATAIKHOAN('" + EscapeSql(taiKhoanDU) + "')";
+            // A failure of GETLISTMATAIKHOAN is recorded in loiSql. With a contra account given,
             // a failure or a list past 1000 characters returns the marker "procedure" or "tk"
             // to the caller instead of a report.
             try
             {
-                DataTable tamTest = sqlAssistant.GetDataTable(cmsTest);
+                DataTable tamDanhSach = sqlAssistant.GetDataTable(sqlDanhSach);
                 int dem = 0;
-                foreach (DataRow dr in tamTest.Rows)
+                foreach (DataRow dr in tamDanhSach.Rows)
                 {
                     if (dem == 0)
                     {
@@ -62,16 +62,16 @@ namespace Daldadex.Reporting
             }
             catch
             {
-                daicosql = true;
+                loiSql = true;
             }
 
             if (taiKhoanDU != null && taiKhoanDU.Trim() != "")
             {
                 // FireBird chỉ dùng tối đa varchar (32765/4 = 8191 )
-                if (danhsach.Length > 1000 || daicosql == true)
+                if (danhsach.Length > 1000 || loiSql == true)
                 {
                    
-                    if (daicosql == true && danhsach.Length <= 1000)
+                    if (loiSql == true && danhsach.Length <= 1000)
                     {
                         kq = "procedure"; // chạy trong store
                     }
@@ -116,7 +116,7 @@ namespace Daldadex.Reporting
                         // value, so source rows equal in every shown field collapse into one line.
                         // Dates are turned into short date strings in the current culture before
                         // comparison.
-                        var distinctCategories = (from myRow in dt.Rows.Cast<DataRow>()
+                        var dongPhatSinh = (from myRow in dt.Rows.Cast<DataRow>()
                                      select new { IDCHUNGTU = myRow["IDCHUNGTU"].ToString(), 
                                                  NGAYGHISO = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).ToShortDateString(),
                                                   NGAYCHUNGTU = Convert.ToDateTime(myRow["NGAYCHUNGTU"].ToString()).ToShortDateString(),
@@ -129,7 +129,7 @@ namespace Daldadex.Reporting
                                         MA = myRow["MA"].ToString()
 
                                        }).Distinct().ToList();
-                        foreach (var item in distinctCategories)
+                        foreach (var item in dongPhatSinh)
                         {
                             DataRow br = tam1.NewRow();
                             br[0] = item.IDCHUNGTU;
@@ -151,7 +151,7 @@ namespace Daldadex.Reporting
                         // The credit-only view keeps rows whose credit amount is above zero. The
                         // cast throws if SOTIENCO is DBNull or not a decimal, unlike the Convert
                         // calls used in the projection.
-                        var distinctCategories = (from myRow in dt.Rows.Cast<DataRow>()
+                        var dongPhatSinh = (from myRow in dt.Rows.Cast<DataRow>()
                                      where (decimal)myRow["SOTIENCO"] > 0
                                      select new
                                      {
@@ -167,7 +167,7 @@ namespace Daldadex.Reporting
                                          MA = myRow["MA"].ToString()
 
                                      }).Distinct().ToList();
-                        foreach (var item in distinctCategories)
+                        foreach (var item in dongPhatSinh)
                         {
 
                             DataRow br = tam1.NewRow();
@@ -191,7 +191,7 @@ namespace Daldadex.Reporting
                     {
                         // The debit-only view keeps rows whose debit amount is above zero, with
                         // the same cast rule as the credit filter.
-                        var distinctCategories = (from myRow in dt.Rows.Cast<DataRow>()
+                        var dongPhatSinh = (from myRow in dt.Rows.Cast<DataRow>()
                                      where (decimal)myRow["SOTIENNO"] > 0
                                      select new { IDCHUNGTU = myRow["IDCHUNGTU"].ToString(), 
                                          NGAYGHISO = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).ToShortDateString(),
@@ -205,7 +205,7 @@ namespace Daldadex.Reporting
                                          MA = myRow["MA"].ToString()
 
                                      }).Distinct().ToList();
-                        foreach (var item in distinctCategories)
+                        foreach (var item in dongPhatSinh)
                         {
 
                             DataRow br = tam1.NewRow();
@@ -240,21 +240,21 @@ namespace Daldadex.Reporting
 
                     if (phatsinhco && phatsinhno)
                     {
-                        var distinctCategories = (from myRow in dt.Rows.Cast<DataRow>()
+                        var dongPhatSinh = (from myRow in dt.Rows.Cast<DataRow>()
                                      select new { IDCHUNGTU = myRow["IDCHUNGTU"].ToString(), NGAYGHISO = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).ToShortDateString(), NGAYCHUNGTU = Convert.ToDateTime(myRow["NGAYCHUNGTU"].ToString()).ToShortDateString(), SOCHUNGTU = myRow["SOCHUNGTU"].ToString(), HOTEN = myRow["HOTEN"].ToString(), DIENGIAI = myRow["DIENGIAI"].ToString(), TENTK = myRow["TENTK"].ToString(), SOTIENNO = Convert.ToDecimal(myRow["SOTIENNO"].ToString()), SOTIENCO = Convert.ToDecimal(myRow["SOTIENCO"].ToString()), MA = myRow["MA"].ToString() }).Distinct().ToList();
                         // The "Data" band in the template reads the anonymous type's property
                         // names, so renaming a field here breaks the template binding.
-                        flxR.AddTable("Data", distinctCategories);
+                        flxR.AddTable("Data", dongPhatSinh);
 
 
 
                     }
                     else if (phatsinhco && !phatsinhno)
                     {
-                        var distinctCategories = (from myRow in dt.Rows.Cast<DataRow>()
+                        var dongPhatSinh = (from myRow in dt.Rows.Cast<DataRow>()
                                      where (decimal)myRow["SOTIENCO"] > 0
                                      select new { IDCHUNGTU = myRow["IDCHUNGTU"].ToString(), NGAYGHISO = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).ToShortDateString(), NGAYCHUNGTU = Convert.ToDateTime(myRow["NGAYCHUNGTU"].ToString()).ToShortDateString(), SOCHUNGTU = myRow["SOCHUNGTU"].ToString(), HOTEN = myRow["HOTEN"].ToString(), DIENGIAI = myRow["DIENGIAI"].ToString(), TENTK = myRow["TENTK"].ToString(), SOTIENNO = Convert.ToDecimal(myRow["SOTIENNO"].ToString()), SOTIENCO = Convert.ToDecimal(myRow["SOTIENCO"].ToString()), MA = myRow["MA"].ToString() }).Distinct().ToList();
-                        flxR.AddTable("Data", distinctCategories);
+                        flxR.AddTable("Data", dongPhatSinh);
 
 
 
@@ -262,10 +262,10 @@ namespace Daldadex.Reporting
 
                     else if (!phatsinhco && phatsinhno)
                     {
-                        var distinctCategories = (from myRow in dt.Rows.Cast<DataRow>()
+                        var dongPhatSinh = (from myRow in dt.Rows.Cast<DataRow>()
                                      where (decimal)myRow["SOTIENNO"] > 0
                                      select new { IDCHUNGTU = myRow["IDCHUNGTU"].ToString(), NGAYGHISO = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).ToShortDateString(), NGAYCHUNGTU = Convert.ToDateTime(myRow["NGAYCHUNGTU"].ToString()).ToShortDateString(), SOCHUNGTU = myRow["SOCHUNGTU"].ToString(), HOTEN = myRow["HOTEN"].ToString(), DIENGIAI = myRow["DIENGIAI"].ToString(), TENTK = myRow["TENTK"].ToString(), SOTIENNO = Convert.ToDecimal(myRow["SOTIENNO"].ToString()), SOTIENCO = Convert.ToDecimal(myRow["SOTIENCO"].ToString()), MA = myRow["MA"].ToString() }).Distinct().ToList();
-                        flxR.AddTable("Data", distinctCategories);
+                        flxR.AddTable("Data", dongPhatSinh);
                        
                         
                     }
@@ -324,9 +324,9 @@ namespace Daldadex.Reporting
                             tam.Rows.Add(br);
                         }
                     }
-                    var distinctCategories1 = (from myRow in tam.Rows.Cast<DataRow>()
+                    var danhsachTK = (from myRow in tam.Rows.Cast<DataRow>()
                                   select new { MA = myRow["MA"].ToString(), TEN = myRow["TEN"].ToString(), MAAO = myRow["MAAO"].ToString() }).Distinct().ToList();
-                    flxR.AddTable("Data1", distinctCategories1);
+                    flxR.AddTable("Data1", danhsachTK);
 
                     // The file is written only if at least one requested account exists in the
                     // catalogue; otherwise null is returned even when transaction rows were found.
@@ -361,12 +361,11 @@ namespace Daldadex.Reporting
  using (FlexCelReport flxR = new FlexCelReport(true))
              {
 
-                 DataTable dt = new DataTable();
                  // The opening balance uses startDate and the closing balance uses endDate, so
                  // both edges of the day-widened range apply.
                  DataTable dt1 = sqlAssistant.storeTableParameterSoDuDau("REPORTS_SODUDAUKY", "Data", startDate, taikhoan);
                  DataTable dt2 = sqlAssistant.storeTableParameterSoDu("REPORTS_SODUCUOIKY", "Data", endDate, taikhoan); //sodu cuoi ky
-                 dt = sqlAssistant.storeTableParameterGroup1("REPORTS_SOCAITAIKHOAN", "Data", startDate, endDate, taikhoan);
+                 DataTable dt = sqlAssistant.storeTableParameterGroup1("REPORTS_SOCAITAIKHOAN", "Data", startDate, endDate, taikhoan);
 
 
                  if (dt.Rows.Count == 0 && dt1.Rows.Count == 0 && dt2.Rows.Count == 0)
@@ -502,12 +501,10 @@ namespace Daldadex.Reporting
             using (FlexCelReport flxR = new FlexCelReport(true))
             {
 
-                DataTable dt = new DataTable();
-                dt = sqlAssistant.storeTableParameterGroup1("REPORTS_SOCAITONGHOPTAIKHOAN", "Data", startDate, endDate, maTaiKhoan);
+                DataTable dt = sqlAssistant.storeTableParameterGroup1("REPORTS_SOCAITONGHOPTAIKHOAN", "Data", startDate, endDate, maTaiKhoan);
 
 
-                DataTable dt1 = new DataTable();
-                dt1 = sqlAssistant.storeTableParameterSoDuDau("REPORTS_SODUDAUKY", "Data", startDate, maTaiKhoan);
+                DataTable dt1 = sqlAssistant.storeTableParameterSoDuDau("REPORTS_SODUDAUKY", "Data", startDate, maTaiKhoan);
 
                 // An empty string is returned when neither the period rows nor the opening balance
                 // exist.

@@ -20,8 +20,7 @@ namespace Daldadex.Reporting
             {
 
                 var tknohaytkco = tkNo + "," + tkCo;
-                var result1 = utility.SplitStringLoop(tknohaytkco);
-                DataTable dataSoKeToan = new DataTable();
+                var danhSachMa = utility.SplitStringLoop(tknohaytkco);
 
                 if (checkno && checkco)
                 {
@@ -39,21 +38,21 @@ namespace Daldadex.Reporting
                     tkNo = "";
                     
                 }
-                dataSoKeToan = sqlAssistant.storeTableParameterGroup3("REPORTS_SOTHCHITIETSOPHATSINH", "Data",ngaydaunam, endDate, tkNo, tkCo, IDNhom);
+                DataTable dataSoKeToan = sqlAssistant.storeTableParameterGroup3("REPORTS_SOTHCHITIETSOPHATSINH", "Data",ngaydaunam, endDate, tkNo, tkCo, IDNhom);
                 DataTable dt = new DataTable();
                 var maAOTK = sqlAssistant.storeTableParameterIDNHOM("REPORTS_GETMAOAODMCHITIET", "Data", IDNhom);
-                var tkGocNataural = maAOTK.Rows.Cast<DataRow>().Select(myRow => new { MA = myRow["MA"].ToString(), TEN = myRow["TEN"].ToString(), MAAO = myRow["MAAO"] + "^" }).ToList();
+                var listMAAO = maAOTK.Rows.Cast<DataRow>().Select(myRow => new { MA = myRow["MA"].ToString(), TEN = myRow["TEN"].ToString(), MAAO = myRow["MAAO"] + "^" }).ToList();
 
                 var tkgoc = dataSoKeToan.Rows.Cast<DataRow>()
                           .Select(myRow => new { ID = myRow["ID"].ToString(), MA = myRow["MA"].ToString(), TEN = myRow["TEN"].ToString() + "", MAAO = myRow["MAAO"] + "^", NGAYGHISO = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()), NGAYCHUNGTU = Convert.ToDateTime(myRow["NGAYCHUNGTU"].ToString()), SOTIENNO = Convert.ToDecimal(myRow["SOTIENNO"].ToString()), SOTIENCO = Convert.ToDecimal(myRow["SOTIENCO"].ToString()) }).Distinct().ToList();
-                foreach (var item in tkGocNataural)
+                foreach (var item in listMAAO)
                 {
-                    var fiterDate = tkgoc.Where(s => s.NGAYGHISO >= ngaydaunam && s.NGAYCHUNGTU <= endDate && s.MAAO == item.MAAO).GroupBy(mygroup => new { mygroup.MA, mygroup.TEN, mygroup.MAAO })
+                    var listTongHop = tkgoc.Where(s => s.NGAYGHISO >= ngaydaunam && s.NGAYCHUNGTU <= endDate && s.MAAO == item.MAAO).GroupBy(mygroup => new { mygroup.MA, mygroup.TEN, mygroup.MAAO })
                                  .Select(myGroup => new { MA = myGroup.Key.MA, TEN = myGroup.Key.TEN, MAAO = myGroup.Key.MAAO, PHATSINHNO = myGroup.Where(s => startDate <= s.NGAYGHISO && s.NGAYGHISO <= endDate).Sum(s => s.SOTIENNO), PHATSINHCO = myGroup.Where(s => startDate <= s.NGAYGHISO && s.NGAYGHISO <= endDate).Sum(s => s.SOTIENCO), LUYKENO = myGroup.Where(s => s.NGAYCHUNGTU <= endDate).Sum(s => s.SOTIENNO), LUYKECO = myGroup.Where(s => s.NGAYCHUNGTU <= endDate).Sum(s => s.SOTIENCO) })
                                 
                                  .ToList();
                     
-                    var dtTemp = DataSetLinqOperators.CopyToDataTable2(fiterDate);
+                    var dtTemp = DataSetLinqOperators.CopyToDataTable2(listTongHop);
                     dt.Merge(dtTemp);
                 }
                 if (dt.Rows.Count == 0)
@@ -69,18 +68,18 @@ namespace Daldadex.Reporting
                          .Select(myRow => new { MA = myRow["MA"].ToString(), TEN = myRow["TEN"].ToString(), MAAO = myRow["MAAO"].ToString(), PHATSINHNO = myRow["PHATSINHNO"], PHATSINHCO = myRow["PHATSINHCO"], LUYKENO = myRow["LUYKENO"], LUYKECO = myRow["LUYKECO"] }).Distinct().ToList().OrderBy(c => c.MAAO);
                     if (checkno && checkco)
                     {
-                        var tong = dtfilter.Sum(c => (decimal)c.PHATSINHNO);
-                        var tong1 = dtfilter.Sum(c => (decimal)c.PHATSINHCO);
-                        var tongno = dtfilter.Sum(c => (decimal)c.LUYKENO);
-                        var tongco = dtfilter.Sum(c => (decimal)c.LUYKECO);
+                        var tongPhatSinhNo = dtfilter.Sum(c => (decimal)c.PHATSINHNO);
+                        var tongPhatSinhCo = dtfilter.Sum(c => (decimal)c.PHATSINHCO);
+                        var tongLuyKeNo = dtfilter.Sum(c => (decimal)c.LUYKENO);
+                        var tongLuyKeCo = dtfilter.Sum(c => (decimal)c.LUYKECO);
                         if (tkCo != "" || tkNo != "")
                         {
                             fr_sokt.AddTable("Data", dtfilter);
                             fr_sokt.SetValue("TheoTaiKhoan", "");
-                            fr_sokt.SetValue("phatsinhno", tong);
-                            fr_sokt.SetValue("phatsinhco", tong1);
-                            fr_sokt.SetValue("luykeno", tongno);
-                            fr_sokt.SetValue("luykeco", tongco);
+                            fr_sokt.SetValue("phatsinhno", tongPhatSinhNo);
+                            fr_sokt.SetValue("phatsinhco", tongPhatSinhCo);
+                            fr_sokt.SetValue("luykeno", tongLuyKeNo);
+                            fr_sokt.SetValue("luykeco", tongLuyKeCo);
                             fr_sokt.SetValue("FromDate", startDate.ToShortDateString());
                             fr_sokt.SetValue("ToDate", endDate.ToShortDateString());
                             fr_sokt.SetValue("DonViTinh", DaldadexStatic.Company.DonViTien);
@@ -98,12 +97,12 @@ namespace Daldadex.Reporting
                                 fr_sokt.SetValue("PhienBan", " ");
                             }
                             fr_sokt.SetValue("QuyetDinh", "");
-                            string str = "select DM.TEN from DM_TAIKHOAN as DM where DM.MA in (" + result1 + ")";
+                            string str = "select DM.TEN from DM_TAIKHOAN as DM where DM.MA in (" + danhSachMa + ")";
                             DataTable data = sqlAssistant.GetDataTable(str);
                             if (data.Rows.Count == 0)
-                                fr_sokt.SetValue("TaiKhoan", result1);
+                                fr_sokt.SetValue("TaiKhoan", danhSachMa);
                             else
-                                fr_sokt.SetValue("TaiKhoan", result1+ " - " + data.Rows[0][0].ToString());
+                                fr_sokt.SetValue("TaiKhoan", danhSachMa+ " - " + data.Rows[0][0].ToString());
                             fr_sokt.Run(DaldadexStatic.pathTemplate + "Reports_SoTongHopChiTietSoPhatSinh.xlsx", pathTemp + "\\" + tmpfilename + ".xls");
                             outLocation = pathTemp + "\\" + tmpfilename + ".xls";
                         }
@@ -113,10 +112,10 @@ namespace Daldadex.Reporting
                     else if (checkno && !checkco)
                     {
                         var dtfilternewdaunam = dtfilter.Where(c=>(decimal)c.PHATSINHNO>0 || (decimal)c.LUYKENO>0).Select(c => new { c.MA, c.TEN, c.MAAO, c.PHATSINHNO, c.LUYKENO }).ToList();
-                        var tongno = dtfilternewdaunam.Sum(c => (decimal)c.PHATSINHNO);
-                        var tongco = dtfilternewdaunam.Sum(c => (decimal)c.LUYKENO);
-                        fr_sokt.SetValue("phatsinhno", tongno);
-                        fr_sokt.SetValue("luykeno", tongco);
+                        var tongPhatSinhNo = dtfilternewdaunam.Sum(c => (decimal)c.PHATSINHNO);
+                        var tongLuyKeNo = dtfilternewdaunam.Sum(c => (decimal)c.LUYKENO);
+                        fr_sokt.SetValue("phatsinhno", tongPhatSinhNo);
+                        fr_sokt.SetValue("luykeno", tongLuyKeNo);
                         fr_sokt.AddTable("Data", dtfilternewdaunam);
                         fr_sokt.SetValue("TheoTaiKhoan", "");
                         fr_sokt.SetValue("FromDate", startDate.ToShortDateString());
@@ -136,12 +135,12 @@ namespace Daldadex.Reporting
                             fr_sokt.SetValue("PhienBan", " ");
                         }
                         fr_sokt.SetValue("QuyetDinh", "");
-                        string str = "select DM.TEN from DM_TAIKHOAN as DM where DM.MA in (" + result1 + ")";
+                        string str = "select DM.TEN from DM_TAIKHOAN as DM where DM.MA in (" + danhSachMa + ")";
                         DataTable data = sqlAssistant.GetDataTable(str);
                         if (data.Rows.Count == 0)
-                            fr_sokt.SetValue("TaiKhoan", result1);
+                            fr_sokt.SetValue("TaiKhoan", danhSachMa);
                         else
-                            fr_sokt.SetValue("TaiKhoan", result1 + " - " + data.Rows[0][0].ToString());
+                            fr_sokt.SetValue("TaiKhoan", danhSachMa + " - " + data.Rows[0][0].ToString());
                         fr_sokt.Run(DaldadexStatic.pathTemplate + "Reports_SoTongHopChiTietSoPhatSinh_Phatsinhno.xlsx", pathTemp + "\\" + tmpfilename + ".xls");
                         outLocation = pathTemp + "\\" + tmpfilename + ".xls";
                     }
@@ -150,10 +149,10 @@ namespace Daldadex.Reporting
                         var dtfilternewdaunam = dtfilter.Where(c => (decimal)c.PHATSINHCO > 0 || (decimal)c.LUYKECO>0).Select(c => new { c.MA, c.TEN, c.MAAO, c.PHATSINHCO, c.LUYKECO }).ToList();
                         fr_sokt.AddTable("Data", dtfilternewdaunam);
                         fr_sokt.SetValue("TheoTaiKhoan", "");
-                        var tongno = dtfilternewdaunam.Sum(c => (decimal)c.PHATSINHCO);
-                        var tongco = dtfilternewdaunam.Sum(c => (decimal)c.LUYKECO);
-                        fr_sokt.SetValue("phatsinhco", tongno);
-                        fr_sokt.SetValue("luykeco", tongco);
+                        var tongPhatSinhCo = dtfilternewdaunam.Sum(c => (decimal)c.PHATSINHCO);
+                        var tongLuyKeCo = dtfilternewdaunam.Sum(c => (decimal)c.LUYKECO);
+                        fr_sokt.SetValue("phatsinhco", tongPhatSinhCo);
+                        fr_sokt.SetValue("luykeco", tongLuyKeCo);
                         fr_sokt.SetValue("FromDate", startDate.ToShortDateString());
                         fr_sokt.SetValue("ToDate", endDate.ToShortDateString());
                         fr_sokt.SetValue("DonViTinh", DaldadexStatic.Company.DonViTien);
@@ -178,12 +177,12 @@ namespace Daldadex.Reporting
                             fr_sokt.SetValue("Company", " ");
                             fr_sokt.SetValue("PhienBan", " ");
                         }
-                        string str = "select DM.TEN from DM_TAIKHOAN as DM where DM.MA in (" + result1 + ")";
+                        string str = "select DM.TEN from DM_TAIKHOAN as DM where DM.MA in (" + danhSachMa + ")";
                         DataTable data = sqlAssistant.GetDataTable(str);
                         if (data.Rows.Count == 0)
-                            fr_sokt.SetValue("TaiKhoan", result1);
+                            fr_sokt.SetValue("TaiKhoan", danhSachMa);
                         else
-                            fr_sokt.SetValue("TaiKhoan", result1 + " - " + data.Rows[0][0].ToString());
+                            fr_sokt.SetValue("TaiKhoan", danhSachMa + " - " + data.Rows[0][0].ToString());
 
                         fr_sokt.Run(DaldadexStatic.pathTemplate + "Reports_SoTongHopChiTietSoPhatSinh_Phatsinhco.xlsx", pathTemp + "\\" + tmpfilename + ".xls");
                         outLocation = pathTemp + "\\" + tmpfilename + ".xls";

@@ -30,9 +30,8 @@ namespace Daldadex.Reporting
             try
             {
                 var taiKhoan = tkNo + "," + tkCo;
-                string tkai = utility.SplitStringLoop(taiKhoan);
+                string danhSachMa = utility.SplitStringLoop(taiKhoan);
 
-                var dtSoDuNoCoDuDauKy = new DataTable();
                 // When debit is not selected, the account goes to the credit filter alone.
                 // Otherwise the credit filter is set to the debit account, so the stored procedure
                 // gets the same account twice.
@@ -49,7 +48,7 @@ namespace Daldadex.Reporting
 
                 // One query fetches every posting from the start of the year to endDate. The
                 // period and cumulative figures below are split from this one list by NGAYGHISO.
-                dtSoDuNoCoDuDauKy = sqlAssistant.storeTableParameterGroup3("REPORTS_SOTHCHITIETSOPHATSINH", "Data", ngaydaunam, endDate, tkNo, tkCo, IDNhom);
+                var dtSoDuNoCoDuDauKy = sqlAssistant.storeTableParameterGroup3("REPORTS_SOTHCHITIETSOPHATSINH", "Data", ngaydaunam, endDate, tkNo, tkCo, IDNhom);
 
                 DataTable dt = new DataTable();
 
@@ -180,11 +179,11 @@ namespace Daldadex.Reporting
 
                             // The account label gets the first matching name when one exists.
                             // Without a match, it falls back to the raw account list.
-                            var tenTaiKhoan = LayTenTaiKhoan(tkai);
+                            var tenTaiKhoan = LayTenTaiKhoan(danhSachMa);
                             if (tenTaiKhoan.Rows.Count == 0)
-                                fr.SetValue("TaiKhoan", tkai);
+                                fr.SetValue("TaiKhoan", danhSachMa);
                             else
-                                fr.SetValue("TaiKhoan", tkai + " - " + tenTaiKhoan.Rows[0][0].ToString());
+                                fr.SetValue("TaiKhoan", danhSachMa + " - " + tenTaiKhoan.Rows[0][0].ToString());
 
                             // The output name is a fresh GUID under pathTemp, so repeated runs
                             // never overwrite each other's files. The template is .xlsx while the
@@ -225,11 +224,11 @@ namespace Daldadex.Reporting
                             fr.SetValue("PhienBan", " ");
                         }
                         fr.SetValue("QuyetDinh", "");
-                        var tenTaiKhoan = LayTenTaiKhoan(tkai);
+                        var tenTaiKhoan = LayTenTaiKhoan(danhSachMa);
                         if (tenTaiKhoan.Rows.Count == 0)
-                            fr.SetValue("TaiKhoan", tkai);
+                            fr.SetValue("TaiKhoan", danhSachMa);
                         else
-                            fr.SetValue("TaiKhoan", tkai + " - " + tenTaiKhoan.Rows[0][0].ToString());
+                            fr.SetValue("TaiKhoan", danhSachMa + " - " + tenTaiKhoan.Rows[0][0].ToString());
                         fr.Run(DaldadexStatic.pathTemplate + "Reports_SoTongHopChiTietSoPhatSinh_Phatsinhno.xlsx", pathTemp + "\\" + guid + ".xls");
                         pathSaveReport = pathTemp +"\\"+ guid + ".xls";
                     }
@@ -263,11 +262,11 @@ namespace Daldadex.Reporting
                             fr.SetValue("Company", " ");
                             fr.SetValue("PhienBan", " ");
                         }
-                        var tenTaiKhoan = LayTenTaiKhoan(tkai);
+                        var tenTaiKhoan = LayTenTaiKhoan(danhSachMa);
                         if (tenTaiKhoan.Rows.Count == 0)
-                            fr.SetValue("TaiKhoan", tkai);
+                            fr.SetValue("TaiKhoan", danhSachMa);
                         else
-                            fr.SetValue("TaiKhoan", tkai + " - " + tenTaiKhoan.Rows[0][0].ToString());
+                            fr.SetValue("TaiKhoan", danhSachMa + " - " + tenTaiKhoan.Rows[0][0].ToString());
                         fr.Run(DaldadexStatic.pathTemplate + "Reports_SoTongHopChiTietSoPhatSinh_Phatsinhco.xlsx", pathTemp + "\\" + guid + ".xls");
                         pathSaveReport = pathTemp +"\\"+ guid + ".xls";
                     }

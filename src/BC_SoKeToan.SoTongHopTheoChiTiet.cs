@@ -32,11 +32,7 @@ namespace Daldadex.Reporting
 
             using (FlexCelReport fr = new FlexCelReport(true))
             {
-                DataTable getData;
-
-                getData = new DataTable();
-
-                getData = sqlAssistant.storeTableParameterSoTHCTTaiKhoan("REPORTS_SOTHCHITIETTAIKHOAN", "Data", startDate, endDate, startOfYear, taiKhoan, IDNhom);
+                DataTable getData = sqlAssistant.storeTableParameterSoTHCTTaiKhoan("REPORTS_SOTHCHITIETTAIKHOAN", "Data", startDate, endDate, startOfYear, taiKhoan, IDNhom);
 
                 fr.AddTable("Data", getData);
 
@@ -134,18 +130,16 @@ namespace Daldadex.Reporting
                 {
                     // The item code is concatenated with '^' in the SQL so that the prefix match
                     // below stops at the end of a whole code.
-                    string str1 = "SELECT DM.MA, DM.MAAO, DM.Ten, DM.IDNhom, DM.MAAO " +
+                    string sql = "SELECT DM.MA, DM.MAAO, DM.Ten, DM.IDNhom, DM.MAAO " +
                         " || '^'" +
                         " AS MAAO1,DM.CHA FROM DM_ChiTiet DM WHERE UUID_TO_CHAR(DM.IDNhom) ='" + DM.ID.ToFireBird() + "' ORDER BY DM.MAAO";
 
-                    DataTable dt1 = sqlAssistant.GetDataTable(str1);
-                    DataTable result = new DataTable();
-                    DataTable result2 = new DataTable();
+                    DataTable dt1 = sqlAssistant.GetDataTable(sql);
 
-                    result = sqlAssistant.storeTableParameterIDNhom_TK("REPORTS_SODUSOTONGHOPTATCA", "Data", startDate, endDate, DM.ID, DM.ListTaiKhoanPrintTongHop);
+                    DataTable result = sqlAssistant.storeTableParameterIDNhom_TK("REPORTS_SODUSOTONGHOPTATCA", "Data", startDate, endDate, DM.ID, DM.ListTaiKhoanPrintTongHop);
                     // Balance and movement rows are projected with direct casts, so a DBNull
                     // amount or IDNHOM1 value throws here.
-                    var x = (from DataRow myRow in result.Rows
+                    var listDuDau = (from DataRow myRow in result.Rows
                              select new
                              {
                                  MAAO = myRow["MAAO"].ToString(),
@@ -154,8 +148,8 @@ namespace Daldadex.Reporting
                                  IDNHOM = (Guid)myRow["IDNHOM1"],
                              }).ToList();
 
-                    result2 = sqlAssistant.storeTableParameterIDNhom_TK("REPORTS_PHATSINHSOTONGHOPTATCA", "Data", startDate, endDate, DM.ID, DM.ListTaiKhoanPrintTongHop);
-                    var pxDUDAU = (from DataRow myRow in result2.Rows
+                    DataTable result2 = sqlAssistant.storeTableParameterIDNhom_TK("REPORTS_PHATSINHSOTONGHOPTATCA", "Data", startDate, endDate, DM.ID, DM.ListTaiKhoanPrintTongHop);
+                    var listPhatSinh = (from DataRow myRow in result2.Rows
                                    select new
                                    {
                                        MAAO = myRow["MAAO"].ToString(),
@@ -165,7 +159,7 @@ namespace Daldadex.Reporting
                                        IDNHOM = (Guid)myRow["IDNHOM1"],
                                    }).ToList();
 
-                    var dt = (from DataRow myRow in dt1.Rows
+                    var listChiTiet = (from DataRow myRow in dt1.Rows
                               select new
                               {
                                   MA = myRow["MA"].ToString(),
@@ -194,33 +188,33 @@ namespace Daldadex.Reporting
                     mGetData.Rows.Add(newrow);
 
                     bool checkRow = false;
-                    foreach (var item in dt)
+                    foreach (var item in listChiTiet)
                     {
                         // The opening balance and movement lists are scanned by prefix, and an
                         // item gets a row only if at least one of those rows falls under its code.
-                        int count1 = (from a in x
+                        int demDuDau = (from a in listDuDau
                                       where a.MAAO1.StartsWith(item.MAAO1)
                                       select a.MAAO1).Count();
 
-                        int a1count = (from a in pxDUDAU
+                        int demPhatSinh = (from a in listPhatSinh
                                        where a.MAAO1.StartsWith(item.MAAO1)
                                        select a.MAAO1).Count();
 
-                        if (count1 >= 1 || a1count >= 1)
+                        if (demDuDau >= 1 || demPhatSinh >= 1)
                         {
                             // Each amount sums every movement row whose MAAO1 starts with this
                             // item's MAAO1, so a parent item also collects its children's figures.
                             // The '^' appended to MAAO1 in the query stops a code such as "A1"
                             // from matching "A10^", because "A1^" is not a prefix of "A10^".
-                            decimal da = (from c in x
+                            decimal da = (from c in listDuDau
                                           where c.MAAO1.StartsWith(item.MAAO1)
                                           select c.DUDAU).Sum();
 
-                            decimal ps1 = (from c in pxDUDAU
+                            decimal ps1 = (from c in listPhatSinh
                                            where c.MAAO1.StartsWith(item.MAAO1)
                                            select c.PHATSINHNO).Sum();
 
-                            decimal ps2 = (from c in pxDUDAU
+                            decimal ps2 = (from c in listPhatSinh
                                            where c.MAAO1.StartsWith(item.MAAO1)
                                            select c.PHATSINHCO).Sum();
 

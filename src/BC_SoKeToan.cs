@@ -22,8 +22,7 @@ namespace Daldadex.Reporting
 
             using (FlexCelReport flexCelReport = new FlexCelReport(true))
             {
-                DataTable dataTable = new DataTable();
-                dataTable = sqlAssistant.storeTableParameterStartDateEndDate("REPORTS_SONHATKYCHUNG", "Data", startDate, endDate);
+                DataTable dataTable = sqlAssistant.storeTableParameterStartDateEndDate("REPORTS_SONHATKYCHUNG", "Data", startDate, endDate);
                 // With no entries, no file is written and the caller gets an empty string.
                 if (dataTable.Rows.Count == 0)
                 {
