@@ -48,14 +48,14 @@ namespace Daldadex.Reporting
 
                     // The loop ends when a Skip/Take page comes back empty. With no assets in
                     // chitiet, no procedure is called at all.
-                    List<string> ctu = chitiet.Cast<Daldadex.Common.Entity.DM_ChiTiet>().Select(a => a.Ma).Skip(startat).Take(numberof).ToList<string>();
-                    if (ctu == null || ctu.Count() == 0)
+                    List<string> lstMA = chitiet.Cast<Daldadex.Common.Entity.DM_ChiTiet>().Select(a => a.Ma).Skip(startat).Take(numberof).ToList<string>();
+                    if (lstMA == null || lstMA.Count() == 0)
                         break;
                     int i = 1;
                     ma = "";
                     // Joins the batch into one comma-separated list, such as "A,B,C", for the
                     // procedure's code parameter.
-                    foreach (string item in ctu)
+                    foreach (string item in lstMA)
                     {
                         if (i == 1)
                             ma = ma + item;
@@ -63,8 +63,7 @@ namespace Daldadex.Reporting
                             ma = ma + "," + item;
                         i++;
                     }
-                    DataTable tmp = new DataTable();
-                    tmp = sqlAssistant.storeTableParameterTheTSCD("REPORTS_THETSCD", "Data", ngay1, ngay2, taikhoanquanly, ma);
+                    DataTable tmp = sqlAssistant.storeTableParameterTheTSCD("REPORTS_THETSCD", "Data", ngay1, ngay2, taikhoanquanly, ma);
                     // Merge adds each batch's rows to the running table. Batches do not overlap,
                     // so each code is fetched once.
                     tb.Merge(tmp);
@@ -87,8 +86,8 @@ namespace Daldadex.Reporting
                 }
                 else
                 {
-                    fr.SetValue("Company", "" + " ");
-                    fr.SetValue("PhienBan", "" + " ");
+                    fr.SetValue("Company", " ");
+                    fr.SetValue("PhienBan", " ");
                 }
                 // The regulation header is chosen by DaldadexStatic.QD. Values other than 48 and
                 // 15 leave "QuyetDinh" unset in this report.
@@ -144,7 +143,7 @@ namespace Daldadex.Reporting
             DateTime ngay1 = new DateTime(tungay1.Year, tungay1.Month, tungay1.Day, 0, 0, 0);
             DateTime ngay2 = new DateTime(denngay1.Year, denngay1.Month, denngay1.Day, 23, 59, 59);
             FlexCelReport fr = new FlexCelReport(true);
-            string ma = ""; string mADynamic = ""; 
+            string ma = ""; string maHienThi = ""; 
             // The code is filled only when exactly one asset is chosen. With zero or several, ma
             // stays empty and the procedures get an empty code.
             if (chitiet.Count == 1)
@@ -152,7 +151,7 @@ namespace Daldadex.Reporting
                 foreach (Daldadex.Common.Entity.DM_ChiTiet item in chitiet)
                 {
                     ma = ma + item.MaAo;  
-                    mADynamic = item.Ma;             
+                    maHienThi = item.Ma;             
                 }
             }
             // Single quotes are doubled so the code can sit inside the SQL literal.
@@ -186,14 +185,14 @@ namespace Daldadex.Reporting
                 // The depreciation rows get the same sequence below, so the join pairs voucher N
                 // with year N.
                 int incr = 0;
-                foreach (var add in groups)
+                foreach (var chungtu in groups)
                 {
                     
                     DataRow rowSubTB = subTB.NewRow();
-                    rowSubTB["SOCHUNGTU"] = add.SOCHUNGTU;					
-                    rowSubTB["NGAYGHISO"] = add.NGAYGHISO;
-                    rowSubTB["DIENGIAI"] = add.DIENGIAI;
-                    rowSubTB["NGUYENGIA"] = add.NGUYENGIA;
+                    rowSubTB["SOCHUNGTU"] = chungtu.SOCHUNGTU;					
+                    rowSubTB["NGAYGHISO"] = chungtu.NGAYGHISO;
+                    rowSubTB["DIENGIAI"] = chungtu.DIENGIAI;
+                    rowSubTB["NGUYENGIA"] = chungtu.NGUYENGIA;
                     if (incr == 0)
                         rowSubTB["MAAO"] = ma;
                     else
@@ -221,17 +220,17 @@ namespace Daldadex.Reporting
                 var sortByYear = nhom2.OrderBy(c => c.NAM);
                 decimal conglai = 0;
                 int count = 0;
-                foreach (var allPosts in sortByYear)
+                foreach (var haomon in sortByYear)
                 {
-                    conglai += allPosts.GIATRIHAOMON;
+                    conglai += haomon.GIATRIHAOMON;
                     DataRow newRow11 = tbkh11.NewRow();
                     if (count == 0)
                         newRow11["MAAO"] =  ma;
                     else
                         newRow11["MAAO"] = ma + count.ToString();
                     // A year value of 1 is shown as 0.
-                    newRow11["NAM"] = allPosts.NAM != 1 ? allPosts.NAM : 0;
-                    newRow11["GIATRIHAOMON"] = allPosts.GIATRIHAOMON;
+                    newRow11["NAM"] = haomon.NAM != 1 ? haomon.NAM : 0;
+                    newRow11["GIATRIHAOMON"] = haomon.GIATRIHAOMON;
                     newRow11["CONGDON"] = conglai;
                     tbkh11.Rows.Add(newRow11);
                     count = count + 1;
@@ -255,7 +254,7 @@ namespace Daldadex.Reporting
                 }
                 else
                 {
-                    fr.SetValue("MA", mADynamic);
+                    fr.SetValue("MA", maHienThi);
                     fr.SetValue("Ten", "……………… " );
                     fr.SetValue("NoiSanXuat", "……………… "); 
                     fr.SetValue("NamSanXuat", "……………… "); 
@@ -398,8 +397,8 @@ namespace Daldadex.Reporting
                 }
                 else
                 {
-                    fr.SetValue("Company", "" + " ");
-                    fr.SetValue("PhienBan", "" + " ");
+                    fr.SetValue("Company", " ");
+                    fr.SetValue("PhienBan", " ");
                 }
                 fr.Run(Daldadex.Common.Utils.DaldadexStatic.pathTemplate + "Reports_TheTaiSanCoDinh.xlsx", pathTemp + "\\" + fileRandom + ".xls");
                 FilePath = pathTemp + "\\" + fileRandom + ".xls";
@@ -453,7 +452,7 @@ namespace Daldadex.Reporting
                                      NGUYENGIA = (decimal)myRow["NGUYENGIA"],
                                  });                
                 tbtienkhauhao = sqlAssistant.storeTableParameterTheTSCD("REPORTS_KHAUHAOTRONGKY", "Data", ngay1, ngay2, taikhoankhauhao, ma);
-                var tkhaohaowhere = (from myRow in tbtienkhauhao.AsEnumerable()
+                var khtrongky = (from myRow in tbtienkhauhao.AsEnumerable()
                                   select new
                                   {
                                       MAAO2 = myRow["MAAO"].ToString() + '^',
@@ -482,12 +481,11 @@ namespace Daldadex.Reporting
                     // An asset gets a row only if it has cost rows or depreciation rows in the
                     // period.
                     int dongnhom1 = nguyengia.Where(a => a.MAAO2.StartsWith(item.MAAO + '^')).Select(a => a.MAAO2).Count();
-                    int dongnhom2 = tkhaohaowhere.Where(a => a.MAAO2.StartsWith(item.MAAO + '^')).Select(a => a.MAAO2).Count();
+                    int dongnhom2 = khtrongky.Where(a => a.MAAO2.StartsWith(item.MAAO + '^')).Select(a => a.MAAO2).Count();
                     if (dongnhom1 >= 1 || dongnhom2 >= 1)
                     {
                         decimal sotien = nguyengia.Where(a => a.MAAO2.StartsWith(item.MAAO + '^')).Sum(c => c.NGUYENGIA);
-                        decimal khauhaotrongky = tkhaohaowhere.Where(a => a.MAAO2.StartsWith(item.MAAO + '^')).Sum(c => c.KHAUHAOTRONGKY);
-                        decimal gtri = item.gt == DBNull.Value ? 0 : Convert.ToDecimal(item.gt);
+                        decimal khauhaotrongky = khtrongky.Where(a => a.MAAO2.StartsWith(item.MAAO + '^')).Sum(c => c.KHAUHAOTRONGKY);
                         DataRow newRow = tb.NewRow();
                         newRow["MA"] = item.MA;
                         newRow["MAAO"] = item.MAAO;
@@ -530,8 +528,8 @@ namespace Daldadex.Reporting
                 }
                 else
                 {
-                    fr.SetValue("Company", "" + " ");
-                    fr.SetValue("PhienBan", "" + " ");
+                    fr.SetValue("Company", " ");
+                    fr.SetValue("PhienBan", " ");
                 }
                 if(Daldadex.Common.Utils.DaldadexStatic.QD == Daldadex.Common.Utils.QD.QD_48)
                 {
@@ -693,8 +691,8 @@ namespace Daldadex.Reporting
                 }
                 else
                 {
-                    fr.SetValue("Company", "" + " ");
-                    fr.SetValue("PhienBan", "" + " ");
+                    fr.SetValue("Company", " ");
+                    fr.SetValue("PhienBan", " ");
                 }
                 if (Daldadex.Common.Utils.DaldadexStatic.QD == Daldadex.Common.Utils.QD.QD_48)
                 {
@@ -836,8 +834,8 @@ namespace Daldadex.Reporting
                 }
                 else
                 {
-                    fr.SetValue("Company", "" + " ");
-                    fr.SetValue("PhienBan", "" + " ");
+                    fr.SetValue("Company", " ");
+                    fr.SetValue("PhienBan", " ");
                 }
                 if (Daldadex.Common.Utils.DaldadexStatic.QD == Daldadex.Common.Utils.QD.QD_48)
                 {
@@ -903,8 +901,8 @@ namespace Daldadex.Reporting
                 }
                 else
                 {
-                    fr.SetValue("Company", "" + " ");
-                    fr.SetValue("PhienBan", "" + " ");
+                    fr.SetValue("Company", " ");
+                    fr.SetValue("PhienBan", " ");
                 }
                 if (Daldadex.Common.Utils.DaldadexStatic.QD == Daldadex.Common.Utils.QD.QD_48)
                 {
@@ -973,8 +971,8 @@ namespace Daldadex.Reporting
                 }
                 else
                 {
-                    fr.SetValue("Company", "" + " ");
-                    fr.SetValue("PhienBan", "" + " ");
+                    fr.SetValue("Company", " ");
+                    fr.SetValue("PhienBan", " ");
                 }
                 if (Daldadex.Common.Utils.DaldadexStatic.QD == Daldadex.Common.Utils.QD.QD_48)
                 {
