@@ -61,9 +61,8 @@ namespace Daldadex.Reporting
                 string strQuery = "select *  from GETLISTTENTHUE('TT28')";
                 dtLHThue = sqlAssistant.GetDataTable(strQuery);
                 //Create DataTable
-                DataTable dt = new DataTable();
                 //Lay bảng kê hóa đơn HHDV bán ra theo TT28
-                dt = sqlAssistant.storeTableParameterThueGTGT("REPORTS_BANGKEHD_CTHHDV_BANRA", "Data", startDate, endDate, taiKhoan, solieu);
+                DataTable dt = sqlAssistant.storeTableParameterThueGTGT("REPORTS_BANGKEHD_CTHHDV_BANRA", "Data", startDate, endDate, taiKhoan, solieu);
                 //Add Datatable
                 fr.AddTable("Data", dt);
                 fr.SetValue("FromDate", startDate.ToShortDateString());
@@ -163,9 +162,8 @@ namespace Daldadex.Reporting
                 dtLHThue = sqlAssistant.GetDataTable(strQuery);
 
                 //Create DataTable
-                DataTable dt = new DataTable();
                 //Lay bảng kê hóa đơn mua vào
-                dt = sqlAssistant.storeTableParameterThueGTGT("REPORTS_BANGKEHOADONCTMUAVAO", "Data", startDate, endDate, taikhoan, solieu);
+                DataTable dt = sqlAssistant.storeTableParameterThueGTGT("REPORTS_BANGKEHOADONCTMUAVAO", "Data", startDate, endDate, taikhoan, solieu);
                 //Add Datatable
                 fr.AddTable("Data", dt);
                 fr.SetValue("FromDate", startDate.ToShortDateString());
@@ -224,10 +222,9 @@ namespace Daldadex.Reporting
             // throws to the caller.
             XPathDocument xpathDoc = new XPathDocument(DaldadexStatic.pathInfoForm);
             XPathNavigator xpanav = xpathDoc.CreateNavigator();
-            XPathNodeIterator it;
             // Both arguments are pasted straight into the XPath. A name containing an apostrophe
             // ends the quoted literal and changes the expression.
-            it = xpanav.Select("/Daldadex/form[@name='" + nameForm + "']/" + attribute);
+            XPathNodeIterator it = xpanav.Select("/Daldadex/form[@name='" + nameForm + "']/" + attribute);
             try
             {
                 // The loop returns on its first pass, so later matches are ignored.
@@ -269,9 +266,8 @@ namespace Daldadex.Reporting
             try
             {
                 //Create DataTable
-                DataTable dt = new DataTable();
                 //Lay bảng kê hóa đơn TSCĐ mua vào
-                dt = sqlAssistant.storeTableParameterThueGTGT("REPORTS_BANGKE_HD_CT_TSCDMUAVAO", "Data", startDate, endDate, taikhoan, solieu);
+                DataTable dt = sqlAssistant.storeTableParameterThueGTGT("REPORTS_BANGKE_HD_CT_TSCDMUAVAO", "Data", startDate, endDate, taikhoan, solieu);
                 //Add Datatable
                 fr.AddTable("Data", dt);
                 fr.SetValue("FromDate", startDate.ToShortDateString());
@@ -375,15 +371,13 @@ namespace Daldadex.Reporting
             FlexCelReport fr = new FlexCelReport(true);
             try
             {
-                DataTable dt = new DataTable();
                 // The return always uses fixed account codes, "333" for sales and "133" for
                 // purchases, with solieu 0, whatever the list screens were set to.
-                dt = sqlAssistant.storeTableParameterThueGTGT("REPORTS_BANGKEHD_CTHHDV_BANRA", "Data", startDate, endDate, "333", 0);
+                DataTable dt = sqlAssistant.storeTableParameterThueGTGT("REPORTS_BANGKEHD_CTHHDV_BANRA", "Data", startDate, endDate, "333", 0);
 
-                DataTable dtChungTuMuaVao = new DataTable();
                 // The purchase totals are computed with the same MA "05" exclusion as the purchase
                 // list, so both figures agree.
-                dtChungTuMuaVao = sqlAssistant.storeTableParameterThueGTGT("REPORTS_BANGKEHOADONCTMUAVAO", "Data", startDate, endDate, "133", 0);
+                DataTable dtChungTuMuaVao = sqlAssistant.storeTableParameterThueGTGT("REPORTS_BANGKEHOADONCTMUAVAO", "Data", startDate, endDate, "133", 0);
                 decimal TongThue = 0;
                 decimal TongMuaVao = 0;
                 //Tính TongMuaVao Tong Thue
@@ -398,8 +392,7 @@ namespace Daldadex.Reporting
                 //Tsetvalue vao cell
                 fr.SetValue("TongMuaVao", TongMuaVao);
                 fr.SetValue("TongThue", TongThue);
-                DataTable dt_KyTruoc = new DataTable();
-                dt_KyTruoc = sqlAssistant.storeTableParameterThueTuKyTruoc("REPORTS_THUEGTGTKYTRUOC", "Data", startDate);
+                DataTable dt_KyTruoc = sqlAssistant.storeTableParameterThueTuKyTruoc("REPORTS_THUEGTGTKYTRUOC", "Data", startDate);
                 // This takes row 0, column 0 of the procedure result, so the procedure must return
                 // at least one row. An empty result throws.
                 fr.SetValue("ThueKyTruoc", Convert.ToDecimal(dt_KyTruoc.Rows[0][0].ToString()));
@@ -411,8 +404,8 @@ namespace Daldadex.Reporting
 
                 // Zero-rate rows are split by MA. "02" feeds the 0% line and "01" feeds
                 // KhongChiuThue. A zero-rate row with any other MA lands in neither sum.
-                var SumSOTIENVIETNAM = listCT.Where(c => c.THUESUAT == 0 && c.MA == "02").Sum(c => c.SOTIENVIETNAM);
-                var SumTIENTHUE = listCT.Where(c => c.THUESUAT == 0 && c.MA == "02").Sum(c => c.TIENTHUE);
+                var Sum0SOTIENVIETNAM = listCT.Where(c => c.THUESUAT == 0 && c.MA == "02").Sum(c => c.SOTIENVIETNAM);
+                var Sum0TIENTHUE = listCT.Where(c => c.THUESUAT == 0 && c.MA == "02").Sum(c => c.TIENTHUE);
 
                 // Rates are matched exactly against 5 and 10. A row at any other rate is left out
                 // of every rate bucket.
@@ -426,8 +419,8 @@ namespace Daldadex.Reporting
                 var SumKhongChiuThue = listCT.Where(c => c.THUESUAT == 0 && c.MA == "01").Sum(c => c.SOTIENVIETNAM);
 
                 fr.SetValue("KhongChiuThue", SumKhongChiuThue);
-                fr.SetValue("KhongPhanTram", SumSOTIENVIETNAM);
-                fr.SetValue("ThueKhongPhanTram", SumTIENTHUE);
+                fr.SetValue("KhongPhanTram", Sum0SOTIENVIETNAM);
+                fr.SetValue("ThueKhongPhanTram", Sum0TIENTHUE);
                 fr.SetValue("NamPhanTram", Sum5SOTIENVIETNAM);
                 fr.SetValue("ThueNamPhanTram", Sum5TIENTHUE);
                 fr.SetValue("MuoiPhanTram", Sum10SOTIENVIETNAM);
