@@ -241,8 +241,7 @@ namespace Daldadex.Reporting
                                                SOLUONGNHAP = (decimal)myRow["SOLUONGNHAP"],
                                                SOLUONGXUAT = (decimal)myRow["SOLUONGXUAT"]
                                            }).ToList();
-                            DataTable dtTemp = new DataTable();
-                            dtTemp = DataSetLinqOperators.CopyToDataTable2(lstItem);
+                            DataTable dtTemp = DataSetLinqOperators.CopyToDataTable2(lstItem);
                             dtReportData.Merge(dtTemp);
                         }
                         var lst_Data2 = ((from myRow in dtReportData.Rows.Cast<DataRow>()
@@ -604,7 +603,6 @@ namespace Daldadex.Reporting
                                                SOTIENXUAT = (decimal)myRow["SOTIENXUAT"]
                                            }).ToList();
 
-                            dtTemp = new DataTable();
                             dtTemp = DataSetLinqOperators.CopyToDataTable2(lstItem);
                             dtReportData1.Merge(dtTemp);
 
@@ -717,7 +715,7 @@ namespace Daldadex.Reporting
             using (var xls = new FlexCelReport(true))
             {
                 string theoTaiKhoan = taiKhoanno + "," + taikhoanco;
-                string khach = utility.SplitStringLoop(theoTaiKhoan);
+                string taiKhoan = utility.SplitStringLoop(theoTaiKhoan);
                 if (checkno && checkco == true)//luc check 2 oto
                     taikhoanco = taiKhoanno;// tai khoan co = no
                 else
@@ -966,8 +964,7 @@ namespace Daldadex.Reporting
                                                SOLUONGPHATSINHCO = (decimal)myRow["SOLUONGPHATSINHCO"],
                                                SOTIENPHATSINHCO = (decimal)myRow["SOTIENPHATSINHCO"]
                                            }).ToList();
-                            DataTable dtTemp = new DataTable();
-                            dtTemp = DataSetLinqOperators.CopyToDataTable2(lstItem);
+                            DataTable dtTemp = DataSetLinqOperators.CopyToDataTable2(lstItem);
                             dtReportData.Merge(dtTemp);
                         }
 
@@ -1042,13 +1039,13 @@ namespace Daldadex.Reporting
                         {
                             xls.SetValue("QuyetDinh", "");
                         }
-                        string query = "select DM.TEN from DM_TAIKHOAN as DM where DM.MA='" + SqlText(khach) + "'";
+                        string query = "select DM.TEN from DM_TAIKHOAN as DM where DM.MA='" + SqlText(taiKhoan) + "'";
                         DataTable dtTenTaikhoan = sqlAssistant.GetDataTable(query);
-                        xls.SetValue("TheoTaiKhoan", khach);
+                        xls.SetValue("TheoTaiKhoan", taiKhoan);
                         if (dtTenTaikhoan.Rows.Count == 0)
-                            xls.SetValue("TaiKhoan", khach);
+                            xls.SetValue("TaiKhoan", taiKhoan);
                         else
-                            xls.SetValue("TAIKHOAN", khach + " - " + dtTenTaikhoan.Rows[0][0].ToString());
+                            xls.SetValue("TAIKHOAN", taiKhoan + " - " + dtTenTaikhoan.Rows[0][0].ToString());
                         xls.Run(Common.Utils.DaldadexStatic.pathTemplate + "Reports_SoChiTietPhatSinhVatTu.xlsx", pathTemp + "\\" + FName + ".xls");
                         result = pathTemp + "\\" + FName + ".xls";
                     }
@@ -1177,8 +1174,7 @@ namespace Daldadex.Reporting
             string result = string.Empty;
             using (var xls = new FlexCelReport(true))
             {
-                DataTable dt = new DataTable();
-                dt = sqlAssistant.storeTableParameterSoTHCTTaiKhoan("REPORTS_SOTONGHOPNHAPXUATTON", "Data", startDate, endDate, yearstartDate, taiKhoan, IDNhom);
+                DataTable dt = sqlAssistant.storeTableParameterSoTHCTTaiKhoan("REPORTS_SOTONGHOPNHAPXUATTON", "Data", startDate, endDate, yearstartDate, taiKhoan, IDNhom);
                 xls.AddTable("Data", dt);
                 xls.SetValue("FromDate", startDate.ToShortDateString());
                 xls.SetValue("ToDate", endDate.ToShortDateString());
@@ -1233,8 +1229,7 @@ namespace Daldadex.Reporting
             string result = string.Empty;
             using (var xls = new FlexCelReport(true))
             {
-                DataTable dt = new DataTable();
-                dt = sqlAssistant.storeTableParameterSoTHCTTaiKhoan("REPORTS_SOTONGHOPNHAPXUAT", "Data", startDate, endDate, yearstartDate, taiKhoan, IDNhom);
+                DataTable dt = sqlAssistant.storeTableParameterSoTHCTTaiKhoan("REPORTS_SOTONGHOPNHAPXUAT", "Data", startDate, endDate, yearstartDate, taiKhoan, IDNhom);
                 xls.AddTable("Data", dt);
                 xls.SetValue("FromDate", startDate.ToShortDateString());
                 xls.SetValue("ToDate", endDate.ToShortDateString());
