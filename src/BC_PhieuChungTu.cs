@@ -30,25 +30,25 @@ namespace Daldadex.Reporting
         /// </summary>
         public string PhieuChungTu(Hashtable IDChungTu1, string pathTemp)
         {
-            string pathMau = "";
-            ArrayList IDChungTu = new ArrayList();
+            string strMau = "";
+            ArrayList listMau = new ArrayList();
             ArrayList ChungTu = new ArrayList();
-            int aaa = 0;
+            int dem = 0;
             // Every key is collected, so all selected vouchers go to every report type. The code
             // list is taken once.
-            foreach (DictionaryEntry o in IDChungTu1)
+            foreach (DictionaryEntry item in IDChungTu1)
             {
-                if (aaa == 0)
+                if (dem == 0)
                 {
-                    ChungTu.Add((TB_ChungTu)o.Key);
-                    IDChungTu = (ArrayList)o.Value;
+                    ChungTu.Add((TB_ChungTu)item.Key);
+                    listMau = (ArrayList)item.Value;
                 }
                 else
                 {
-                    ChungTu.Add((TB_ChungTu)o.Key);
+                    ChungTu.Add((TB_ChungTu)item.Key);
 
                 }
-                aaa++;
+                dem++;
 
 
             }
@@ -58,36 +58,36 @@ namespace Daldadex.Reporting
                 // Builds a quoted, comma-separated SQL list from the codes. For example, ACR01_1
                 // and ACR01_2 give 'ACR01_1','ACR01_2'. An empty list leaves just the two quotes,
                 // ''.
-                pathMau += "'";
-                foreach (var Mau in IDChungTu)
+                strMau += "'";
+                foreach (var Mau in listMau)
                 {
                     if (i == 0)
                     {
                         // Any single quote inside a code is doubled so it stays part of the SQL
                         // string literal.
-                        pathMau += Mau.ToString().Trim().Replace("'", "''");
+                        strMau += Mau.ToString().Trim().Replace("'", "''");
                     }
                     else
                     {
-                        pathMau += @"','" + Mau.ToString().Trim().Replace("'", "''");
+                        strMau += @"','" + Mau.ToString().Trim().Replace("'", "''");
                     }
 
                     i++;
                 }
-                pathMau += "'";
+                strMau += "'";
             }
             {
 
 
                 // Loads the default debit (TKNO) and credit (TKCO) account for each requested
                 // report code. The type-specific builders below filter by these accounts.
-                string strFilter = "select  DM.MA,DM.TKNO,DM.TKCO from DMS_CHUNGTUREPORT as DM where DM.MA in (" + pathMau + ")";
+                string strFilter = "select  DM.MA,DM.TKNO,DM.TKCO from DMS_CHUNGTUREPORT as DM where DM.MA in (" + strMau + ")";
                 DataTable dt = sqlAssistant.GetDataTable(strFilter);
                 {
                     string strFilePath = string.Empty;
                     // A fresh GUID names the output file, so separate runs writing into the same
                     // temp folder never overwrite each other.
-                    var sGuiID = System.Guid.NewGuid().ToString();
+                    var sGuid = System.Guid.NewGuid().ToString();
                     using (FlexCel.Report.FlexCelReport fr = new FlexCel.Report.FlexCelReport(true))
                     {
                         // Each DataSet holds two tables for one voucher type. Tables[0] and
@@ -98,7 +98,7 @@ namespace Daldadex.Reporting
                         DataSet DataSource5 = new DataSet();
 
 
-                        if (IDChungTu.Count == 0 && IDChungTu.Contains("ACR01_8"))
+                        if (listMau.Count == 0 && listMau.Contains("ACR01_8"))
                         {
                             DataTable Data1_PT = new DataTable();
                             Data1_PT.Columns.Add("IDCHUNGTU", typeof(Guid));
@@ -277,7 +277,7 @@ namespace Daldadex.Reporting
                         else
                         {
                             //Phiếu thu
-                            if (IDChungTu.Contains("ACR01_1"))
+                            if (listMau.Contains("ACR01_1"))
                             {
                                 // Picks the debit account configured for cash receipts. If several
                                 // rows match, the last one read wins. If none match, an empty
@@ -328,7 +328,7 @@ namespace Daldadex.Reporting
                             }
 
                             ///Phieu chi
-                            if (IDChungTu.Contains("ACR01_2"))
+                            if (listMau.Contains("ACR01_2"))
                             {
                                 // Cash payments and payment orders filter on the configured credit
                                 // account (TKCO), while receipts use the debit account.
@@ -373,7 +373,7 @@ namespace Daldadex.Reporting
                             }
                             // Uy nhiep chi
                             DataTable Data_UNC = new DataTable();
-                            if (IDChungTu.Contains("ACR01_3"))
+                            if (listMau.Contains("ACR01_3"))
                             {
                                 var _listACR01_3 = (from myRow in dt.Rows.Cast<DataRow>()
                                                     where myRow["MA"].ToString() == "ACR01_3"
@@ -410,7 +410,7 @@ namespace Daldadex.Reporting
                             }
                             //Phiếu nhập kho
 
-                            if (IDChungTu.Contains("ACR01_4"))
+                            if (listMau.Contains("ACR01_4"))
                             {
                                 // Goods receipts filter on the debit account (TKNO).
                                 var _listACR01_4 = (from myRow in dt.Rows.Cast<DataRow>()
@@ -486,19 +486,18 @@ namespace Daldadex.Reporting
                             }
 
                             //phieu xuat kho
-                            if (IDChungTu.Contains("ACR01_5"))
+                            if (listMau.Contains("ACR01_5"))
                             {
-                                // Goods issues filter on the credit account (TKCO), even though
-                                // the local variable is named _tkNo.
+                                // Goods issues filter on the credit account (TKCO).
                                 var _listACR01_5 = (from myRow in dt.Rows.Cast<DataRow>()
                                                     where myRow["MA"].ToString() == "ACR01_5"
                                                     select new { TKCO = myRow["TKCO"].ToString() }).ToList();
-                                String _tkNo = "";
+                                String _tkCo = "";
                                 foreach (var item in _listACR01_5)
                                 {
-                                    _tkNo = item.TKCO;
+                                    _tkCo = item.TKCO;
                                 }
-                                DataSource4 = PhieuXuatKho(ChungTu, _tkNo);
+                                DataSource4 = PhieuXuatKho(ChungTu, _tkCo);
 
                                 fr.AddTable("Data1PXK", DataSource4.Tables[0]);
                                 fr.AddTable("DataPXK", DataSource4.Tables[1]);
@@ -675,10 +674,10 @@ namespace Daldadex.Reporting
                             }
                             // Fills the .xlsx template and writes the result as .xls under
                             // pathTemp, named by the GUID.
-                            fr.Run(DaldadexStatic.pathTemplate + "Reports_PhieuChungTu.xlsx", pathTemp + "\\" + sGuiID + ".xls");
+                            fr.Run(DaldadexStatic.pathTemplate + "Reports_PhieuChungTu.xlsx", pathTemp + "\\" + sGuid + ".xls");
                             // The returned path is built separately from the path passed to Run,
                             // so both must be kept in step if the naming changes.
-                            strFilePath = pathTemp + "\\" + sGuiID + ".xls";
+                            strFilePath = pathTemp + "\\" + sGuid + ".xls";
                         }
 
                         return strFilePath;
@@ -728,7 +727,7 @@ namespace Daldadex.Reporting
                         {
                             // Ids are converted with ToFireBird and joined with commas. The stored
                             // procedure receives this list as one string parameter.
-                            strIDChungTu += id.ToFireBird(); ;
+                            strIDChungTu += id.ToFireBird();
                         }
                         else
                         {
@@ -737,16 +736,14 @@ namespace Daldadex.Reporting
                         ii++;
                     }
 
-                    DataTable _table = new DataTable();
-                    _table = sqlAssistant.storeTableParameterGuid("REPORTS_PHIEUTHU", "Data", strIDChungTu, listma);
+                    DataTable _table = sqlAssistant.storeTableParameterGuid("REPORTS_PHIEUTHU", "Data", strIDChungTu, listma);
                     // SOTIEN is formatted with "{0:0,0}", so 1234567 becomes 1,234,567 using the
                     // current culture's group separator. Because the format has two zero
                     // placeholders, a zero amount prints as 00. Distinct merges rows whose every
                     // projected field is equal, since anonymous types compare by value.
                     var result = (from myRow in _table.Rows.Cast<DataRow>()
                                   select new { IDCHUNGTU = (Guid)myRow["IDCHUNGTU"], HOTEN = myRow["HOTEN"].ToString(), SOCHUNGTU = myRow["SOCHUNGTU"].ToString(), DIACHI = myRow["DIACHI"].ToString(), DIENGIAI = myRow["DIENGIAI"].ToString(), SOTIEN = string.Format("{0:0,0}", Convert.ToDecimal(myRow["SOTIEN"].ToString())), KEMTHEO = myRow["KEMTHEO"].ToString(), SOBANGCHU = utility.So_chu(Convert.ToDouble(myRow["SOTIEN"].ToString())), DAY = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Day, MONTH = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Month, YEAR = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Year }).Distinct().ToList();
-                    DataTable _table1 = new DataTable();
-                    _table1 = DataSetLinqOperators.CopyToDataTable2(result);
+                    DataTable _table1 = DataSetLinqOperators.CopyToDataTable2(result);
                     // Merge into a table with no columns copies the source schema on the first
                     // batch, so _tableHoanThien needs no column setup.
                     _tableHoanThien.Merge(_table1);
@@ -761,7 +758,7 @@ namespace Daldadex.Reporting
 
                         if (i1 == 1)
                         {
-                            strIDChungTusp += a.IDCHUNGTU.ToFireBird(); ;
+                            strIDChungTusp += a.IDCHUNGTU.ToFireBird();
                         }
                         else
                         {
@@ -828,7 +825,7 @@ namespace Daldadex.Reporting
 
                         if (ii == 1)
                         {
-                            strIDChungTu += id.ToFireBird(); ;
+                            strIDChungTu += id.ToFireBird();
                         }
                         else
                         {
@@ -837,13 +834,11 @@ namespace Daldadex.Reporting
                         ii++;
                     }
 
-                    DataTable _table = new DataTable();
-                    _table = sqlAssistant.storeTableParameterGuid("REPORTS_PHIEUCHI", "Data", strIDChungTu, listma);
+                    DataTable _table = sqlAssistant.storeTableParameterGuid("REPORTS_PHIEUCHI", "Data", strIDChungTu, listma);
 
                     var result = (from myRow in _table.Rows.Cast<DataRow>()
                                   select new { IDCHUNGTU = (Guid)myRow["IDCHUNGTU"], HOTEN = myRow["HOTEN"].ToString(), SOCHUNGTU = myRow["SOCHUNGTU"].ToString(), DIACHI = myRow["DIACHI"].ToString(), DIENGIAI = myRow["DIENGIAI"].ToString(), SOTIEN = string.Format("{0:0,0}", Convert.ToDecimal(myRow["SOTIEN"].ToString())), KEMTHEO = myRow["KEMTHEO"].ToString(), SOBANGCHU = utility.So_chu(Convert.ToDouble(myRow["SOTIEN"].ToString())), DAY = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Day, MONTH = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Month, YEAR = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Year }).Distinct().ToList();
-                    DataTable _table1 = new DataTable();
-                    _table1 = DataSetLinqOperators.CopyToDataTable2(result);
+                    DataTable _table1 = DataSetLinqOperators.CopyToDataTable2(result);
                     _tableHoanThien.Merge(_table1);
 
 
@@ -855,7 +850,7 @@ namespace Daldadex.Reporting
 
                         if (i1 == 1)
                         {
-                            strIDChungTusp += a.IDCHUNGTU.ToFireBird(); ;
+                            strIDChungTusp += a.IDCHUNGTU.ToFireBird();
                         }
                         else
                         {
@@ -896,7 +891,7 @@ namespace Daldadex.Reporting
         /// </summary>
         public DataTable UyNhiemChi(ArrayList IDChungTu, string listma, string pathTemp)
         {
-            DataTable _listDataset = new DataTable();
+            DataTable _tableHoanThien = new DataTable();
             using (FlexCel.Report.FlexCelReport fr = new FlexCel.Report.FlexCelReport(true))
             {
                 int numberIteration = 50;
@@ -918,7 +913,7 @@ namespace Daldadex.Reporting
 
                         if (ii == 1)
                         {
-                            strIDChungTu += id.ToFireBird(); ;
+                            strIDChungTu += id.ToFireBird();
                         }
                         else
                         {
@@ -927,23 +922,21 @@ namespace Daldadex.Reporting
                         ii++;
                     }
 
-                    DataTable _table = new DataTable();
-                    _table = sqlAssistant.storeTableParameterGuid("REPORTS_UYNHIEMCHI", "Data", strIDChungTu, listma);
+                    DataTable _table = sqlAssistant.storeTableParameterGuid("REPORTS_UYNHIEMCHI", "Data", strIDChungTu, listma);
 
                     // Unlike the receipt and payment rows, this projection has no KEMTHEO field,
                     // so the DataUNC range gets no such column from here.
                     var result = (from myRow in _table.Rows.Cast<DataRow>()
                                   select new { IDCHUNGTU = (Guid)myRow["IDCHUNGTU"], HOTEN = myRow["HOTEN"].ToString(), SOCHUNGTU = myRow["SOCHUNGTU"].ToString(), DIACHI = myRow["DIACHI"].ToString(), DIENGIAI = myRow["DIENGIAI"].ToString(), SOTIEN = string.Format("{0:0,0}", Convert.ToDecimal(myRow["SOTIEN"].ToString())), SOBANGCHU = utility.So_chu(Convert.ToDouble(myRow["SOTIEN"].ToString())), DAY = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Day, MONTH = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Month, YEAR = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Year }).Distinct().ToList();
-                    DataTable _table1 = new DataTable();
-                    _table1 = DataSetLinqOperators.CopyToDataTable2(result);
+                    DataTable _table1 = DataSetLinqOperators.CopyToDataTable2(result);
                     // The first merge gives the result table its schema. Later batches append
                     // rows.
-                    _listDataset.Merge(_table1);
+                    _tableHoanThien.Merge(_table1);
                     i = i + numberIteration;
                 }
 
             }
-            return _listDataset;
+            return _tableHoanThien;
 
         }
 
@@ -976,7 +969,7 @@ namespace Daldadex.Reporting
 
                         if (ii == 1)
                         {
-                            strIDChungTu += id.ToFireBird(); ;
+                            strIDChungTu += id.ToFireBird();
                         }
                         else
                         {
@@ -985,10 +978,9 @@ namespace Daldadex.Reporting
                         ii++;
                     }
 
-                    DataTable _table = new DataTable();
                     // Receipts and issues share REPORTS_PHIEUNHAPXUATKHO1. The last argument, 1
                     // here and -1 in PhieuXuatKho, selects between them.
-                    _table = sqlAssistant.storeTableParameterListTKDU("REPORTS_PHIEUNHAPXUATKHO1", "Data", strIDChungTu, listma, 1);
+                    DataTable _table = sqlAssistant.storeTableParameterListTKDU("REPORTS_PHIEUNHAPXUATKHO1", "Data", strIDChungTu, listma, 1);
 
                     // NGAYHOADON becomes a short date string in the current culture, or an empty
                     // string when the column is null or empty. SOLUONG, DONGIA and THANHTIEN are
@@ -996,20 +988,18 @@ namespace Daldadex.Reporting
                     var result = (from myRow in _table.Rows.Cast<DataRow>()
                                   select new { ID = (Guid)myRow["ID"], IDCHUNGTU = (Guid)myRow["IDCHUNGTU"], MADOITUONG = myRow["MADOITUONG"].ToString(), TENKHO = myRow["TENKHO"].ToString(), TAIKHOAN = myRow["TAIKHOAN"].ToString(), TAIKHOANDU = myRow["TAIKHOANDU"].ToString(), TEN = myRow["TEN"].ToString(), DVT = myRow["DVT"].ToString(), NGAYGHISO = myRow["NGAYGHISO"], SOCHUNGTU = myRow["SOCHUNGTU"].ToString(), HOTEN = myRow["HOTEN"].ToString(), DIENGIAI = myRow["DIENGIAI"].ToString(), DIACHI = myRow["DIACHI"].ToString(), SOLUONG = (decimal)myRow["SOLUONG"], DONGIA = (decimal)myRow["DONGIA"], THANHTIEN = (decimal)myRow["THANHTIEN"], KEMTHEO = myRow["KEMTHEO"].ToString(), SOHOADON = myRow["SOHOADON"].ToString(), NGAYHOADON = myRow["NGAYHOADON"].ToString() != null && myRow["NGAYHOADON"].ToString() != "" ? Convert.ToDateTime(myRow["NGAYHOADON"].ToString()).ToShortDateString() : "", DONVI = myRow["DONVI"].ToString(), DAY = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Day, MONTH = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Month, YEAR = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Year }).Distinct().ToList();
 
-                    DataTable _table1 = new DataTable();
-                    _table1 = DataSetLinqOperators.CopyToDataTable2(result);
+                    DataTable _table1 = DataSetLinqOperators.CopyToDataTable2(result);
                     _tableHoanThien.Merge(_table1);
 
                     // Groups the item lines by every header field, so each voucher yields one
                     // header row. Lines that differ in any of these fields within one voucher
                     // produce separate header rows.
-                    var _foo = result.GroupBy(a => new { a.IDCHUNGTU, a.TENKHO, a.TAIKHOAN, a.TAIKHOANDU, a.SOCHUNGTU, a.HOTEN, a.DIENGIAI, a.DIACHI, a.KEMTHEO, a.SOHOADON, a.NGAYHOADON, a.DONVI, a.DAY, a.MONTH, a.YEAR });
+                    var _nhomChungTu = result.GroupBy(a => new { a.IDCHUNGTU, a.TENKHO, a.TAIKHOAN, a.TAIKHOANDU, a.SOCHUNGTU, a.HOTEN, a.DIENGIAI, a.DIACHI, a.KEMTHEO, a.SOHOADON, a.NGAYHOADON, a.DONVI, a.DAY, a.MONTH, a.YEAR });
                     // The amount in words is the sum of THANHTIEN over the group. For example,
                     // lines of 100000 and 250000 are spelled out as 350000.
-                    var result1 = _foo.Select(g => new { g.Key.IDCHUNGTU, g.Key.TENKHO, g.Key.TAIKHOAN, g.Key.TAIKHOANDU, g.Key.SOCHUNGTU, g.Key.HOTEN, g.Key.DIENGIAI, g.Key.DIACHI, g.Key.KEMTHEO, g.Key.SOHOADON, g.Key.NGAYHOADON, g.Key.DONVI, g.Key.DAY, g.Key.MONTH, g.Key.YEAR, SOBANGCHU = utility.So_chu(g.Sum(xyz => (double)xyz.THANHTIEN)) }).ToList();
+                    var result1 = _nhomChungTu.Select(g => new { g.Key.IDCHUNGTU, g.Key.TENKHO, g.Key.TAIKHOAN, g.Key.TAIKHOANDU, g.Key.SOCHUNGTU, g.Key.HOTEN, g.Key.DIENGIAI, g.Key.DIACHI, g.Key.KEMTHEO, g.Key.SOHOADON, g.Key.NGAYHOADON, g.Key.DONVI, g.Key.DAY, g.Key.MONTH, g.Key.YEAR, SOBANGCHU = utility.So_chu(g.Sum(c => (double)c.THANHTIEN)) }).ToList();
 
-                    DataTable _table2 = new DataTable();
-                    _table2 = DataSetLinqOperators.CopyToDataTable2(result1);
+                    DataTable _table2 = DataSetLinqOperators.CopyToDataTable2(result1);
                     // Grouping is done per batch. A voucher's lines all share one id and so always
                     // fall in the same batch, which keeps its total complete.
                     _tablemau.Merge(_table2);
@@ -1089,22 +1079,19 @@ namespace Daldadex.Reporting
                         ii++;
                     }
 
-                    DataTable _table = new DataTable();
-                    _table = sqlAssistant.storeTableParameterListTKDU("REPORTS_PHIEUNHAPXUATKHO1", "Data", strIDChungTu, listma, -1);
+                    DataTable _table = sqlAssistant.storeTableParameterListTKDU("REPORTS_PHIEUNHAPXUATKHO1", "Data", strIDChungTu, listma, -1);
                     var result = (from myRow in _table.Rows.Cast<DataRow>()
                                   select new { ID = (Guid)myRow["ID"], IDCHUNGTU = (Guid)myRow["IDCHUNGTU"], MADOITUONG = myRow["MADOITUONG"].ToString(), TENKHO = myRow["TENKHO"].ToString(), TAIKHOAN = myRow["TAIKHOAN"].ToString(), TAIKHOANDU = myRow["TAIKHOANDU"].ToString(), TEN = myRow["TEN"].ToString(), DVT = myRow["DVT"].ToString(), NGAYGHISO = myRow["NGAYGHISO"], SOCHUNGTU = myRow["SOCHUNGTU"].ToString(), HOTEN = myRow["HOTEN"].ToString(), DIENGIAI = myRow["DIENGIAI"].ToString(), DIACHI = myRow["DIACHI"].ToString(), SOLUONG = (decimal)myRow["SOLUONG"], DONGIA = (decimal)myRow["DONGIA"], THANHTIEN = (decimal)myRow["THANHTIEN"], KEMTHEO = myRow["KEMTHEO"].ToString(), DAY = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Day, MONTH = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Month, YEAR = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Year }).Distinct().ToList();
 
-                    DataTable _table1 = new DataTable();
-                    _table1 = DataSetLinqOperators.CopyToDataTable2(result);
+                    DataTable _table1 = DataSetLinqOperators.CopyToDataTable2(result);
                     _tableHoanThien.Merge(_table1);
 
                     // One header row per voucher. The spelled-out total is the sum of THANHTIEN
                     // over that voucher's lines.
-                    var _foo = result.GroupBy(a => new { a.IDCHUNGTU, a.TENKHO, a.TAIKHOAN, a.TAIKHOANDU, a.SOCHUNGTU, a.HOTEN, a.DIENGIAI, a.DIACHI, a.KEMTHEO, a.DAY, a.MONTH, a.YEAR });
-                    var result1 = _foo.Select(g => new { g.Key.IDCHUNGTU, g.Key.TENKHO, g.Key.TAIKHOAN, g.Key.TAIKHOANDU, g.Key.SOCHUNGTU, g.Key.HOTEN, g.Key.DIENGIAI, g.Key.DIACHI, g.Key.KEMTHEO, g.Key.DAY, g.Key.MONTH, g.Key.YEAR, SOBANGCHU = utility.So_chu(g.Sum(xyz => (double)xyz.THANHTIEN)) }).ToList();
+                    var _nhomChungTu = result.GroupBy(a => new { a.IDCHUNGTU, a.TENKHO, a.TAIKHOAN, a.TAIKHOANDU, a.SOCHUNGTU, a.HOTEN, a.DIENGIAI, a.DIACHI, a.KEMTHEO, a.DAY, a.MONTH, a.YEAR });
+                    var result1 = _nhomChungTu.Select(g => new { g.Key.IDCHUNGTU, g.Key.TENKHO, g.Key.TAIKHOAN, g.Key.TAIKHOANDU, g.Key.SOCHUNGTU, g.Key.HOTEN, g.Key.DIENGIAI, g.Key.DIACHI, g.Key.KEMTHEO, g.Key.DAY, g.Key.MONTH, g.Key.YEAR, SOBANGCHU = utility.So_chu(g.Sum(c => (double)c.THANHTIEN)) }).ToList();
 
-                    DataTable _table2 = new DataTable();
-                    _table2 = DataSetLinqOperators.CopyToDataTable2(result1);
+                    DataTable _table2 = DataSetLinqOperators.CopyToDataTable2(result1);
                     _tablemau.Merge(_table2);
 
 
@@ -1170,7 +1157,7 @@ namespace Daldadex.Reporting
 
                         if (ii == 1)
                         {
-                            strIDChungTu += id.ToFireBird(); ;
+                            strIDChungTu += id.ToFireBird();
                         }
                         else
                         {
@@ -1179,18 +1166,16 @@ namespace Daldadex.Reporting
                         ii++;
                     }
 
-                    DataTable _table_ = new DataTable();
                     // An empty string is passed as the account list, so the procedure is not
                     // limited to a configured account.
-                    _table_ = sqlAssistant.storeTableParameterGuid("REPORTS_CHUNGTUKETOAN", "Data", strIDChungTu, "");
+                    DataTable _table_ = sqlAssistant.storeTableParameterGuid("REPORTS_CHUNGTUKETOAN", "Data", strIDChungTu, "");
 
                     // HESO is cast straight to Int32, so the procedure must return it as an
                     // integer. It decides which lines count toward the total.
                     var _list_ = (from myRow in _table_.Rows.Cast<DataRow>()
                                   select new { ID = (Guid)myRow["ID"], IDCHUNGTU = (Guid)myRow["IDCHUNGTU"], SOCHUNGTU = myRow["SOCHUNGTU"].ToString(), MATAIKHOANNO = myRow["MATAIKHOANNO"].ToString(), MATAIKHOANCO = myRow["MATAIKHOANCO"].ToString(), TENTAIKHOAN = myRow["TENTAIKHOAN"].ToString(), SOTIEN = (decimal)myRow["SOTIEN"], NGAYGHISO = myRow["NGAYGHISO"].ToString(), HOTEN = myRow["HOTEN"].ToString(), DIENGIAI = myRow["DIENGIAI"].ToString(), KEMTHEO = myRow["KEMTHEO"].ToString(), DAY = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Day, MONTH = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Month, YEAR = Convert.ToDateTime(myRow["NGAYGHISO"].ToString()).Year, HESO = (Int32)myRow["HESO"] }).Distinct().ToList();
 
-                    DataTable _table1 = new DataTable();
-                    _table1 = DataSetLinqOperators.CopyToDataTable2(_list_);
+                    DataTable _table1 = DataSetLinqOperators.CopyToDataTable2(_list_);
                     _table.Merge(_table1);
 
                     i = i + numberIteration;
@@ -1204,7 +1189,7 @@ namespace Daldadex.Reporting
 
                 // Day and month are zero-padded to two characters for display. For example, 5
                 // becomes "05" and 12 stays "12". YEAR stays an int.
-                var _foo = result.GroupBy(a => new { a.IDCHUNGTU, a.SOCHUNGTU, a.HOTEN, a.DIENGIAI, a.KEMTHEO
+                var _nhomChungTu = result.GroupBy(a => new { a.IDCHUNGTU, a.SOCHUNGTU, a.HOTEN, a.DIENGIAI, a.KEMTHEO
                                                    , DAY = a.DAY.ToString().Length > 1 ? a.DAY.ToString() : "0" + a.DAY.ToString()
                                                    , MONTH = a.MONTH.ToString().Length > 1 ? a.MONTH.ToString() : "0" + a.MONTH.ToString()
                                                    , a.YEAR });
@@ -1212,7 +1197,7 @@ namespace Daldadex.Reporting
                 // Only lines with HESO > 0 count toward the total, so each posting is counted
                 // once. For example, a 500 line with HESO 1 and its 500 counterpart with HESO -1
                 // total 500.
-                var result1 = _foo.Select(g => new { g.Key.IDCHUNGTU, g.Key.SOCHUNGTU, g.Key.HOTEN, g.Key.DIENGIAI, g.Key.KEMTHEO, g.Key.DAY, g.Key.MONTH, g.Key.YEAR
+                var result1 = _nhomChungTu.Select(g => new { g.Key.IDCHUNGTU, g.Key.SOCHUNGTU, g.Key.HOTEN, g.Key.DIENGIAI, g.Key.KEMTHEO, g.Key.DAY, g.Key.MONTH, g.Key.YEAR
                     , SOBANGCHU = utility.So_chu(g.Where(c=> c.HESO>0).Sum(c => (double)c.SOTIEN))
                     , TONGTIEN = string.Format("{0:# ### ### ### ###}", g.Where(c => c.HESO > 0).Sum(c => c.SOTIEN))
                     }
