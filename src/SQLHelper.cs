@@ -18,7 +18,7 @@ namespace Daldadex.Reporting
     {
         #region Properties
 
-        private string conStrr;
+        private string conStr;
 
         /// <summary>
         /// Set NameDatabase
@@ -27,10 +27,10 @@ namespace Daldadex.Reporting
         {
             set
             {
-                // Set-only, and the only place conStrr is built, so it must be assigned before
+                // Set-only, and the only place conStr is built, so it must be assigned before
                 // GetDataTable or Execute runs. ServerType=1 selects the embedded Firebird server,
                 // so the value is a local database file path.
-                conStrr = "User=sysdba;" + "Password=masterkey;" + "Database=" + value + ";" + "Dialect=3;" +
+                conStr = "User=sysdba;" + "Password=masterkey;" + "Database=" + value + ";" + "Dialect=3;" +
                           "ServerType=1;" + "Charset=UTF8;";
             }
         }
@@ -40,7 +40,7 @@ namespace Daldadex.Reporting
         /// </summary>
         internal string ConnectionString
         {
-            get { return conStrr; }
+            get { return conStr; }
         }
 
         #endregion
@@ -55,7 +55,7 @@ namespace Daldadex.Reporting
         public DataTable GetDataTable(string sql)
         {
             DataTable table = new DataTable();
-            using (FbConnection cnn = new FbConnection(conStrr))
+            using (FbConnection cnn = new FbConnection(conStr))
             {
                 FbCommand cmd = new FbCommand(sql, cnn) { CommandType = CommandType.Text };
                 FbDataAdapter fda = new FbDataAdapter(cmd);
@@ -161,7 +161,7 @@ namespace Daldadex.Reporting
         /// <param name="query">The query</param>
         public void Execute(string query)
         {
-            using(FbConnection cnn = new FbConnection(conStrr))
+            using(FbConnection cnn = new FbConnection(conStr))
             {
                 // Unlike GetDataTable, errors here reach the caller and no message box is shown.
                 cnn.Open();
