@@ -1083,7 +1083,7 @@ namespace Daldadex.Reporting
                         i++;
                     }
                 }
-                DataTable dt = new DataTable();
+                DataTable dt;
                 if (innhapkho)
                     dt = sqlAssistant.storetableBangKeChiTietNhapXuat("REPORTS_BANGKECHITIETNHAPXUAT", "Data", startDate, endDate, taiKhoan, taikhoandu, IDNhom, 1, maAo);
                 else

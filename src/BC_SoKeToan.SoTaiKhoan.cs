@@ -85,7 +85,7 @@ namespace Daldadex.Reporting
 
             using (FlexCelReport flxR = new FlexCelReport(true))
             {
-                DataTable tam1 = new DataTable();
+                DataTable tam1;
                 // The procedure receives the expanded code list, not taiKhoanDU itself, so an
                 // empty list is what is passed when no contra account is given or it names none.
                 DataTable dt = sqlAssistant.storeTableParameterGroup2("REPORTS_SOPHATSINHTAIKHOAN", "Data", startDate, endDate, taiKhoan, danhsach);
