@@ -6,7 +6,6 @@ namespace Daldadex.Reporting.Example
     using System.Linq;
     using Daldadex.Common.Entity;
     using Daldadex.Common.Utils;
-    using FirebirdSql.Data.FirebirdClient;
 
     /// <summary>
     /// Shows how a caller starts the library: run from the repository's root, it opens the
@@ -40,10 +39,6 @@ namespace Daldadex.Reporting.Example
 
             ReportFunction report = new ReportFunction();
             Console.WriteLine(report.SoNhatKyChung(new DateTime(2024, 1, 1), new DateTime(2024, 1, 31)));
-
-            // Detach the pooled attachments now: under Mono, FirebirdClient's pool-cleanup timer can still run
-            // while the pools are disposed at exit and then ends the process with an ObjectDisposedException.
-            FbConnection.ClearAllPools();
             return 0;
         }
     }

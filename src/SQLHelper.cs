@@ -29,9 +29,10 @@ namespace Daldadex.Reporting
             {
                 // Set-only, and the only place conStr is built, so it must be assigned before
                 // GetDataTable or Execute runs. ServerType=1 selects the embedded Firebird server,
-                // so the value is a local database file path.
+                // so the value is a local database file path. Pooling=false: each using block detaches
+                // its own attachment, so none is left for the pool to detach on another thread at exit.
                 conStr = "User=sysdba;" + "Password=masterkey;" + "Database=" + value + ";" + "Dialect=3;" +
-                          "ServerType=1;" + "Charset=UTF8;";
+                          "ServerType=1;" + "Charset=UTF8;" + "Pooling=false;";
             }
         }
 
